@@ -287,7 +287,9 @@ namespace FacebookGraphAPI
                 {
                     // can return an error if this is not valid JSON
 
-                    apiResult = JObject.Parse(result);
+                    // Dates stay strings (Json.NET would make them DateTime values), as
+                    // facebookDateParse reads updated_time in Facebook's own format.
+                    apiResult = JObject.Load(new JsonTextReader(new StringReader(result)) { DateParseHandling = DateParseHandling.None });
 
                     // this COULD be an error message - check for and throw as exception
 

@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using System.Drawing.Imaging;
 
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Drawing;
 using log4net;
 using System.Drawing.Drawing2D;

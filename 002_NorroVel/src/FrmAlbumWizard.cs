@@ -5,11 +5,11 @@ using System.Windows.Forms;
 
 using log4net;
 
-using Zenrotix.NorroVelServiceClient.Service;
-using Zenrotix.NorroVelServiceClient.Service.Tarif;
+using Zenrotix.TelriTia.ServiceClient.Service;
+using static Zenrotix.TelriTia.ServiceClient.Service.Tarif;
 using System.ComponentModel;
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient;
+using Zenrotix.TelriTia.ServiceClient;
 
 namespace NorroVel
 {
@@ -39,6 +39,16 @@ namespace NorroVel
         private IContainer components;
 
         public AlbumWizardData AlbumData { get { return _AlbumData; } }
+
+        /// <summary>
+        /// Numéros d'étape passés à Next et Previous par l'écran récapitulatif : Initial quitte
+        /// l'écran d'ouverture vers l'étape 1, Recap revient de l'écran final vers l'étape 8.
+        /// </summary>
+        public static class Step
+        {
+            public const int Initial = 0;
+            public const int Recap = 9;
+        }
 
         public FrmAlbumWizard()
         {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using NorroVel.Properties;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 using log4net;
 using Zenrotix.Tools;

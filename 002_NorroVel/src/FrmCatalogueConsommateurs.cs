@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using System.ServiceModel;
 using log4net;
 

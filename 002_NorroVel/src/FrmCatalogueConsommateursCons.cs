@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 using Zenrotix.Tools;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 using log4net;
 
@@ -22,7 +22,7 @@ namespace NorroVel
 
         private static readonly ILog LOGGER = LogManager.GetLogger(typeof(FrmCatalogueGammeAlbum));
 
-        private Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient _Service;
+        private Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient _Service;
         private Demandeur _Demandeur;
         private int _PhotId = -1;
         private double _NombreFeuillesParCm = -1;
@@ -48,7 +48,7 @@ namespace NorroVel
         /// <param name="service">Service Zenrotix</param>
         /// <param name="demandeur">Demandeur</param>
         /// <param name="translator">Translator correspondant à la Language utilisée</param>
-        public FrmCatalogueGammeAlbum(Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient service, Demandeur demandeur, Translator translator)
+        public FrmCatalogueGammeAlbum(Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient service, Demandeur demandeur, Translator translator)
         {
             this.InitializeComponent();
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using log4net;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
 
 namespace NorroVel
@@ -18,7 +18,7 @@ namespace NorroVel
 		public static string FORMAT_RESSOURCES_TIRAGES_FORMATS = "Common.GroupeProduitPhotographe.Tirages.Format{0:000}";
 		public static string FORMAT_RESSOURCES_TIRAGES_TYPES_PAPIER = "Common.GroupeProduitPhotographe.Tirages.TypePapier{0:000}";
 		public static string FORMAT_RESSOURCES_TEMPLATES_FORMATS = "Common.GroupeProduitPhotographe.Templates.Format{0:000}";
-		public static string FORMAT_RESSOURCES_TEMPLATES_TYPES_PAPIER = "Common.GroupeProduitPhotographe.Tirages.TypePapier{0:000}";
+		public static string FORMAT_RESSOURCES_TEMPLATES_TYPES_PAPIER = "Common.GroupeProduitPhotographe.Templates.TypePapier{0:000}";
 
 		public enum TypeProduit
 		{

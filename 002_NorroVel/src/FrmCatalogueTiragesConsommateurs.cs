@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
-using Zenrotix.Drawing.Printing;
 using log4net;
 using NorroVel.Properties;
 
@@ -22,7 +21,7 @@ namespace NorroVel
         /// <summary>
         /// Référence du service pour appel des méthodes webServices 
         /// </summary> 
-        Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient _Service = null;
+        Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient _Service = null;
         /// <summary>
         /// Identifiant du demandeur 
         /// </summary> 
@@ -65,7 +64,7 @@ namespace NorroVel
         /// <param name="translator">traduction</param>
         /// <param name="tirage">Identifiant du tirage</param>
         /// <param name="tirids">Liste des identifiants des tirages</param>
-        public FrmCatalogueTiragesConsommateurs(Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient service, Demandeur demandeur, Translator translator, int tirage,List<int> tirids)
+        public FrmCatalogueTiragesConsommateurs(Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient service, Demandeur demandeur, Translator translator, int tirage,List<int> tirids)
         {
             // Appel de la méthode générée par le concepteur.
             InitializeComponent();

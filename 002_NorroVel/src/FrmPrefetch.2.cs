@@ -6,8 +6,7 @@ using System.IO;
 
 using Zenrotix.Tools;
 using System.Net.NetworkInformation;
-using Zenrotix.NorroVelServiceClient.Service;
-using Zenrotix.Tools.ExceptionsHelper;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Microsoft.Win32;
 using System.Drawing.Printing;
 using System.Xml;

@@ -143,7 +143,7 @@ namespace NorroVel
                 // An address with no positive Id has never been stored, so it is added rather than
                 // modified.
                 Boolean bNew = (_Adresse == null || _Adresse.Id <= 0);
-                if (_Adresse == null) { _Adresse = new Zenrotix.NorroVelServiceClient.Service.Adresse(); }
+                if (_Adresse == null) { _Adresse = new Zenrotix.TelriTia.ServiceClient.Service.Adresse(); }
                 _Adresse.Type = "COUR";
                 _Adresse.Libelle = txtMagasin.Text;
                 _Adresse.Telephone = txtAdrTelephone.Text;
@@ -183,7 +183,7 @@ namespace NorroVel
                 }
                 // The photographer is reloaded from the service before updating the name and
                 // e-mail, so the fields not shown on this screen are sent back unchanged.
-                Zenrotix.NorroVelServiceClient.Service.Photographe PhotographeUpd = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
+                Zenrotix.TelriTia.ServiceClient.Service.Photographe PhotographeUpd = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
                 if (PhotographeUpd != null)
                 {
                     PhotographeUpd.RaisonSociale = txtNomPrenom.Text;
@@ -272,7 +272,7 @@ namespace NorroVel
         {
             try
             {
-                Zenrotix.NorroVelServiceClient.Service.Photographe PhotographeUpd = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
+                Zenrotix.TelriTia.ServiceClient.Service.Photographe PhotographeUpd = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
                 // PhotographeUpd is used without a null check. A failure here lands in the catch
                 // and shows the save-failed message.
                 Boolean success = _Service.ModifyPhotographerCGId(_Demandeur, PhotographeUpd.Id, rtbCG.Text);
@@ -322,90 +322,6 @@ namespace NorroVel
             else
             {
                 chkRetourCmdPosteObligatoire.Enabled = false;
-            }
-        }
-
-        private class folderInfo
-        {
-            public string descr;
-            public string path;
-            public TextBox textbox;
-
-            /// <summary>
-            /// With subFolder set, the path becomes a sibling of the textbox path. For example,
-            /// "D:\\A\\B" with "BooksExtraData" gives "D:\\A\\BooksExtraData".
-            /// </summary>
-            public folderInfo(FrmPrefetch frm, string descr, TextBox textbox, string subFolder = null)
-            {
-                this.descr = descr;
-                this.path = textbox.Text;
-                if (subFolder != null)
-                {
-                    this.path = Path.Combine(Path.GetDirectoryName(this.path), subFolder);
-                }
-                this.textbox = textbox;
-            }
-
-            /// <summary>
-            /// Does nothing for a folder that already exists. A creation failure is rethrown with
-            /// the folder's description and path.
-            /// </summary>
-            public void create(FrmPrefetch frm)
-            {
-                if (Directory.Exists(path))
-                {
-                    return;
-                }
-                try
-                {
-                    DirectoryInfo dir = Directory.CreateDirectory(path);
-                }
-                catch (Exception ex)
-                {
-                    throw new Exception(frm._Translator.GetTranslation("FrmPrefetch.Production.FolderCreationError1") + " " + descr + " " + frm._Translator.GetTranslation("FrmPrefetch.Production.FolderCreationError2")
-                            + " : " + path, ex);
-                }
-            }
-
-            /// <summary>
-            /// Deletes every file and subfolder but keeps the folder itself. It stops at the first
-            /// failure, so later entries stay in place.
-            /// </summary>
-            public void clean(FrmPrefetch frm)
-            {
-                string[] filesToClean = null;
-                string[] subDirToClean = null;
-                try
-                {
-                    filesToClean = Directory.GetFiles(path);
-                    subDirToClean = Directory.GetDirectories(path);
-                }
-                catch (Exception ex)
-                {
-                    throw new Exception(frm._Translator.GetTranslation("FrmPrefetch.Production.FolderGettingContentError") + " : " + path, ex);
-                }
-                for (int i = 0; i < filesToClean.Length; i++)
-                {
-                    try
-                    {
-                        File.Delete(filesToClean[i]);
-                    }
-                    catch (Exception ex)
-                    {
-                        throw new Exception(frm._Translator.GetTranslation("FrmPrefetch.Production.FileDeletedError") + " : " + filesToClean[i], ex);
-                    }
-                }
-                for (int i = 0; i < subDirToClean.Length; i++)
-                {
-                    try
-                    {
-                        Directory.Delete(subDirToClean[i], true);
-                    }
-                    catch (Exception ex)
-                    {
-                        throw new Exception(frm._Translator.GetTranslation("FrmPrefetch.Production.FolderDeletedError") + " : " + subDirToClean[i], ex);
-                    }
-                }
             }
         }
 
@@ -690,7 +606,7 @@ namespace NorroVel
           } // if (!selDone)
         } // private void mailsTabsUpdate()
           // creates missing default mail values
-        private bool mailsTextInit(Zenrotix.NorroVelServiceClient.Service.PhotographeConfig cfg)
+        private bool mailsTextInit(Zenrotix.TelriTia.ServiceClient.Service.PhotographeConfig cfg)
         {
           // paste '\r\n' chars may add more '\r\n' chars... fix it
           if (!String.IsNullOrEmpty(cfg.MailOrderCreatedSubject))
@@ -766,13 +682,13 @@ namespace NorroVel
           // Returns true when at least one default was filled in, so the caller knows the config
           // changed.
           return fillDone;
-        } // private bool mailsTextInit(Zenrotix.NorroVelServiceClient.Service.PhotographeConfig cfg)
+        } // private bool mailsTextInit(Zenrotix.TelriTia.ServiceClient.Service.PhotographeConfig cfg)
           // fills job values, executes platform text substitution
-        private String mailJobSubst(String txt, String fmt, Zenrotix.NorroVelServiceClient.Service.MailJob job, out int txtX, out int txtY)
+        private String mailJobSubst(String txt, String fmt, Zenrotix.TelriTia.ServiceClient.Service.MailJob job, out int txtX, out int txtY)
         {
           // A null job means the template is only checked for syntax. No order data is substituted
           // in that case.
-          Zenrotix.NorroVelServiceClient.Service.MailSubstResult result = this._Service.SubstMailVariables(
+          Zenrotix.TelriTia.ServiceClient.Service.MailSubstResult result = this._Service.SubstMailVariables(
             this._Demandeur, txt, fmt, job, null);
           // A non-empty ParseErrorCode means the template did not parse. The out values hold the
           // zero-based error location for the caret, while the message shows it one-based.

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using System.IO;
 
 namespace NorroVel
@@ -22,7 +22,7 @@ namespace NorroVel
 
                 // The photographer is fetched again on every save to get the Id that the
                 // configuration is keyed on.
-                Zenrotix.NorroVelServiceClient.Service.Photographe photographe = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
+                Zenrotix.TelriTia.ServiceClient.Service.Photographe photographe = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
 
                 PhotographeConfig conf = new PhotographeConfig();
                 conf.PhotId = photographe.Id;
@@ -94,7 +94,7 @@ namespace NorroVel
                 if (ofdPriceList.ShowDialog(this) != DialogResult.OK)
                     return;
 
-                Zenrotix.NorroVelServiceClient.Service.Vignette pf = new Zenrotix.NorroVelServiceClient.Service.Vignette();
+                Zenrotix.TelriTia.ServiceClient.Service.Vignette pf = new Zenrotix.TelriTia.ServiceClient.Service.Vignette();
                 pf.Nom = Path.GetFileName(ofdPriceList.FileName);
                 // The whole file is held in memory as bytes until it is saved, so no path to the
                 // original file is kept.
@@ -191,7 +191,7 @@ namespace NorroVel
         {
             try
             {
-                Zenrotix.NorroVelServiceClient.Service.Photographe photographe = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
+                Zenrotix.TelriTia.ServiceClient.Service.Photographe photographe = _Service.GetPhotographer(_Demandeur, _Demandeur.Login);
                 
                 bool bResult = _Service.ModifyPhotographerConditionsVenteId(_Demandeur, photographe.Id, rtbConditionsVente.Text);
                 // A false result is turned into an exception so it goes through the same log and

@@ -9,17 +9,14 @@ using System.ServiceModel.Description;
 using System.Collections.Generic;
 using System.Xml.XPath;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 using log4net;
 using log4net.Config;
 
 using Zenrotix.Intercom;
 using Zenrotix.Tools;
-using Zenrotix.Burn.Burner;
-using Zenrotix.PayPalNVPLibrary.PayPalAPI;
-using Zenrotix.NorroVelServiceClient.Service;
-using Zenrotix.NorroVelServiceClient.Service.Client;
+using static Zenrotix.PayPalNVPLibrary.PayPalAPI;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace NorroVel
 {

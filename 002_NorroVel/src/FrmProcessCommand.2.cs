@@ -16,16 +16,14 @@ using System.ServiceProcess;
 using Zenrotix.Drawing;
 using Zenrotix.Machine;
 
-using Zenrotix.NorroVelServiceClient;
-using Zenrotix.NorroVelServiceClient.Service;
-using Zenrotix.NorroVelServiceClient.Service.Mapping.Accessible;
+using Zenrotix.TelriTia.ServiceClient;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using NorroVel.Properties;
 
 using Zenrotix.Tools;
 
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using Zenrotix.NorroVelServiceClient.Service.Photothequees;
 using System.ServiceModel.Description;
 using NorroVel;
 #endregion
@@ -33,56 +31,12 @@ namespace NorroVel
 {
     public partial class FrmProcessCommand : Form
     {
-        #region Déclaration
-
-        private const string _WORKING_FILES_DIRECTORY = "WorkingFiles";
-
-        private Translator _Translator;
-
-        private Demandeur _Demandeur;
-
-        private NorroVelServiceClient _Service;
-
-        private Photographe _Photographe;
-
-        private Adresse _AdressePhotographe;
-
-        private List<Tirage> _ListTirage;
-
-        private OptionsPhotographe _Options = null;
-
-        private bool _OptionsChargees = false;
-
-        private static int _LastOrderNum = -1;
-
-        private string _OptionalPrinter = null;
-
-        private ToolStripButton _ToolStripButtonService = null;
-
-        private Image _ToolStripButtonKo = null;
-
-        private BackgroundWorker bgwSurveillanceBase;
-
-        private BackgroundWorker bgwSurveillanceTireuse;
-
-        private CheckBox chkEnregistrerDansLog;
-
-        private BackgroundWorker bgwNettoyageServeurFTP;
-
-        private BackgroundWorker bgwSurveillanceFusionAlbum;
-
-        private BackgroundWorker bgwSurveillanceBorne;
-
-        private BackgroundWorker bgwSurveillanceBaseCmdToDownload;
-
-        #endregion
-
         #region CreerOrdres
 
         /// <summary>
         /// Generation des ordres de fabrication (solo)
         /// </summary>
-        private List<PrintOrder> CreerOrdres(Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomClient, string localePath, bool cmdExpress, string complementType)
+        private List<PrintOrder> CreerOrdres(Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomClient, string localePath, bool cmdExpress, string complementType)
         {
             return CreerOrdres(typeCommande, demandeur, Tarif.TypeTarif.ZENROTIX, listPhoto, pathOrdres, basePathDossierOrdres, numeroCommande, nomClient, localePath, cmdExpress, complementType);
         }
@@ -90,7 +44,7 @@ namespace NorroVel
         /// <summary>
         /// Generation des ordres de fabrication (solo)
         /// </summary>
-        private List<PrintOrder> CreerOrdres(Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, Tarif.TypeTarif typeTarif, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomClient, string localePath, bool cmdExpress, string complementType)
+        private List<PrintOrder> CreerOrdres(Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, Tarif.TypeTarif typeTarif, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomClient, string localePath, bool cmdExpress, string complementType)
         {
             return CreerOrdres(typeCommande, demandeur, typeTarif, listPhoto, pathOrdres, basePathDossierOrdres, numeroCommande, nomClient, -1, localePath, cmdExpress, complementType);
         }
@@ -98,7 +52,7 @@ namespace NorroVel
         /// <summary>
         /// Genration des ordres de fabrication (solo)
         /// </summary>
-        private List<PrintOrder> CreerOrdres(Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, Tarif.TypeTarif typeTarif, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomClient, int numeroChannel, string localePath, bool cmdExpress, string complementType)
+        private List<PrintOrder> CreerOrdres(Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, Tarif.TypeTarif typeTarif, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomClient, int numeroChannel, string localePath, bool cmdExpress, string complementType)
         {
             return CreerOrdres(typeCommande, demandeur, typeTarif, listPhoto, pathOrdres, basePathDossierOrdres, numeroCommande, nomClient, numeroChannel, false, 1, localePath, cmdExpress, complementType);
         }
@@ -121,7 +75,7 @@ namespace NorroVel
         /// <summary>
         /// Generation des ordres de fabrication (solo)
         /// </summary>
-        private List<PrintOrder> CreerOrdres(Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, Tarif.TypeTarif typeTarif, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomConsommateur, int numeroChannel, bool rectoVerso, int quantiteCommande, string localePath, bool cmdExpress, string complementType)
+        private List<PrintOrder> CreerOrdres(Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande, Demandeur demandeur, Tarif.TypeTarif typeTarif, List<LigneDeCommande> listPhoto, string pathOrdres, string basePathDossierOrdres, int numeroCommande, string nomConsommateur, int numeroChannel, bool rectoVerso, int quantiteCommande, string localePath, bool cmdExpress, string complementType)
         {
             List<PrintOrder> retour = new List<PrintOrder>();
 
@@ -187,7 +141,7 @@ namespace NorroVel
                                 }
 
                                 //to identify the orders with the biggest number of 6x9 prints
-                                if ((typeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.ADN) && (Properties.Settings.Default.PRINT_ORDER_BORDEREAU_CMD))
+                                if ((typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.ADN) && (Properties.Settings.Default.PRINT_ORDER_BORDEREAU_CMD))
                                 {
                                     Channel _Channel = _Service.GetChannel(demandeur, _Photographe.Id, l2.Channel);
 
@@ -235,7 +189,7 @@ namespace NorroVel
 
                             // Pages named page0000 or page9999 in USB orders are covers. A change
                             // of this flag starts a new order even when the channel is the same.
-                            bool isBook = (typeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.USB) && (filePath.StartsWith("page0000.") || filePath.StartsWith("page9999."));
+                            bool isBook = (typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.USB) && (filePath.StartsWith("page0000.") || filePath.StartsWith("page9999."));
 
                             PrintOrder poi = new PrintOrder();
 
@@ -299,7 +253,7 @@ namespace NorroVel
                                 }
 
                                 //optional order to intercept for print via paper
-                                if (((!B_isCommandeBordereau) && (typeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.ADN)) && (Properties.Settings.Default.PRINT_ORDER_BORDEREAU_CMD))
+                                if (((!B_isCommandeBordereau) && (typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.ADN)) && (Properties.Settings.Default.PRINT_ORDER_BORDEREAU_CMD))
                                 {
                                     Channel _Channel = _Service.GetChannel(demandeur, _Photographe.Id, chEff);
 
@@ -340,7 +294,7 @@ namespace NorroVel
                             {
                                 qtePrint = quantiteCommande;
                             }
-                            else if (typeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.USB || typeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.BORNE)
+                            else if (typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.USB || typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.BORNE)
                             {
                                 if (filePath.EndsWith("jpg"))
                                     qtePrint = quantiteCommande;

@@ -7,9 +7,7 @@ using System.Windows.Forms;
 
 using log4net;
 
-using Zenrotix.NorroVelServiceClient.Service;
-using Zenrotix.NorroVelServiceClient.Service.Produits;
-using Zenrotix.NorroVelServiceClient.Service.Util;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
 
 namespace NorroVel
@@ -373,7 +371,7 @@ namespace NorroVel
                             DossiersCommandesValidees = LstDossiersCommandesValidees.ToArray();
 
                             // on récupère les numéros de commande des commandes qui ne sont pas sous controle mais validées dans le dossier tampon
-                            SortedList<int, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande> LstCommandesValideesRestantesRegroupeParNumCmd = new SortedList<int, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande>();
+                            SortedList<int, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande> LstCommandesValideesRestantesRegroupeParNumCmd = new SortedList<int, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande>();
                             SortedList<int, string> LstFutursStatutsDCommandes = new SortedList<int, string>();
                             
                             foreach (string ChemDosActuel in DossiersEnCoursDAlbums)
@@ -388,17 +386,17 @@ namespace NorroVel
                                         // il s'agit d'une commande album ou template à l'envers
                                         int NumCmdActuel = PciActuellement.NumeroCommande;
 
-                                        if (PciActuellement.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
+                                        if (PciActuellement.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
                                         {                                        
                                             if ( ! LstCommandesValideesRestantesRegroupeParNumCmd.ContainsKey(NumCmdActuel))
                                             {
-                                                LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.TemplateAvecOption);
+                                                LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.TemplateAvecOption);
                                             }
                                         }
 
                                         else if (! LstCommandesValideesRestantesRegroupeParNumCmd.ContainsKey(NumCmdActuel))
                                         {
-                                           LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Album);
+                                           LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Album);
                                         }
 
 
@@ -431,17 +429,17 @@ namespace NorroVel
                                     // il s'agit d'une commande album
                                     int NumCmdActuel = PciActuellement.NumeroCommande;
 
-                                    if (PciActuellement.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
+                                    if (PciActuellement.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
                                     {
                                         if (!LstCommandesValideesRestantesRegroupeParNumCmd.ContainsKey(NumCmdActuel))
                                         {
-                                            LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.TemplateAvecOption);
+                                            LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.TemplateAvecOption);
                                         }
                                     }
 
                                     else if (!LstCommandesValideesRestantesRegroupeParNumCmd.ContainsKey(NumCmdActuel))
                                     {
-                                        LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Album);
+                                        LstCommandesValideesRestantesRegroupeParNumCmd.Add(NumCmdActuel, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Album);
                                     }
 
                                     string StatutActuelDOrder = GetStatutCommandeAlbum(LstDernierStatutDConnusEtFixes, NumCmdActuel, FirstEntree);
@@ -465,7 +463,7 @@ namespace NorroVel
                                     string FutStatutDOrder = LstFutursStatutsDCommandes[NumCmdC];
 
                                     // mise a jour du statut chez le client                                    
-                                    if (LstCommandesValideesRestantesRegroupeParNumCmd[NumCmdC] == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Album)
+                                    if (LstCommandesValideesRestantesRegroupeParNumCmd[NumCmdC] == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Album)
                                     {
                                         // The album and template status calls ignore the service's
                                         // return value. The in-memory status is set whatever the
@@ -647,7 +645,7 @@ namespace NorroVel
                                             // On retire la trace du dossier du fichier mis en cache
                                             LstDateDernierModifAlbumChargeesParNumCommande.Remove(CheminComplet);
 
-                                            if (ResPciInfo.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
+                                            if (ResPciInfo.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
                                             {
                                                 AddMessageTireuse(new MessageThread(
                                                 _Translator.GetTranslation("FrmProcessCommand.Message.DeplacementCommandeTemplateCorrigeeAutomatiquement"),
@@ -748,12 +746,12 @@ namespace NorroVel
         /// <summary>
         /// Retourne le nom formaté d'une ressource en fonction du type de commande demandé
         /// </summary>
-        private string FormaterRessourceAlbumOuTemplate(string resName, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande)
+        private string FormaterRessourceAlbumOuTemplate(string resName, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande)
         {            
             // Any type other than TemplateAvecOption is formatted as "Album". resName must contain
             // a {0} placeholder for the word to appear.
             string TypeCom = "Album";
-            if (typeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
+            if (typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.TemplateAvecOption)
             {
                 TypeCom = "Template";
             }

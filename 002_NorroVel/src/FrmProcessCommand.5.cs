@@ -7,7 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
 using NorroVel.Properties;
 using Zenrotix.InterComm;
@@ -78,7 +78,7 @@ namespace NorroVel
 
             DateTime dtLastCall = DateTime.Now;
 
-            List<Zenrotix.NorroVelServiceClient.Service.Consommateur> listBornes = null;
+            List<Zenrotix.TelriTia.ServiceClient.Service.Consommateur> listBornes = null;
 
             // Kiosk list refresh period in seconds: 600 s is 10 minutes.
             int getBornesInterval = 600;
@@ -116,7 +116,7 @@ namespace NorroVel
                             listBornes.Count == 0 ||
                             delai.TotalSeconds > getBornesInterval)
                         {
-                            listBornes = new List<Zenrotix.NorroVelServiceClient.Service.Consommateur>(_Service.GetBornesParModeComm(_Demandeur, _Photographe.Id, 'L'));
+                            listBornes = new List<Zenrotix.TelriTia.ServiceClient.Service.Consommateur>(_Service.GetBornesParModeComm(_Demandeur, _Photographe.Id, 'L'));
                             dtLastCall = DateTime.Now;
 
                         }
@@ -127,13 +127,13 @@ namespace NorroVel
                     AddLogBorneInfo(" Erreur lors du chargement de la liste des bornes locales. ", exc);
                     // After a loading error the list is emptied, so this pass visits no kiosk and
                     // the next pass reloads it.
-                    listBornes = new List<Zenrotix.NorroVelServiceClient.Service.Consommateur>();
+                    listBornes = new List<Zenrotix.TelriTia.ServiceClient.Service.Consommateur>();
                 }
 
                 AddLogBorneInfo(" Nombre de bornes à traiter : " + listBornes.Count);
 
                 // Boucle sur les bornes
-                foreach (Zenrotix.NorroVelServiceClient.Service.Consommateur borne in listBornes)
+                foreach (Zenrotix.TelriTia.ServiceClient.Service.Consommateur borne in listBornes)
                 {
                     AddLogBorneInfo(" Début traitement de la borne : " + borne.BorneIP);
 
@@ -314,7 +314,7 @@ namespace NorroVel
                                     {
                                         string imgDir = Path.Combine(destinationDir, "IMAGE");
 
-                                        foreach (Zenrotix.NorroVelServiceClient.Service.LigneDeCommande lig in ser.ListLigneDeCommande)
+                                        foreach (Zenrotix.TelriTia.ServiceClient.Service.LigneDeCommande lig in ser.ListLigneDeCommande)
                                         {
                                             if (!String.IsNullOrEmpty(lig.Image))
                                             {
@@ -382,7 +382,7 @@ namespace NorroVel
                     {
                         AddLogBorneInfo(" Exception ", excBorne);
                     }
-                } // fin foreach ( Zenrotix.NorroVelServiceClient.Service.Consommateur borne in listBornes )
+                } // fin foreach ( Zenrotix.TelriTia.ServiceClient.Service.Consommateur borne in listBornes )
 
                 // On attend 30 secondes pour laisser le temps aux bornes de préparer quelque chose
                 DateTime dtDebutWait = DateTime.Now;

@@ -1,32 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using log4net;
 using System.ServiceModel;
 using System.IO;
 using System.Drawing;
 using Zenrotix.Tools;
 using System.Reflection;
-using ArPhotoLib;
 using System.Threading;
-using Zenrotix.Burn.COLOR;
-using TSCLIBDisplay;
-using Zenrotix.NorroVelServiceClient.Service.CommandeService;
-using Zenrotix.Tools.EncryptDecrypt;
-using Zenrotix.Tools.XmlHelper;
-using Zenrotix.Tools.Network;
-using Zenrotix.Book;
 using System.Net.NetworkInformation;
 using System.Collections;
 using Zenrotix.PayPalNVPLibrary;
 using System.ServiceProcess;
 using System.Management;
 using System.Runtime.ExceptionServices;
-using MultiThreadProcess;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using AlbumComputationLib;
 using System.Linq;
 
 namespace NorroVel
@@ -354,7 +344,7 @@ namespace NorroVel
             }
         }
 
-        private class SurveillanceBaseCtx
+        private partial class SurveillanceBaseCtx
         {
             private FrmProcessCommand m_frmCmd;
             private BackgroundWorker m_bgWorker;
@@ -533,7 +523,7 @@ namespace NorroVel
                         int iNbEssai = 0;
                         Boolean bVignetteRecue = false;
                         Boolean dlOk = false;
-                        Zenrotix.NorroVelServiceClient.Service.Vignette vignette = null;
+                        Zenrotix.TelriTia.ServiceClient.Service.Vignette vignette = null;
                         // Up to three tries per image. The first try reuses the connection opened
                         // above; each retry reconnects first, and if reconnecting fails the try is
                         // consumed without a request.

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
 using Zenrotix.Drawing;
 using System.IO;
@@ -310,7 +310,7 @@ namespace NorroVel
 
 								// Enregistrement des ordres contenus dans la commande dans un répertoire de fichiers.                       
 								string extensionCmd = "";
-								Zenrotix.NorroVelServiceClient.Service.Tarif.TypeTarif type = Zenrotix.NorroVelServiceClient.Service.Tarif.TypeTarif.MOYEN;
+								Zenrotix.TelriTia.ServiceClient.Service.Tarif.TypeTarif type = Zenrotix.TelriTia.ServiceClient.Service.Tarif.TypeTarif.MOYEN;
 								if (commandeAlbum != null)
 								{
 									type = commandeAlbum.AlbumTypeTarif;
@@ -734,11 +734,6 @@ namespace NorroVel
 			IMAGES_RENOMMEES,
 			ORDRES_CREES,
 			STATUT_ORDRES_CREES
-		}
-		public enum KioskOrderNaming
-		{
-			Classical,
-			PrinterOrder
 		}
 		/// <summary>
 		/// Etape de la fusion d'albums

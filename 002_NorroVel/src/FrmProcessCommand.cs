@@ -11,21 +11,14 @@ using ICSharpCode.SharpZipLib.Zip;
 using NorroVel.Properties;
 using NorroVel.OrdersManager;
 
-using Zenrotix.NorroVelServiceClient;
-using Zenrotix.NorroVelServiceClient.Service;
-using Zenrotix.NorroVelServiceClient.Service.FlickrService;
+using Zenrotix.TelriTia.ServiceClient;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Intercom;
 using Zenrotix.Tools;
-using Zenrotix.Tools.AutoUpdate.Remoting;
-using Zenrotix.Tools.AutoUpdate.Remoting.Install;
-using Zenrotix.Tools.RetouchManager;
 using Zenrotix.PayPalNVPLibrary;
 using System.Dynamic;
 
-using Zenrotix.Burn.ExternalApplication;
-using Zenrotix.Burn.FileInfo;
 
-using com.paypal.sdk.exceptions;
 using com.paypal.sdk.profiles;
 
 using log4net;
@@ -97,7 +90,7 @@ namespace NorroVel
         private SortedList<int, System.Collections.Generic.List<int>> _ListAlbumsPhotographe;
         private List<FondAlbum> _ListFondAlbum;
         private List<CouleurMatiere> _ListCouleurMatiere;
-        private static int _LastOrderNum;
+        private static int _LastOrderNum = -1;
 
         private bool m_bImagesFondsEtCouvInit;
         //MO N.B. Ligne pour corriger le problème des longues commandes DVD qui recommencent dès que le traitement d'une photo se termine

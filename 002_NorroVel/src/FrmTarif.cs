@@ -1,7 +1,7 @@
 #region Using Directives
 
 using Zenrotix.Tools;
-using ST = Zenrotix.NorroVelServiceClient.Service;
+using ST = Zenrotix.TelriTia.ServiceClient.Service;
 using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;

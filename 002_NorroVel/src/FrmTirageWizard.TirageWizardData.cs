@@ -4,7 +4,7 @@ namespace NorroVel
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using Zenrotix.NorroVelServiceClient.Service;
+    using Zenrotix.TelriTia.ServiceClient.Service;
     using Properties;
     using Zenrotix.Tools;
 
@@ -28,7 +28,7 @@ namespace NorroVel
             /// <summary>
             /// Demandeur du service
             /// </summary>
-            private Zenrotix.NorroVelServiceClient.Service.Demandeur _Demandeur;
+            private Zenrotix.TelriTia.ServiceClient.Service.Demandeur _Demandeur;
 
             /// <summary>
             /// List of Channels
@@ -58,7 +58,7 @@ namespace NorroVel
             /// <summary>
             /// The tirage
             /// </summary>
-            private Zenrotix.NorroVelServiceClient.Service.Tirage _Tirage;
+            private Zenrotix.TelriTia.ServiceClient.Service.Tirage _Tirage;
 
             /// <summary>
             /// The channel

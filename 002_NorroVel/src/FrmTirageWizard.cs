@@ -6,7 +6,7 @@ namespace NorroVel
     using System.Drawing;
     using System.Windows.Forms;
     using log4net;
-    using Zenrotix.NorroVelServiceClient.Service;
+    using Zenrotix.TelriTia.ServiceClient.Service;
     using Properties;
     using Zenrotix.Tools;
 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace NorroVel
 {
@@ -23,16 +23,16 @@ namespace NorroVel
         }
 
         private NetFileUpdate _netUpdater;
-        private Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient _Service;
-        private Zenrotix.NorroVelServiceClient.Service.Demandeur _Demandeur;
-        private Zenrotix.NorroVelServiceClient.Service.Photographe _Photograph;
+        private Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient _Service;
+        private Zenrotix.TelriTia.ServiceClient.Service.Demandeur _Demandeur;
+        private Zenrotix.TelriTia.ServiceClient.Service.Photographe _Photograph;
         private Zenrotix.Tools.Translator _Translator;
         private NetFileUpdate.SoftToUpdate _softALVIRIO;
         private NetFileUpdate.SoftToUpdate _softPB;
         private UpdateMode _updMode = UpdateMode.Manual;
         private Stopwatch m_swTotalTime = null;
 
-        public FrmUpdater(Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient service, Zenrotix.NorroVelServiceClient.Service.Demandeur demandeur, Zenrotix.Tools.Translator translator, UpdateMode updMode)
+        public FrmUpdater(Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient service, Zenrotix.TelriTia.ServiceClient.Service.Demandeur demandeur, Zenrotix.Tools.Translator translator, UpdateMode updMode)
         {
             InitializeComponent();
             _Service = service;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using log4net;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace NorroVel
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 
 namespace NorroVel
@@ -12,9 +12,6 @@ namespace NorroVel
     /// </summary>
     public static class ProcessCommandHelper
     {
-        [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "GetACP", SetLastError = true)]
-        private static extern int GetACP();
-
         /// <summary>
         /// Returns null when no marker file is found or its data line is missing or empty.
         /// </summary>
@@ -59,9 +56,9 @@ namespace NorroVel
             }
             if (filenames == null || filenames.Length < 1)
                 return false;
-            // The marker file is read in the system ANSI code page, so accented customer names
-            // decode as the writer stored them.
-            StreamReader file = new StreamReader(filenames[0], Encoding.GetEncoding(GetACP()));
+            // The marker file is read in the system default (ANSI) code page, the one the order
+            // writer uses, so accented customer names decode as the writer stored them.
+            StreamReader file = new StreamReader(filenames[0], Encoding.Default);
             string extraData = "";
             while (!file.EndOfStream)
             {
@@ -148,7 +145,7 @@ namespace NorroVel
             return string.Format("{0}|{1}|{2}|{3}|{4}", numeroCommande, numeroChannel, countOrders, EncodeDataClient(nomClient), localePath);
         }
 
-        public static string EncodeData(int numeroCommande, int numeroChannel, int countOrders, string nomClient, string localePath, Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande, string complementType)
+        public static string EncodeData(int numeroCommande, int numeroChannel, int countOrders, string nomClient, string localePath, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande, string complementType)
         {
             if (typeCommande == Commande.TypeCommande.Inconnu)
             {
@@ -172,7 +169,7 @@ namespace NorroVel
             int countOrders = -1;
             string nomClient = "";
             string localePath = "";
-            Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande typeCommande = Commande.TypeCommande.Inconnu;
+            Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande typeCommande = Commande.TypeCommande.Inconnu;
             string complementType = "";
 
             if (extraData != null && extraData != "")
@@ -211,7 +208,7 @@ namespace NorroVel
                     nomClient = items[3];
                     localePath = items[4];
                     if (items.Length >= 6)
-                        typeCommande = (Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande)Enum.Parse(typeof(Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande), items[5]);
+                        typeCommande = (Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande)Enum.Parse(typeof(Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande), items[5]);
                     if (items.Length > 6)
                     {
                         complementType = items[6];

@@ -4,7 +4,7 @@ namespace NorroVel
     using System.Collections.Generic;
     using System.Windows.Forms;
 
-    using Zenrotix.NorroVelServiceClient.Service;
+    using Zenrotix.TelriTia.ServiceClient.Service;
     using Zenrotix.Tools;
 
     public partial class UcAlbumWizardStep1 : UserControl

@@ -3,7 +3,7 @@ namespace NorroVel
     using System.Collections.Generic;
     using System.Windows.Forms;
 
-    using Zenrotix.NorroVelServiceClient.Service;
+    using Zenrotix.TelriTia.ServiceClient.Service;
     using Zenrotix.Tools;
 
     partial class UcAlbumWizardStep1

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
 
 namespace NorroVel

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 //
 // Description : Ce user control est la première étape du wizard des gammes d'albums.

@@ -7,7 +7,7 @@ using Zenrotix.Tools;
 
 namespace NorroVel
 {
-    using Service = Zenrotix.NorroVelServiceClient.Service;
+    using Service = Zenrotix.TelriTia.ServiceClient.Service;
 
     public partial class UcGroupeProduit : UserControl
     {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using NorroVel;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 using Zenrotix.Tools;
 using Zenrotix.Drawing;

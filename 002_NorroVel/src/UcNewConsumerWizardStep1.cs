@@ -1,4 +1,4 @@
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
 using System;
 using System.ComponentModel;

@@ -10,8 +10,8 @@ namespace NorroVel
         private FrmNewConsumerWizard _WizardParent;
         private Zenrotix.Tools.Translator _Translator;
 
-        private Zenrotix.NorroVelServiceClient.Service.Consommateur _Consommateur;
-        private Zenrotix.NorroVelServiceClient.Service.Adresse _Adresse;
+        private Zenrotix.TelriTia.ServiceClient.Service.Consommateur _Consommateur;
+        private Zenrotix.TelriTia.ServiceClient.Service.Adresse _Adresse;
 
         private bool _CheckDestinataire;
         private bool _CheckRue;
@@ -31,7 +31,7 @@ namespace NorroVel
         /// Chains to this() so the controls exist before they are translated and filled.
         /// </summary>
         public UcNewConsumerWizardStep3(FrmNewConsumerWizard wizardParent, Zenrotix.Tools.Translator translator,
-            Zenrotix.NorroVelServiceClient.Service.Consommateur consommateur, Zenrotix.NorroVelServiceClient.Service.Adresse adresse)
+            Zenrotix.TelriTia.ServiceClient.Service.Consommateur consommateur, Zenrotix.TelriTia.ServiceClient.Service.Adresse adresse)
             : this()
         {
 

@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace NorroVel
 {
@@ -36,7 +36,7 @@ namespace NorroVel
 
         #region Accesseurs
 
-        private Zenrotix.NorroVelServiceClient.Service.Tirage Tirage
+        private Zenrotix.TelriTia.ServiceClient.Service.Tirage Tirage
         {
             get { return _WizardParent.TirageData.Tirage; }
         }
@@ -46,7 +46,7 @@ namespace NorroVel
         {
             get
             {
-                Zenrotix.NorroVelServiceClient.Service.Tirage tirage = this.Tirage;
+                Zenrotix.TelriTia.ServiceClient.Service.Tirage tirage = this.Tirage;
                 // Either template flag puts the tirage in template mode.
                 return tirage.Template || tirage.TemplateCalendrierMois;
             }
@@ -272,7 +272,7 @@ namespace NorroVel
         }
 
         // Remplissage de la grille des tarifs
-        private void RemplirGrilleTarif(List<Zenrotix.NorroVelServiceClient.Service.Tarif> tarifs, DataGridView dgvTarifs)
+        private void RemplirGrilleTarif(List<Zenrotix.TelriTia.ServiceClient.Service.Tarif> tarifs, DataGridView dgvTarifs)
         {
             dgvTarifs.Rows.Clear();
             // With a null list the grid stays completely empty, without the trailing add row.

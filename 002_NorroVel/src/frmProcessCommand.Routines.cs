@@ -6,15 +6,11 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using NorroVel.Properties;
-using Zenrotix.Drawing.Picture;
-using Zenrotix.NorroVelServiceClient;
+using Zenrotix.TelriTia.ServiceClient;
 using Microsoft.Win32.SafeHandles;
-using Zenrotix.Tools.DossierCommande;
 using ICSharpCode.SharpZipLib.Zip;
-using PayPalAPINotif;
-using paypal_base;
 using System.Net.Mail;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace NorroVel
 {

@@ -1,6 +1,6 @@
 using System;
 using Zenrotix.Machine;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace Zenrotix.Drawing
 {   public class PrintOrder

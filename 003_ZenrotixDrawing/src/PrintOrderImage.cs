@@ -4,8 +4,9 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using System.Drawing.Drawing2D; 
 using System.Text; 
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
+using NorroVelServiceClient = Zenrotix.TelriTia.ServiceClient; // former name of the proxy namespace
 
 
 namespace Zenrotix.Drawing

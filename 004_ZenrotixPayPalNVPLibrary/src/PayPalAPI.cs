@@ -138,7 +138,12 @@ namespace Zenrotix.PayPalNVPLibrary
 			AccountAnomaly,
 			AccountRestricted,
       Error,
-      ErrorException
+      ErrorException,
+      // spellings of 002 (FrmPrefetch.3.cs), same values
+      UserNameOrPasswordOk = OK,
+      AccountProblem = AccountAnomaly,
+      TimeoutException = Error,
+      UnknownException = ErrorException
 		}
 
     /// <summary>
@@ -471,7 +476,8 @@ namespace Zenrotix.PayPalNVPLibrary
       OK,
       ERR,
       EXC,
-      UNDEF
+      UNDEF,
+      eFonctionEffectuee = OK // spelling of 008 (PaymentCommande.cs)
     }
 
     public class SetExpressCheckoutResult : PayPalNVPRequestResult

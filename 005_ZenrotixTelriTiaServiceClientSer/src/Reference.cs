@@ -1053,6 +1053,12 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
             Souple = 2,
+            
+            RIGIDE = Rigide,
+            
+            STANDARD = Rigide,
+            
+            SOUPLE = Souple,
         }
     }
 }

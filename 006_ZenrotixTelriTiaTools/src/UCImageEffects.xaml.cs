@@ -6,7 +6,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using Zenrotix.TelriTia.Tools.Effects;
 
 #endregion USING
 

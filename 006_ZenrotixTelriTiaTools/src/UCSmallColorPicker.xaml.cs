@@ -108,9 +108,7 @@ namespace Zenrotix.TelriTia.Tools
 
         public UCSmallColorPicker()
         {
-            // Must run first: it assigns the Picker field that InitializeColors fills. It also
-            // resolves the colorToBrushConverter resource, which this control's XAML does not
-            // declare, so it must be reachable from application or ancestor resources.
+            // Must run first: it assigns the Picker field that InitializeColors fills.
             InitializeComponent();
             InitializeColors();
         }

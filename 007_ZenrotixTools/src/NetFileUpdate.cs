@@ -380,7 +380,8 @@ namespace Zenrotix.Tools
             if (System.Diagnostics.Process.Start(psI) == null)
                 throw new Exception("Failed to launch Updater !");
         }
-        public enum UpdaterMode { Reboot = 0, Update = 1 };
+        // CopyAndStart/Interactive: the updater restarts the soft; StopOnly/Silent: it only updates.
+        public enum UpdaterMode { Reboot = 0, Update = 1, CopyAndStart = Reboot, Interactive = Reboot, StopOnly = Update, Silent = Update };
 
 
     }

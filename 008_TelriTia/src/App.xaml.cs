@@ -12,6 +12,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Data;
 using Zenrotix.InterComm;
+using Constantes = Zenrotix.InterComm.Constantes;
 using Zenrotix.TelriTia.Tools;
 using System.ComponentModel;
 using System.Threading;

@@ -267,7 +267,7 @@ namespace TelriTia
                 // Check the file
                 if (File.Exists(filename))
                 {
-                    CommandeContext cmd = (CommandeContext)BinarySerializer.Deserialize(filename);
+                    CommandeContext cmd = (CommandeContext)Zenrotix.Tools.BinarySerializer.Deserialize(filename);
                     ReloadImagesFromPbFile(cmd, filename);
                     cmd.CommandeRechargee = true;
 
@@ -405,7 +405,7 @@ namespace TelriTia
                 if (fmt == SaveFormat.PBfileAndImage)
                     SaveImagesForPbFile(cmd, filename);
 
-                BinarySerializer.Serialize(filename, cmd);
+                Zenrotix.Tools.BinarySerializer.Serialize(filename, cmd);
 
                 return true;
             }

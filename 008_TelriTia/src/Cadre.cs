@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using Zenrotix.TelriTia.Tools;
-using Zenrotix.TelriTia.Tools.Printer;
 using System.Windows.Controls;
 
 namespace TelriTia

@@ -1044,7 +1044,7 @@ namespace TelriTia
                 {
                     // The coefficient from settings is rounded to 2 decimals. Any failure to read
                     // it means 1. It applies only to professional images.
-                    coefficientPrix = Math.Round(TelriTia.Properties.Settings.Default.GALLERY_COEFF, 2);
+                    coefficientPrix = (decimal)Math.Round(TelriTia.Properties.Settings.Default.GALLERY_COEFF, 2);
                 }
                 catch
                 {

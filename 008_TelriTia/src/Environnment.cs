@@ -242,7 +242,7 @@ namespace TelriTia {
                     String assemblyWS = Assembly.GetAssembly(typeof(Adresse)).FullName;
                     String assemblyTelriTia = Assembly.GetExecutingAssembly().FullName;
 
-                    Environnment env = (Environnment) BinarySerializer.Deserialize(SERIAL_ENV_FILE, assemblyTelriTia, assemblyWS);
+                    Environnment env = (Environnment) Zenrotix.Tools.BinarySerializer.Deserialize(SERIAL_ENV_FILE, assemblyTelriTia, assemblyWS);
 
                     return env;
                 }

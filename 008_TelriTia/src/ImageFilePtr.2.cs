@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Media.Imaging;
-using MediaUtils;
+using static MediaUtils;
 using FacebookGraphAPI;
 using System.Threading;
 

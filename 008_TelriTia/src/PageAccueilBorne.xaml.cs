@@ -11,22 +11,17 @@ using System.Windows.Shapes;
 using System.Threading;
 using System.IO;
 
-using Zenrotix.TelriTia.ServiceClient.Service.Environnement;
-using Zenrotix.TelriTia.ServiceClient.Service.Album;
-using Zenrotix.TelriTia.ServiceClient.Service.Produit;
-using Zenrotix.TelriTia.ServiceClient.Service.Photographe;
-using Zenrotix.TelriTia.ServiceClient.Service.Commande;
+using static Zenrotix.TelriTia.ServiceClient.Service.Photographe;
+using static Zenrotix.TelriTia.ServiceClient.Service.Commande;
 
 using Zenrotix.TelriTia.Tools;
 using Zenrotix.TelriTia.ServiceClient;
 
-using MediaUtils = Zenrotix.Tools.MediaUtils;
 using TelriTia.ProcessController;
 
 using System.Windows.Markup;
 using System.Windows.Threading;
 using FacebookGraphAPI;
-using Environment = Zenrotix.TelriTia.ServiceClient.Service.Environnement.EnvironnementClient;
 
 // Import PnB
 using PBclientUtil = Zenrotix.TelriTia.Tools.PBclientUtil;

@@ -3,8 +3,6 @@ namespace TelriTia
     using Zenrotix.TelriTia.ServiceClient.Service;
     using Zenrotix.TelriTia.Tools;
     using TelriTia.ProcessController;
-    using TelriTia.ProcessController.ProcessControllers;
-    using TelriTia.Provider;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -8,8 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.TelriTia.Tools;
-using Zenrotix.TelriTia.ServiceClient.Service.GroupeProduitPhotographe;
-using Zenrotix.TelriTia.ServiceClient.Service.Magasin;
+using static Zenrotix.TelriTia.ServiceClient.Service.GroupeProduitPhotographe;
 using Zenrotix.TelriTia.Tools;
 using System.Windows.Media.Imaging;
 

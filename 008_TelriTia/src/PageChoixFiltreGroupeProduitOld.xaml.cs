@@ -1,5 +1,5 @@
 using Zenrotix.TelriTia.ServiceClient.Service;
-using Zenrotix.TelriTia.ServiceClient.Service.GroupeProduitPhotographe;
+using static Zenrotix.TelriTia.ServiceClient.Service.GroupeProduitPhotographe;
 using Zenrotix.TelriTia.Tools;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using System.Windows.Media.Imaging;
 using TelriTia;
 using TelriTia.ProcessController;
 using TLabel = System.Windows.Controls.TextBlock;
-using LibParam = Zenrotix.TelriTia.Tools.ParamHelper;
+using LibParam = TelriTia.ParamHelper;
 
 namespace TelriTia
 {

@@ -1,4 +1,4 @@
-using Zenrotix.TelriTia.ServiceClient.Service.Commande;
+using static Zenrotix.TelriTia.ServiceClient.Service.Commande;
 using Zenrotix.TelriTia.Tools;
 using TelriTia.ProcessController;
 using System;

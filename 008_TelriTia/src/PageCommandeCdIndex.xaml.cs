@@ -8,7 +8,6 @@ using Zenrotix.TelriTia.Tools;
 using TelriTia;
 
 using Zenrotix.TelriTia.ServiceClient;
-using Zenrotix.TelriTia.ServiceClient.WFC;
 #endregion
 
 namespace TelriTia

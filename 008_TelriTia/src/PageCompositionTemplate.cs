@@ -739,7 +739,7 @@ namespace TelriTia
             return (this._menuHandler != null);
         }
 
-        public Zenrotix.TelriTia.Tools.MenuHandler GetSpecificMenuHandler()
+        public MenuHandler GetSpecificMenuHandler()
         {
             return this._menuHandler;
         }

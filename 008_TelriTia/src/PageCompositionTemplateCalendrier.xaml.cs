@@ -4,7 +4,6 @@ using Zenrotix.TelriTia.Tools;
 using Zenrotix.Tools;
 using TelriTia.ProcessController;
 using TelriTia.Properties;
-using TelriTia.Tools;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Zenrotix.TelriTia.Tools;
-using Zenrotix.TelriTia.Imaging;
 
 namespace TelriTia
 {
@@ -374,7 +373,7 @@ namespace TelriTia
             // Copy images to printer
             if (success)
             {
-                OutputMode mde = App.KIOSK_TYPE == ParamHelper.KioskType.LOCAL ? OutputMode.ImprimanteBorne : OutputMode.ImprimanteBorneOffLine;
+                OutputMode mde = App.KIOSK_TYPE == ParamHelper.KioskType.LOCAL ? OutputMode.BorneLocal : OutputMode.BorneOffline;
                 bool res = CopieImages(prog, mde);
                 if (res)
                     this.CleanTmp(prog);

@@ -2,22 +2,15 @@
 
 namespace TelriTia
 {
-    using CodeReason.Reports;
     using log4net;
     using Zenrotix.Intercom;
     using Zenrotix.PayPalNVPLibrary;
-    using Zenrotix.TelriTia.Controls;
     using Zenrotix.TelriTia.ServiceClient;
     using Zenrotix.TelriTia.ServiceClient.Service;
     using Zenrotix.TelriTia.Tools;
-    using Zenrotix.TelriTia.WPFUtilities;
-    using Zenrotix.TelriTia.WPFUtilities.Tools;
-    using Zenrotix.TelriTia.WPFUtilities.Translation;
-    using Zenrotix.TelriTia.WPFUtilities.UserControls;
     using Zenrotix.Tools;
     using TelriTia.Properties;
     using TelriTia.ProcessController;
-    using PortableDevices;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -33,8 +26,6 @@ namespace TelriTia
     using System.Windows.Documents;
     using System.Windows.Media;
     using System.Windows.Threading;
-    using WPFUtilities;
-    using Com = WPFUtilities.Commandes;
     using Tools = Zenrotix.Tools;
 
     /// <summary>
@@ -42,135 +33,6 @@ namespace TelriTia
     /// </summary>
     public partial class PageRecapCommandeAlbum : Page, IMenuHandler
     {
-        /// <summary>
-        /// Classe utilisée lors de l'enregistrement en tâche de fond de l'ensemble des images de la commande.
-        /// </summary>
-        public class ProgressionData
-        {
-            /// <summary>
-            /// Codes erreurs de création de commande
-            /// </summary>
-            public enum CodeAnomalieCreationCommande
-            {
-                /// <summary>
-                /// Code non défini, utilisé lorsque aucune anomalie de création de commande n'est intervenue
-                /// </summary>
-                UNDEF,
-                /// <summary>
-                /// Erreur de paiement PayPal
-                /// </summary>
-                ErreurPaiement,
-                /// <summary>
-                /// L'appel au WebService a renvoyé une commande nulle ou en erreur
-                /// </summary>
-                CreationCommandeImpossible,
-                /// <summary>
-                /// La modification de statut de la commande créée a est en échec.
-                /// </summary>
-                ModificationStatutCommandeCreeeImpossible,
-                /// <summary>
-                /// Connexion au webservice en échec.
-                /// </summary>
-                ConnexionImpossible,
-                /// <summary>
-                /// Renommage de repertoire d'échange FTP en échec (multiple patch)
-                /// </summary>
-                RenommageRepertoireFTPImpossible,
-                /// <summary>
-                /// L'initialisation de la transaction de paiement avec les données Photographes à remontées est incorrecte
-                /// </summary>
-                DonneesPhotographeIncorretes,
-                /// <summary>
-                /// Le tarif actif du consommateur n'est pas affecté.
-                /// </summary>
-                ImpossibleDeterminerTarif,
-                /// <summary>
-                /// L'enregistrement du paiement sur le VAD a échouée
-                /// </summary>
-                EnregistrementPaiementVADImpossible,
-                /// <summary>
-                /// Le système de paiement a changé d'etat
-                /// </summary>
-                ModificationDynamiqueDuSystemePaiement,
-                /// <summary>
-                /// Une erreur est survenue sur le système de paiement
-                /// </summary>
-                ErreurSystemePaiement,
-                /// <summary>
-                /// Le paiement a été annulé par le consommateur
-                /// </summary>
-                PaiementAnnuleParConsommateur,
-            }
-
-            /// <summary>
-            /// Methode à lancer en fin de traitement.
-            /// </summary>
-            public Action<PageRecapCommandeAlbum.ProgressionData> FinTraitement { get; set; }
-            /// <summary>
-            /// Resultat du traitement des images (true si OK)
-            /// </summary>
-            public bool ResultatTraitementImages { get; set; }
-            /// <summary>
-            /// Resultat du transfert des images (true si OK)
-            /// </summary>
-            public bool ResultatTransfertImages { get; set; }
-            /// <summary>
-            /// Resultat de la copie des images (true si OK)
-            /// </summary>
-            public bool ResultatCopieImages { get; set; }
-            /// <summary>
-            /// Resultat de la création de la commande.
-            /// </summary>
-            public bool ResultatCreationCommande { get; set; }
-            /// <summary>
-            /// Resultat du renomage du repertoire d'échange ftp
-            /// </summary>
-            public bool ResultatRenomageRepertoireFTP { get; set; }
-            /// <summary>
-            /// Resultat de la génération de l'archive de sauvegarde locale (true si OK)
-            /// </summary>
-            public bool ResultatGenerationArchive { get; set; }
-            /// <summary>
-            /// Resultat de la copie de l'archive de sauvegarde locale (true si OK, null si pas de copie locale, false si erreur de copie locale)
-            /// </summary>
-            public bool? ResultatCopieArchive { get; set; }
-            public string PathTemp { get; set; }
-            public string PathZipWork { get; set; }
-            public int ProgressionTraitement { get; set; }
-            public string InfoTraitementActuel { get; set; }
-            public ProcessState PreviousProcessState { get; set; }
-            /// <summary>
-            /// Resultat de la copie de l'archive de sauvegarde locale (Texte court)
-            /// </summary>
-            public string ResultatCopieArchiveMsg { get; set; }
-            /// <summary>
-            /// Arguments de l'envent NextStepEvent du processus pour lancer la page suivante
-            /// </summary>
-            public NextStepEventArgs SuiteProcessus { get; set; }
-            /// <summary>
-            /// Détail de l'anomalie de création de commande lors de la création d'une commande.
-            /// </summary>
-            public CodeAnomalieCreationCommande AnomalieCreationCommande { get; set; }
-
-            /// <summary>
-            /// Every result starts as false, so any stage that returns early reads as a failure.
-            /// ResultatCopieArchive starts as null, meaning no local copy.
-            /// </summary>
-            public ProgressionData()
-            {
-                ResultatTraitementImages = false;
-                ResultatTransfertImages = false;
-                ResultatCreationCommande = false;
-                ResultatRenomageRepertoireFTP = false;
-                ResultatGenerationArchive = false;
-                ResultatCopieArchive = null;
-                PathTemp = null;
-                ProgressionTraitement = 0;
-                InfoTraitementActuel = "";
-                AnomalieCreationCommande = CodeAnomalieCreationCommande.UNDEF;
-            }
-        }
-
         /// <summary>
         /// Méthode exécutée de manière exclusive dans la second Thread pour réaliser les traitements d'images, de compression de zip et de transfert de la commande.
         /// </summary>

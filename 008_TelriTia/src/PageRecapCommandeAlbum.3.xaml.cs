@@ -6,18 +6,14 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Text;
 using Zenrotix.TelriTia.ServiceClient.Service;
-using System.Setup;
 using System.Security.Principal;
 using System.Xml.Serialization;
-using Zenrotix.DataManager;
 using System.Runtime.InteropServices;
 using System.Drawing.Printing;
 using Zenrotix.Tools;
 using TelriTia.Printer.TM200;
 using Zenrotix.TelriTia.Tools;
-using Zenrotix.TelriTia.ServiceClient.Templates;
 using System.ServiceModel;
-using Zenrotix.TelriTia.ServiceClient.CommandeHandlers;
 using System.Security;
 using System.Net.Cache;
 

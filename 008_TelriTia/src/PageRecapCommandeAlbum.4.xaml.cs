@@ -7,10 +7,7 @@ using System.Windows.Threading;
 using System.Windows.Documents;
 using Zenrotix.TelriTia.Tools;
 using Zenrotix.Tools;
-using Zenrotix.Intercom.NET;
 using System.Xml.Serialization;
-using PortableDevices;
-using Zenrotix.TelriTia.Imaging;
 
 namespace TelriTia
 {
@@ -23,15 +20,15 @@ namespace TelriTia
             int index = -1;
             foreach (UserControlRecapCommande.InfoLigneCommande l in _lignesCommande)
             {
-                // A line is replaced only when its Type and Description both match. ValeurCommande
+                // A line is replaced only when its Type and Description both match. Produit
                 // lines must also match on ID and tarifOrder, so two order values with the same
                 // description but a different price or ID stay as separate lines.
                 if (ligne.Type == l.Type && l.Description == ligne.Description)
                 {
                     //mise à jour de la ligne a condition que ce ne soit pas une ligne avec une déscription valeur de la commande car il n'y a ni le même prix ni le même ID (ni les index des images si utilisé)
 
-                    if ((ligne.Type != UserControlRecapCommande.InfoLigneCommande.TypeLigne.ValeurCommande)
-                        || (ligne.Type == UserControlRecapCommande.InfoLigneCommande.TypeLigne.ValeurCommande && ligne.ID == l.ID && ligne.tarifOrder == l.tarifOrder)
+                    if ((ligne.Type != UserControlRecapCommande.InfoLigneCommande.TypeLigne.Produit)
+                        || (ligne.Type == UserControlRecapCommande.InfoLigneCommande.TypeLigne.Produit && ligne.ID == l.ID && ligne.tarifOrder == l.tarifOrder)
                         )
                     {
                         indexUpdate = _lignesCommande.IndexOf(l);
@@ -40,16 +37,16 @@ namespace TelriTia
                 }
 
                 // Only the first existing line that must follow the new one sets the insert
-                // position, so the new line goes just before it. The order kept is ValeurCommande,
+                // position, so the new line goes just before it. The order kept is Produit,
                 // then FraisPort/CD/Index/Express, then FraisPriseEnCharge, then TOTAL, and any
-                // other type is appended. Example: adding FraisPriseEnCharge to [ValeurCommande,
+                // other type is appended. Example: adding FraisPriseEnCharge to [Produit,
                 // FraisPort, TOTAL] inserts it at index 2.
                 if (index == -1)
                 {
                     //ordonnement des lignes
 
                     // Si on ajoute une ligne de valeur de la commande 
-                    if (ligne.Type == UserControlRecapCommande.InfoLigneCommande.TypeLigne.ValeurCommande)
+                    if (ligne.Type == UserControlRecapCommande.InfoLigneCommande.TypeLigne.Produit)
                     {
                         // On mets la valeur de la commande avant les frais de ports, les frais de prise en charge et le total
                         if (l.Type == UserControlRecapCommande.InfoLigneCommande.TypeLigne.FraisPort ||

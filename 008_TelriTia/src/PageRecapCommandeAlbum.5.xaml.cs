@@ -8,27 +8,16 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
-using TelriTia.Cameraman;
-using TelriTia.ComponentCommande;
-using TelriTia.Core.Log;
-using TelriTia.Pages.MenuCarte;
 using TelriTia.Properties;
 using TelriTia.ProcessController;
-using TelriTia.ProcessController.Macros;
-using TelriTia.ProcessController.Macro;
 using Zenrotix.TelriTia.ServiceClient.Service;
-using TelriTia.TranslateUtils;
 
-using Zenrotix.Intercom.Model;
 using Zenrotix.Tools;
-using Zenrotix.Tools.Database;
 
-using paypal_base;
 
 using PortableDeviceApiLib;
 using PortableDeviceTypesLib;
 
-using TelriTia.ProcessController.Macros.Mac;
 
 
 namespace TelriTia

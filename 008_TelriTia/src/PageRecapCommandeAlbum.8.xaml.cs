@@ -8,20 +8,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Zenrotix.TelriTia.ServiceClient.Service;
 using System.ServiceModel.Channels;
-using Zenrotix.TelriTia.Tools.FTP;
 
 #endregion Usings
 
 #region Using Alias
 
-using ApplicationConfiguration = Zenrotix.Tools.XMLSerializerConfig<Zenrotix.TelriTia.ApplicationConfigurationData>;
-using Log = Zenrotix.Tools.Logger;
 using Service = Zenrotix.TelriTia.ServiceClient.Service;
-using IService = Zenrotix.TelriTia.ServiceClient.Service.IService;
-using Structure = Zenrotix.TelriTia.Tools.Structure;
-using Clair.Paypal.Nvpapi.Classes;
-using Clair.Paypal.Nvpapi.Enums;
-using Clair.Paypal.Nvpapi;
 using System.Security;
 using FacebookGraphAPI;
 

@@ -10,8 +10,7 @@ namespace TelriTia
     using System.Xml.Serialization;
     using Zenrotix.TelriTia.Tools;
     using Zenrotix.Tools;
-    using TelriTia.ServiceClient;
-    using UserControlRecapCommande;
+    using static UserControlRecapCommande;
 
     /// <summary>
     /// Logique d'interaction pour PageRecapCommandeAlbum.xaml
@@ -775,7 +774,7 @@ namespace TelriTia
                     }
                 }
 
-                Zenrotix.TelriTia.ServiceClient.Service.SinapsCommande.CommandSerial commandSerial = new Zenrotix.TelriTia.ServiceClient.Service.SinapsCommande.CommandSerial();
+                global::TelriTia.CommandSerial commandSerial = new global::TelriTia.CommandSerial();
 
                 commandSerial.TypeCommande = CommandeData.TypeCommande;
 
@@ -804,7 +803,7 @@ namespace TelriTia
 
                 commandSerial.ListLigneDeCommande = CommandeData.LignesDeCommande;
 
-                XmlSerializer xmlS = new XmlSerializer(typeof(Zenrotix.TelriTia.ServiceClient.Service.SinapsCommande.CommandSerial));
+                XmlSerializer xmlS = new XmlSerializer(typeof(global::TelriTia.CommandSerial));
                 string fileName = Path.Combine(data.PathTemp, "order.xml");
                 // A StreamWriter opened this way replaces any existing order.xml, so the last call
                 // wins.

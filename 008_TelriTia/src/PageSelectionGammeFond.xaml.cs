@@ -8,7 +8,6 @@ using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.TelriTia.Tools;
 using TelriTia.ProcessController;
 using System.ComponentModel;
-using Intercom.LmdIntercom;
 
 
 namespace TelriTia

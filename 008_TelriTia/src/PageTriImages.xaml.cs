@@ -13,10 +13,8 @@ using TelriTia.ProcessController;
 using Zenrotix.Tools;
 using Zenrotix.TelriTia.Tools;
 using Zenrotix.TelriTia.ServiceClient.Service;
-using TelriTia.Tools;
 using System.Diagnostics;
 using System.Windows.Threading;
-using TelriTia.Interfaces;
 
 using System.Windows.Markup;
 

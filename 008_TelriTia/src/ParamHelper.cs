@@ -21,7 +21,14 @@ namespace TelriTia
         {
             STANDARD,
             BORNE,
-            UNDEF
+            UNDEF,
+            // Web ordering: album orders go from editing straight to the summary.
+            WEB,
+            // Names the order chains give to the desktop (consumer) application.
+            CONSOMMATEUR = STANDARD,
+            EXPRESS = STANDARD,
+            MINIATURISTE = STANDARD,
+            PHOTO = STANDARD
         }
 
         /// <summary>
@@ -311,7 +318,8 @@ namespace TelriTia
             INTERNET,
             LOCAL,
             OFFLINE,
-            UNDEF
+            UNDEF,
+            ONLINE = INTERNET
         }
 
     }

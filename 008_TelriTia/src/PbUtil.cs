@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Tools;
+using Zenrotix.TelriTia.Tools;
 using System.CodeDom.Compiler;
 using System.Security;
 using System.Threading;
@@ -813,6 +814,76 @@ namespace TelriTia
             ucCalibration.TexteImageCalibration = translator.GetTranslation("Calibration.ImageCalibration");
         }
 
+        public static void Translate(this UCPageAlbumEffects ucPage, Translator translator)
+        {
+            if (translator != null && ucPage != null)
+            {
+                ucPage.TexteAddCadreImage = translator.GetTranslation("Effets.AjouterCadreImage");
+                ucPage.TexteAddCadreTexte = translator.GetTranslation("Effets.AjouterCadreTexte");
+            }
+        }
+
+        public static void Translate(this UCEffectTextArea ucText, Translator translator)
+        {
+            if (translator != null && ucText != null)
+            {
+                ucText.TextePolice = translator.GetTranslation("Effets.Police");
+                ucText.TexteCouleurTexte = translator.GetTranslation("Effets.CouleurTexte");
+                ucText.TexteCouleurFond = translator.GetTranslation("Effets.CouleurFond");
+                ucText.TexteCouleurFondTransparent = translator.GetTranslation("Effets.CouleurFondTransparent");
+                ucText.TexteGras = translator.GetTranslation("Effets.Gras");
+                ucText.TexteItalique = translator.GetTranslation("Effets.Italique");
+                ucText.TexteAlignementTexteGauche = translator.GetTranslation("Effets.AlignementTexteGauche");
+                ucText.TexteAlignementTexteCentre = translator.GetTranslation("Effets.AlignementTexteCentre");
+                ucText.TexteAlignementTexteDroite = translator.GetTranslation("Effets.AlignementTexteDroite");
+            }
+        }
+
+        public static void Translate(this UCCadreEffects ucCadre, Translator translator)
+        {
+            if (translator != null && ucCadre != null)
+            {
+                ucCadre.TexteTitreCadre = translator.GetTranslation("Effets.TitreEffetsCadre");
+                ucCadre.TexteForeground = translator.GetTranslation("Effets.Foreground");
+                ucCadre.TexteBackground = translator.GetTranslation("Effets.Background");
+                ucCadre.TexteRotationCadre90Gauche = translator.GetTranslation("Effets.Rotation90Gauche");
+                ucCadre.TexteRotationCadre90Droite = translator.GetTranslation("Effets.Rotation90Droite");
+                ucCadre.TexteRotationCadreGauche = translator.GetTranslation("Effets.RotationGauche");
+                ucCadre.TexteRotationCadreDroite = translator.GetTranslation("Effets.RotationDroite");
+                ucCadre.TexteAnnulerEffetCadre = translator.GetTranslation("Effets.AnnulerEffet");
+                ucCadre.TexteSupprimerCadre = translator.GetTranslation("Effets.SupprimerCadre");
+            }
+        }
+
+        public static void Translate(this UCImageEffects ucImage, Translator translator)
+        {
+            if (translator != null && ucImage != null)
+            {
+                ucImage.TexteTitreImage = translator.GetTranslation("Effets.TitreEffetsImage");
+                ucImage.TexteRotationImage90Gauche = translator.GetTranslation("Effets.Rotation90Gauche");
+                ucImage.TexteRotationImage90Droite = translator.GetTranslation("Effets.Rotation90Droite");
+                ucImage.TexteNoirEtBlanc = translator.GetTranslation("Effets.NoirEtBlanc");
+                ucImage.TexteSepia = translator.GetTranslation("Effets.Sepia");
+                ucImage.TexteLightness = translator.GetTranslation("Effets.LibelleBright");
+                ucImage.TexteRotationImageGauche = translator.GetTranslation("Effets.RotationGauche");
+                ucImage.TexteRotationImageDroite = translator.GetTranslation("Effets.RotationDroite");
+                ucImage.TexteAnnulerEffetImage = translator.GetTranslation("Effets.AnnulerEffet");
+                ucImage.TexteSupprimerImage = translator.GetTranslation("Effets.SupprimerImage");
+            }
+        }
+
+        public static void Translate(this UCLisereEffects ucLisere, Translator translator)
+        {
+            if (translator != null && ucLisere != null)
+            {
+                ucLisere.TexteSelectionCouleur = translator.GetTranslation("Effets.LisereCouleur");
+                ucLisere.TexteSelectionTaille = translator.GetTranslation("Effets.LisereTaille");
+                ucLisere.TexteAppliquerParametreCadresPhotoPage = translator.GetTranslation("Effets.LisereAppliquerCadresPhotoPage");
+                ucLisere.TexteAppliquerParametreCadresTextePage = translator.GetTranslation("Effets.LisereAppliquerCadresTextePage");
+                ucLisere.TexteAppliquerParametreCadresPhotoAlbum = translator.GetTranslation("Effets.LisereAppliquerCadresPhotoAlbum");
+                ucLisere.TexteAppliquerParametreCadresTexteAlbum = translator.GetTranslation("Effets.LisereAppliquerCadresTexteAlbum");
+            }
+        }
         #endregion
 
         private struct TemplateSpec

@@ -72,7 +72,7 @@ namespace TelriTia
             }
         }
 
-        private Service.Monnaie currency;
+        private Zenrotix.TelriTia.ServiceClient.Service.Monnaie currency;
         private CultureInfo cultureCusto;
         private CultureInfo cultureOld; /* only used when currency is asserted */
 

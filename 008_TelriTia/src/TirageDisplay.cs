@@ -91,6 +91,13 @@ namespace TelriTia
         #endregion
 
         /// <summary>
+        /// Row of the format list of the cropping page, where no price is shown.
+        /// </summary>
+        public TirageDisplay(Tirage tirage) : this(tirage, 0.0)
+        {
+        }
+
+        /// <summary>
         /// constructeur
         /// </summary>
         /// <param name="tirage">instance de Tirage</param>

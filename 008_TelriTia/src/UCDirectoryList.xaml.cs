@@ -7,8 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using FacebookGraphAPI;
 using System.Collections.Generic;
-using Zenrotix.TelriTia.Error;
-using Zenrotix.TelriTia.ServiceClient.Service.Commande;
+using static Zenrotix.TelriTia.ServiceClient.Service.Commande;
 
 
 

@@ -13,7 +13,6 @@ using System.Windows.Shapes;
 using System.Diagnostics;
 
 using Zenrotix.TelriTia.Tools;
-using ParamHelper = Zenrotix.TelriTia.Tools.Param.Param;
 
 namespace TelriTia
 {

@@ -1,4 +1,3 @@
-using Zenrotix.TelriTia.ServiceClient.Data_Contracts;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -7,9 +6,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.IO;
 using Zenrotix.TelriTia.Tools;
-using Zenrotix.TelriTia.Printer.TM200;
 using log4net;
-using Zenrotix.TelriTia.Tools.Helpers;
 
 namespace TelriTia
 {

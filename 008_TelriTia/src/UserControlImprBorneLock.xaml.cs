@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Zenrotix.TelriTia.ServiceClient.TraceLog;
 
 namespace TelriTia
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media;
 using Zenrotix.TelriTia.Tools;
-using Boutique = Zenrotix.TelriTia.Tools.Boutique;
 using System.Windows.Threading;
 
 namespace TelriTia

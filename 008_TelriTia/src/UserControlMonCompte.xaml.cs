@@ -1,6 +1,6 @@
 #region Using Directives
 
-using Zenrotix.TelriTia.ServiceClient.Service.Tarif;
+using static Zenrotix.TelriTia.ServiceClient.Service.Tarif;
 using System;
 using System.Windows;
 using System.Windows.Controls;

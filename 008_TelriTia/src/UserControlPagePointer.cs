@@ -569,6 +569,11 @@ namespace TelriTia
         /// Returns false when the frame has no adorner layer yet, as happens before it is in the
         /// visual tree. Fixed frames end with no resize adorner.
         /// </summary>
+        public static bool showAdornerLayer(UserControl page, UCCadrePageAlbum cadrePageAlbum)
+        {
+            return showAdornerLayer(page as UCPageAlbum, cadrePageAlbum);
+        }
+
         public static bool showAdornerLayer(UCPageAlbum pageAlbum, UCCadrePageAlbum cadrePageAlbum)
         {
             AdornerLayer layer = AdornerLayer.GetAdornerLayer(cadrePageAlbum);

@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Zenrotix.TelriTia.ServiceClient.Service.Commande;
+using static Zenrotix.TelriTia.ServiceClient.Service.Commande;
 using System.Windows.Media.Imaging;
 using Zenrotix.Tools;
 using System.Windows.Input;

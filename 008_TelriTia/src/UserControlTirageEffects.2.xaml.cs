@@ -1,7 +1,5 @@
-using TelriTia.Commandes;
 using System.Windows.Controls;
 using Zenrotix.Tools;
-using Zenrotix.Tools.Effects;
 
 namespace TelriTia
 {

@@ -170,7 +170,7 @@ namespace TelriTia
             // the providers would have no collection.
             UpdateBinding();
 
-            if (App.MODE == Zenrotix.TelriTia.ServiceClient.ProcessMode.KIOSK)
+            if (App.MODE == ParamHelper.ApplicationTarget.BORNE)
             {
                 // In kiosk mode the add button gets a fixed height of 25.
                 this.btnAjouterFormat.Height = 25;

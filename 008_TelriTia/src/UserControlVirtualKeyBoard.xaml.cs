@@ -1,8 +1,5 @@
 using Microsoft.Win32;
-using Zenrotix.TelriTia.ServiceClient.Adapter;
-using Zenrotix.TelriTia.ServiceClient.Datas;
 using Zenrotix.TelriTia.Tools;
-using Zenrotix.Tools.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;

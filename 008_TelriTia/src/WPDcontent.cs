@@ -2,7 +2,7 @@ using System;
 using PortableDeviceApiLib;
 using PortableDeviceConstants;
 using System.Management;
-using MediaUtils;
+using static MediaUtils;
 using System.Windows;
 
 namespace TelriTia

@@ -1,4 +1,4 @@
-using MediaUtils;
+using static MediaUtils;
 using PortableDeviceApiLib;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using TelriTia.ServiceClient;
 using Zenrotix.TelriTia.Tools;
 using TelriTia.ProcessController;
 

@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Zenrotix.TelriTia.Tools;
-using TelriTia.Albums.Models;
-using TelriTia.Cadeaux;
-using TelriTia.ServiceClient;
 
 namespace TelriTia
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace NorroVel.BorneManager
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Net.NetworkInformation;
 using System.Net;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.InterComm;
+using Constantes = Zenrotix.InterComm.Constantes;
 using Zenrotix.Tools;
-using NorroVel.BorneManager.Service;
 using System.ComponentModel;
 using log4net;
 using NorroVel.Properties;
@@ -299,7 +299,7 @@ namespace NorroVel.BorneManager
             // Remoting proxy built from _Ip, Constantes.OPERATION_PORT and
             // Constantes.OPERATION_NAME. The V2/V3 casts give null when the kiosk's remote object
             // lacks those interfaces, and hasOperationV2/hasOperationV3 rely on that null.
-            remoteOperation = (IRemoteOperation)Activator.GetObject(typeof(IRemoteOperation), string.Format("tcp://{0}:{1}/{2}", _Ip, Constantes.OPERATION_PORT, Constantes.OPERATION_NAME));
+            remoteOperation = (IRemoteOperation)Activator.GetObject(typeof(IRemoteOperation), string.Format("tcp://{0}:{1}/{2}", _Ip, Zenrotix.InterComm.Constantes.OPERATION_PORT, Zenrotix.InterComm.Constantes.OPERATION_NAME));
             remoteOperationV2 = remoteOperation as IRemoteOperationV2;
             remoteOperationV3 = remoteOperation as IRemoteOperationV3;
         }

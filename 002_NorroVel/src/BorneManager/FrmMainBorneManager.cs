@@ -16,7 +16,7 @@ using Zenrotix.Drawing;
 using Zenrotix.Burn;
 using Zenrotix.Machine;
 using Zenrotix.InterComm;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 using NorroVel.Properties;
 
@@ -54,14 +54,14 @@ namespace NorroVel.BorneManager
         private static ArrayList _FILE_EXT; 
         private bool _BorneFolderEmpty;
         //---
-        private Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient _Service;
+        private Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient _Service;
         private Demandeur _Demandeur;
 
         /// <summary>
         /// AuthorizedExtension runs before the timers can start, so the image worker never sees an
         /// unfilled extension list.
         /// </summary>
-        public FrmMainBorneManager(Translator translator, Consommateur[] bornes, Zenrotix.NorroVelServiceClient.Service.NorroVelServiceClient service, Demandeur demandeur)
+        public FrmMainBorneManager(Translator translator, Consommateur[] bornes, Zenrotix.TelriTia.ServiceClient.Service.NorroVelServiceClient service, Demandeur demandeur)
         {
             InitializeComponent();
             AuthorizedExtension();

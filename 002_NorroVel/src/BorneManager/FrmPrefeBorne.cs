@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Zenrotix.Tools;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using Zenrotix.Intercom;
 using Zenrotix.Drawing;
-using Zenrotix.NorroVelServiceClient;
+using Zenrotix.TelriTia.ServiceClient;
 
 namespace NorroVel.BorneManager
 {

@@ -1,5 +1,4 @@
 using System.Reflection;
-using NorroVel.BorneManager.Service;
 using System.ComponentModel;
 using System.IO;
 using System;

@@ -1,6 +1,6 @@
 using System;
-using Zenrotix.NorroVelServiceClient;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using NorroVel.HPTnetDiag;
 using Zenrotix.Tools;
 using System.Diagnostics;
@@ -567,12 +567,12 @@ namespace NorroVel.HPTnetDiag
                     {
                         try
                         {
-                            Zenrotix.NorroVelServiceClient.Service.Demandeur oD = new Zenrotix.NorroVelServiceClient.Service.Demandeur();
+                            Zenrotix.TelriTia.ServiceClient.Service.Demandeur oD = new Zenrotix.TelriTia.ServiceClient.Service.Demandeur();
                             oD.Login = oSettings.ALVIRIO_PHOT_LOGIN;
                             oD.Password = CrypterMotDePasseAppelService(oD.Login, oSettings.ALVIRIO_PHOT_PASSWORD);
-                            oD.TypeDemandeur = Zenrotix.NorroVelServiceClient.Service.Demandeur.Profil.None;
+                            oD.TypeDemandeur = Zenrotix.TelriTia.ServiceClient.Service.Demandeur.Profil.None;
 
-                            Zenrotix.NorroVelServiceClient.Service.Photographe photo = _Service.GetPhotographer(oD, oSettings.ALVIRIO_PHOT_LOGIN);
+                            Zenrotix.TelriTia.ServiceClient.Service.Photographe photo = _Service.GetPhotographer(oD, oSettings.ALVIRIO_PHOT_LOGIN);
 
                             if (photo != null)
                             {

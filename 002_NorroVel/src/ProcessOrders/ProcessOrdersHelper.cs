@@ -1,6 +1,6 @@
 using System;
 
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 using TelriTia;
 
 
@@ -10,12 +10,12 @@ namespace NorroVel.ProcessOrders
     /// Converts serialized orders and submits them to the lab service with address, payment and
     /// status.
     /// </summary>
-    public class ProcessOrdersHelper
+    public static class ProcessOrdersHelper
     {
         /// <summary>
         /// Picks the order object matching the type. Inconnu or any other type throws.
         /// </summary>
-        public static Commande ToCommande(CommandSerial comSerial)
+        public static Commande ToCommande(this CommandSerial comSerial)
         {
             if (comSerial.TypeCommande == Commande.TypeCommande.Photo)
             {

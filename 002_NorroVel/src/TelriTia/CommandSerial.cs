@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace TelriTia
 {
@@ -16,13 +16,13 @@ namespace TelriTia
         /// class is marked serializable, each field type here must itself be serializable for
         /// binary serialization to succeed.
         /// </summary>
-        private Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande _TypeCommande;
+        private Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande _TypeCommande;
         private Consommateur _Consommateur;
         private int _DelaiTirage;
         private string _TelephoneUtilisateur;
         private string _NumeroCommande;
         private string _NumeroBorne;
-        private Zenrotix.NorroVelServiceClient.Service.Tarif.TypeTarif _TypeTarif;
+        private Zenrotix.TelriTia.ServiceClient.Service.Tarif.TypeTarif _TypeTarif;
         /// <summary>
         /// The total is stored exactly as given; nothing here checks it against the order lines.
         /// </summary>
@@ -33,7 +33,7 @@ namespace TelriTia
         private CommandeTemplate _CommandeTemplate;
         private List<LigneDeCommande> _ListLigneDeCommande;
 
-        public Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande TypeCommande
+        public Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande TypeCommande
         {
             set
             {
@@ -99,7 +99,7 @@ namespace TelriTia
                 return _NumeroBorne;
             }
         }
-        public Zenrotix.NorroVelServiceClient.Service.Tarif.TypeTarif TypeTarif
+        public Zenrotix.TelriTia.ServiceClient.Service.Tarif.TypeTarif TypeTarif
         {
             set
             {
@@ -185,7 +185,7 @@ namespace TelriTia
         /// <summary>
         /// Fixes the order type up front; every other member still has to be set by the caller.
         /// </summary>
-        public CommandSerial(Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande type)
+        public CommandSerial(Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande type)
         {
            _TypeCommande = type;
         }

@@ -1,5 +1,5 @@
 using System.Windows;
-using Zenrotix.TelriTia.ServiceClient.Service.Commande;
+using static Zenrotix.TelriTia.ServiceClient.Service.Commande;
 
 namespace TelriTia.ProcessController
 {

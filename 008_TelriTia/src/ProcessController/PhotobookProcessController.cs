@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
-using Zenrotix.TelriTia.ServiceClient.Service.Commande;
-using ParamHelper = TelriTia.AppConfigurator.ParamHelper;
+using static Zenrotix.TelriTia.ServiceClient.Service.Commande;
 
 using System.Windows.Controls;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using TelriTia.Controls.Header;
 using System.Windows.Controls;
 using ServiceClient = Zenrotix.TelriTia.ServiceClient;
 

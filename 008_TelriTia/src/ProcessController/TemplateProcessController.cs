@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows.Media.Effects;
 using Zenrotix.TelriTia.ServiceClient.Service;
-using Zenrotix.TelriTia.ServiceClient.Service.Emballage;
-using TelriTia.Logger;
 
 namespace TelriTia.ProcessController
 {
@@ -44,7 +42,7 @@ namespace TelriTia.ProcessController
 
         private TypeProcessStep _CurrentStep;
 
-        public TemplateProcessController(WindowMain mainHandle) : base(mainHandle, TypeCommande.ALBUM_TEMPLATE_CLASSIQUE)
+        public TemplateProcessController(WindowMain mainHandle) : base(mainHandle, Commande.TypeCommande.ALBUM_TEMPLATE_CLASSIQUE)
             {
             // A new controller is idle until its first Next event.
             this._CurrentStep = TypeProcessStep.UNDEF;

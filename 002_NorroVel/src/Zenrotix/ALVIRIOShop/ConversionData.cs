@@ -1,4 +1,4 @@
-using Zenrotix.NorroVelServiceClient.Service;
+using Zenrotix.TelriTia.ServiceClient.Service;
 
 namespace Zenrotix.ALVIRIOShop
 {
@@ -34,9 +34,9 @@ namespace Zenrotix.ALVIRIOShop
         /// <summary>
         /// The order's own lines are not converted here; send them separately with getOrderLine.
         /// </summary>
-        public static Commande getOrder(CommandeData order)
+        public static Zenrotix.TelriTia.ServiceClient.Service.Commande getOrder(CommandeData order)
         {
-            Commande c = new Commande()
+            Zenrotix.TelriTia.ServiceClient.Service.Commande c = new Zenrotix.TelriTia.ServiceClient.Service.Commande()
             {
                 Id = order.ID,
                 AdresseLivraisonId = order.AdresseDeLivraison.ID,

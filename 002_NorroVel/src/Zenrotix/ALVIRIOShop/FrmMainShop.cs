@@ -1,13 +1,12 @@
 namespace Zenrotix.ALVIRIOShop
 {
     using NorroVel.ProcessOrders;
-    using Zenrotix.NorroVelServiceClient.Service;
+    using Zenrotix.TelriTia.ServiceClient.Service;
     using Zenrotix.Machine;
     using ICSharpCode.SharpZipLib.Zip;
     using log4net;
     using Zenrotix.Drawing;
     using Zenrotix.Tools;
-    using Zenrotix.Tools.Print;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -241,8 +240,8 @@ namespace Zenrotix.ALVIRIOShop
                 string shopPath = _tempShopDirectory;
                 testPath = Path.Combine(shopPath, "DATA");
                 testPath = Path.Combine(testPath, "order.xml");
-                XmlSerializer serializer = new XmlSerializer(typeof(TelriTia.CommandSerial));
-                TelriTia.CommandSerial comSerial = null;
+                XmlSerializer serializer = new XmlSerializer(typeof(global::TelriTia.CommandSerial));
+                global::TelriTia.CommandSerial comSerial = null;
                 TextReader reader = null;
                 try
                 {
@@ -252,7 +251,7 @@ namespace Zenrotix.ALVIRIOShop
                         XmlReaderSettings settings = new XmlReaderSettings();
                         settings.DtdProcessing = DtdProcessing.Prohibit;
                         settings.XmlResolver = null;
-                        comSerial = (TelriTia.CommandSerial)serializer.Deserialize(XmlReader.Create(reader, settings));
+                        comSerial = (global::TelriTia.CommandSerial)serializer.Deserialize(XmlReader.Create(reader, settings));
                     }
                     catch (Exception)
                     {
@@ -278,15 +277,15 @@ namespace Zenrotix.ALVIRIOShop
                         OrderCheck(comSerial);
                         Application.DoEvents();
                         DateTime minValue;
-                        if (comSerial.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Template)
+                        if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Template)
                         {
                             minValue = comSerial.CommandeTemplate.DateCommande;
                         }
-                        else if (comSerial.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Album)
+                        else if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Album)
                         {
                             minValue = comSerial.CommandeAlbum.DateCommande;
                         }
-                        else if (comSerial.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Consumer)
+                        else if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Consumer)
                         {
                             minValue = comSerial.Commande.DateCommande;
                         }
@@ -305,17 +304,17 @@ namespace Zenrotix.ALVIRIOShop
                             throw new Exception("Folder '" + dstPath + "' already exists !");
                         }
                         Util.CopyDirectory(shopPath, dstPath, true);
-                        if (comSerial.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Consumer)
+                        if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Consumer)
                         {
                             comSerial.Commande.CmdLocale = true;
                             comSerial.Commande.CmdLocalePath = localePath;
                         }
-                        if (comSerial.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Album)
+                        if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Album)
                         {
                             comSerial.CommandeAlbum.CmdLocale = true;
                             comSerial.CommandeAlbum.CmdLocalePath = localePath;
                         }
-                        if (comSerial.TypeCommande == Zenrotix.NorroVelServiceClient.Service.Commande.TypeCommande.Template)
+                        if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Template)
                         {
                             comSerial.CommandeTemplate.CmdLocale = true;
                             comSerial.CommandeTemplate.CmdLocalePath = localePath;
@@ -431,7 +430,7 @@ namespace Zenrotix.ALVIRIOShop
             env.Map["0x005.xml"] = orderLines;
             env.Map["0x002.xml"] = channels;
             env.Map["0x004.xml"] = consumer;
-            Zenrotix.NorroVelServiceClient.Service.Commande commande = ConversionData.getOrder(orderData);
+            Zenrotix.TelriTia.ServiceClient.Service.Commande commande = ConversionData.getOrder(orderData);
             LigneDeCommande[] serviceLines = ConversionData.getOrderLine(orderLines);
             commande = _AlvirioP.PasserCommande(_Demandeur, commande, serviceLines);
             orderData.ID = commande.Id;
@@ -528,7 +527,7 @@ namespace Zenrotix.ALVIRIOShop
                                 Tarif[] printTarifs = _AlvirioP.GetPrintTarifs(_Demandeur, ((CommandeLignesData)lineObj).Tirage.ID);
                                 foreach (Tarif tarif in printTarifs)
                                 {
-                                    if (tarif.TypeDeTarif == Tarif.TypesTarif.HEADER_TARIF)
+                                    if (tarif.TypeDeTarif == Tarif.TypeTarif.HEADER_TARIF)
                                     {
                                         hasTarifBordereau = true;
                                     }
@@ -572,7 +571,7 @@ namespace Zenrotix.ALVIRIOShop
                         quantity = ((CommandeLignesData)lineObj).Quantite;
                         foreach (Tarif tarif in printTarifs)
                         {
-                            if (tarif.TypeDeTarif == Tarif.TypesTarif.HEADER_TARIF)
+                            if (tarif.TypeDeTarif == Tarif.TypeTarif.HEADER_TARIF)
                             {
                                 hasTarifBordereau = true;
                             }
@@ -615,7 +614,7 @@ namespace Zenrotix.ALVIRIOShop
                     quantity = ((CommandeLignesData)lineObj).Quantite;
                     foreach (Tarif tarif2 in printTarifs)
                     {
-                        if (tarif2.TypeDeTarif == Tarif.TypesTarif.HEADER_TARIF)
+                        if (tarif2.TypeDeTarif == Tarif.TypeTarif.HEADER_TARIF)
                         {
                             hasTarifBordereau = true;
                         }
@@ -796,7 +795,7 @@ namespace Zenrotix.ALVIRIOShop
         {
         }
 
-        private void OrderCheck(TelriTia.CommandSerial comSerial)
+        private void OrderCheck(global::TelriTia.CommandSerial comSerial)
         {
             if (!_AlvirioP.BorneActiveCheck(_Demandeur,comSerial.Consommateur.Id))
             {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 
-namespace NorroVel
+namespace Zenrotix.Tools
 {
     #region class WaitCursor
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 
@@ -11,26 +12,34 @@ using System.Drawing.Drawing2D;
 
 using log4net;
 
-namespace Zenrotix.TelriTia.Tools
+namespace Zenrotix.Tools
 {
-    public class TranslatorOld
+    public class Translator
     {
-        private static readonly ILog LOGGER = LogManager.GetLogger(typeof(TranslatorOld));
+        private static readonly ILog LOGGER = LogManager.GetLogger(typeof(Translator));
 
         private ResourceManager _TranslatorManager;
         public ResourceManager TranslatorManager { get { return _TranslatorManager; } }
 
-        public TranslatorOld(string ressourcesDirectory, string baseName)
+        // Images and strings not found in the translation files are looked up here.
+        private ResourceManager _ResourceManagerGraphique;
+
+        public void SetResourceManagerGraphique(ResourceManager resourceManagerGraphique)
+        {
+            _ResourceManagerGraphique = resourceManagerGraphique;
+        }
+
+        public Translator(string ressourcesDirectory, string baseName)
         {
             _TranslatorManager = ResourceManager.CreateFileBasedResourceManager(baseName, ressourcesDirectory, null);
         }
 
-        public TranslatorOld(ResourceManager translatorManager)
+        public Translator(ResourceManager translatorManager)
         {
             _TranslatorManager = translatorManager;
         }
 
-        public TranslatorOld(byte[] buffer)
+        public Translator(byte[] buffer)
         {
             string tempFile = "";
             do
@@ -68,7 +77,7 @@ namespace Zenrotix.TelriTia.Tools
         /// </summary>
         /// <param name="name">Identifiant de la chaîne de caractère à recherche</param>
         /// <returns>Chaîne de caractère trouvée ou null</returns>
-        public string GetTranslation(string name)
+        public virtual string GetTranslation(string name)
         {
             string obj = null;
             try
@@ -79,7 +88,72 @@ namespace Zenrotix.TelriTia.Tools
             {
                 if (LOGGER.IsErrorEnabled) { LOGGER.Error("ERRNO 6030 : " + name, exc); }
             }
+            if (obj == null && _ResourceManagerGraphique != null)
+            {
+                try
+                {
+                    obj = _ResourceManagerGraphique.GetString(name);
+                }
+                catch (Exception exc)
+                {
+                    if (LOGGER.IsErrorEnabled) { LOGGER.Error("ERRNO 6030 : " + name, exc); }
+                }
+            }
             return obj;
+        }
+
+        /// <summary>
+        /// Chaîne traduite formatée avec les arguments, ou null si l'id n'existe pas
+        /// </summary>
+        public virtual string GetTranslation(string name, params object[] args)
+        {
+            string val = GetTranslation(name);
+            if (val == null || args == null)
+                return val;
+            return string.Format(val, args);
+        }
+
+        /// <summary>
+        /// Chaîne traduite, ou la valeur par défaut si l'id n'existe pas
+        /// </summary>
+        public virtual string GetTranslationDflt(string name, string devDflt)
+        {
+            return GetTranslation(name) ?? devDflt;
+        }
+
+        public virtual string GetTranslationDflt(string name, string devDflt, params object[] args)
+        {
+            string val = GetTranslation(name) ?? devDflt;
+            if (val == null || args == null)
+                return val;
+            return string.Format(val, args);
+        }
+
+        /// <summary>
+        /// Liste des chaînes dont l'id suit le format donné (ex: "Prefixe{0:000}"), indexées par leur numéro
+        /// </summary>
+        public SortedList<int, string> GetTranslationList(string format)
+        {
+            SortedList<int, string> list = new SortedList<int, string>();
+            int pos = format.IndexOf("{0");
+            string prefix = (pos < 0) ? format : format.Substring(0, pos);
+            try
+            {
+                ResourceSet set = _TranslatorManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true);
+                foreach (System.Collections.DictionaryEntry entry in set)
+                {
+                    string key = entry.Key as string;
+                    int num;
+                    if (key != null && entry.Value is string && key.StartsWith(prefix) && int.TryParse(key.Substring(prefix.Length), out num)
+                        && string.Format(format, num) == key)
+                        list[num] = GetTranslation(key);
+                }
+            }
+            catch (Exception exc)
+            {
+                if (LOGGER.IsErrorEnabled) { LOGGER.Error("ERRNO 6030 : " + format, exc); }
+            }
+            return list;
         }
 
         /// <summary>
@@ -103,6 +177,17 @@ namespace Zenrotix.TelriTia.Tools
             catch (Exception exc)
             {
                 if (LOGGER.IsErrorEnabled) { LOGGER.Error("ERRNO 6031", exc); }
+            }
+            if (obj == null && _ResourceManagerGraphique != null)
+            {
+                try
+                {
+                    obj = _ResourceManagerGraphique.GetObject(name);
+                }
+                catch (Exception exc)
+                {
+                    if (LOGGER.IsErrorEnabled) { LOGGER.Error("ERRNO 6031", exc); }
+                }
             }
             return obj;
         }
@@ -154,6 +239,14 @@ namespace Zenrotix.TelriTia.Tools
 
         public void Translation(object winForm)
         {
+            Translation(winForm, winForm.GetType().Name);
+        }
+
+        /// <summary>
+        /// Traduit le formulaire avec les ids préfixés par formName (un formulaire dérivé peut reprendre les traductions de sa base)
+        /// </summary>
+        public void Translation(object winForm, string formName)
+        {
             string Name_Text = "Text";
             string Name_Icon = "Icon";
             string Name_Image = "Image";
@@ -172,11 +265,11 @@ namespace Zenrotix.TelriTia.Tools
             // FORM
             if(winForm is Form)
             {
-                if ((sData = GetTranslation(formType.Name + "." + Name_Text)) != null)
+                if ((sData = GetTranslation(formName + "." + Name_Text)) != null)
                 {
                     SetPropertyValue(winForm, Name_Text, sData);
                 }
-                if ((sData = GetTranslation(formType.Name + "." + Name_BackgroundImage)) != null)
+                if ((sData = GetTranslation(formName + "." + Name_BackgroundImage)) != null)
                 {
                     Image image = GetDataImage(sData);
                     if (image != null)
@@ -184,7 +277,7 @@ namespace Zenrotix.TelriTia.Tools
                         SetPropertyValue(winForm, Name_BackgroundImage, image);
                     }
                 }
-                if ((sData = GetTranslation(formType.Name + "." + Name_Icon)) != null)
+                if ((sData = GetTranslation(formName + "." + Name_Icon)) != null)
                 {
                     Icon icon = GetDataIcon(sData);
                     if (icon != null)
@@ -212,7 +305,7 @@ namespace Zenrotix.TelriTia.Tools
                         case "System.Windows.Forms.RichTextBox":
                         case "System.Windows.Forms.ToolStripStatusLabel":
                         case "System.Windows.Forms.ToolStripLabel":
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_Text)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_Text)) != null)
                             {
                                 SetPropertyValue(val, Name_Text, sData);
                             }
@@ -220,15 +313,15 @@ namespace Zenrotix.TelriTia.Tools
 
                         case "System.Windows.Forms.ToolStripMenuItem":
                         case "System.Windows.Forms.ToolStripButton":
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_Text)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_Text)) != null)
                             {
                                 SetPropertyValue(val, Name_Text, sData);
                             }
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_ToolTipText)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_ToolTipText)) != null)
                             {
                                 SetPropertyValue(val, Name_ToolTipText, sData);
                             }
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_Image)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_Image)) != null)
                             {
                                 Image image = GetDataImage(sData);
                                 if (image != null)
@@ -240,7 +333,7 @@ namespace Zenrotix.TelriTia.Tools
                             break;
 
                         case "System.Windows.Forms.PictureBox":
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_Image)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_Image)) != null)
                             {
                                 Image image = GetDataImage(sData);
                                 if (image != null)
@@ -248,7 +341,7 @@ namespace Zenrotix.TelriTia.Tools
                                     SetPropertyValue(val, Name_Image, image);
                                 }
                             }
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_BackgroundImage)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_BackgroundImage)) != null)
                             {
                                 Image image = GetDataImage(sData);
                                 if (image != null)
@@ -259,7 +352,7 @@ namespace Zenrotix.TelriTia.Tools
                             break;
 
                         case "System.Windows.Forms.UserControl":
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_BackgroundImage)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_BackgroundImage)) != null)
                             {
                                 Image image = GetDataImage(sData);
                                 if (image != null)
@@ -270,7 +363,7 @@ namespace Zenrotix.TelriTia.Tools
                             break;
 
                         case "System.Windows.Forms.ImageList":
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_Image + "001")) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_Image + "001")) != null)
                             {
                                 ImageList ilist = (ImageList)val;
                                 ilist.Images.Clear();
@@ -284,28 +377,28 @@ namespace Zenrotix.TelriTia.Tools
                                     }
                                     iCpt++;
                                 }
-                                while ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_Image + iCpt.ToString("000"))) != null);
+                                while ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_Image + iCpt.ToString("000"))) != null);
                             }
                             break;
                         case "System.Windows.Forms.DataGridViewTextBoxColumn":
                         case "System.Windows.Forms.DataGridViewCheckBoxColumn":
                         case "System.Windows.Forms.DataGridViewImageColumn":
                         case "System.Windows.Forms.DataGridViewButtonColumn":
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_HeaderText)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_HeaderText)) != null)
                             {
                                 SetPropertyValue(val, Name_HeaderText, sData);
                             }
                             break;
                         case "Zenrotix.Drawing.CustomButton":
-                            if ((oData = GetData(formType.Name + "." + fieldInfo.Name + "." + Name_ImageOver)) != null)
+                            if ((oData = GetData(formName + "." + fieldInfo.Name + "." + Name_ImageOver)) != null)
                             {
                                 SetPropertyValue(val, Name_ImageOver, oData);
                             }
-                            if ((oData = GetData(formType.Name + "." + fieldInfo.Name + "." + Name_ImageOut)) != null)
+                            if ((oData = GetData(formName + "." + fieldInfo.Name + "." + Name_ImageOut)) != null)
                             {
                                 SetPropertyValue(val, Name_ImageOut, oData);
                             }
-                            if ((sData = GetTranslation(formType.Name + "." + fieldInfo.Name + "." + Name_ToolTipText)) != null)
+                            if ((sData = GetTranslation(formName + "." + fieldInfo.Name + "." + Name_ToolTipText)) != null)
                             {
                                 SetPropertyValue(val, Name_ToolTipText, sData);
                             }

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Resources;
+using System.ServiceModel;
+using Zenrotix.Drawing;
+using Zenrotix.TelriTia.ServiceClient.Service;
+using Zenrotix.Tools;
+using Xunit;
+
+namespace Tests.Libs
+{
+    /// <summary>
+    /// The order slip image of 003, drawn from an order that a ServiceHost of the test holds,
+    /// reached through 005's proxy.
+    /// </summary>
+    public class PrintOrderImageTests
+    {
+        // The operations PrintOrderImage calls, under the name and namespace of 005's contract.
+        [ServiceContract(Name = "IHPTLabService", Namespace = "http://tempuri.org/")]
+        public interface IServiceBordereau
+        {
+            [OperationContract] Commande GetOrder(Demandeur demandeur, int id);
+            [OperationContract] LigneDeCommande[] GetOrderLines(Demandeur demandeur, int id);
+            [OperationContract] Adresse GetAddressFacturationOuDomicile(Demandeur demandeur, int id);
+            [OperationContract] Tirage[] GetPrintsByOrder(Demandeur demandeur, int id);
+            [OperationContract] Consommateur GetConsumer(Demandeur demandeur, int id);
+            [OperationContract] Photographe GetPhotographerById(Demandeur demandeur, int id);
+            [OperationContract] Adresse GetAddress(Demandeur demandeur, int id);
+            [OperationContract] Tirage GetTirage(Demandeur demandeur, int id);
+        }
+
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+        public class ServiceBordereau : IServiceBordereau
+        {
+            public readonly List<string> Appels = new List<string>();
+            private Commande _Commande = new Commande { Id = 7, Numero = "C0007", ConsommateurId = 3, ConsommateurNom = "Martin",
+                DatePassage = new DateTime(2024, 5, 2), LivraisonPostale = true, FraisDePort = 4.5 };
+            private Tirage[] _Tirages = { new Tirage { Id = 10, Largeur = 100, Longueur = 150, NomSimple = "10x15 #SANS_MARGE#" } };
+
+            public Commande GetOrder(Demandeur demandeur, int id) { Appels.Add("GetOrder " + id); return id == _Commande.Id ? _Commande : null; }
+            public LigneDeCommande[] GetOrderLines(Demandeur demandeur, int id)
+            {
+                return new[] { new LigneDeCommande { CommandeId = id, TirageId = 10, Quantite = 3, UnitePrix = 0.25 },
+                               new LigneDeCommande { CommandeId = id, TirageId = 10, Quantite = 2, UnitePrix = 0.25 } };
+            }
+            public Adresse GetAddressFacturationOuDomicile(Demandeur demandeur, int id) { return new Adresse { Identite = "Paul Martin" }; }
+            public Tirage[] GetPrintsByOrder(Demandeur demandeur, int id) { return _Tirages; }
+            public Consommateur GetConsumer(Demandeur demandeur, int id) { Appels.Add("GetConsumer " + id); return new Consommateur { Id = id, PhotographeId = 1 }; }
+            public Photographe GetPhotographerById(Demandeur demandeur, int id) { Appels.Add("GetPhotographerById " + id); return new Photographe { Id = id, RaisonSociale = "Studio Lumière", AdresseMagasinId = 5 }; }
+            public Adresse GetAddress(Demandeur demandeur, int id)
+            {
+                Appels.Add("GetAddress " + id);
+                return new Adresse { Id = id, Rue = "3 rue du Port", CodePostal = "29200", Ville = "Brest", Telephone = "0298000000" };
+            }
+            public Tirage GetTirage(Demandeur demandeur, int id) { return null; }
+        }
+
+        private class Cles : ResourceManager
+        {
+            public override string GetString(string name) { return name; }
+        }
+
+        [Fact]
+        public void GenererPageOrder_WritesTheSlipOfTheServiceOrderAsA1500x1000Jpeg()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string url = "http://127.0.0.1:" + port + "/NorroVelService.svc";
+            string jpg = Path.Combine(Path.GetTempPath(), "Order" + Guid.NewGuid().ToString("N") + ".jpg");
+
+            ServiceBordereau service = new ServiceBordereau();
+            ServiceHost host = new ServiceHost(service, new Uri(url));
+            host.AddServiceEndpoint(typeof(IServiceBordereau), new BasicHttpBinding(), "");
+            host.Open();
+            NorroVelServiceClient client = new NorroVelServiceClient(new BasicHttpBinding(), new EndpointAddress(url));
+            try
+            {
+                PrintOrderImage poi = new PrintOrderImage(client, new Demandeur(), new Translator(new Cles()), 7, "0001");
+
+                Assert.True(poi.Init());
+                poi.GenererPageOrder(7, "o0001", 1, jpg);
+
+                Assert.True(File.Exists(jpg));
+                using (Image img = Image.FromFile(jpg))
+                {
+                    Assert.Equal(new Size(1500, 1000), img.Size);
+                    Assert.Equal(ImageFormat.Jpeg.Guid, img.RawFormat.Guid);
+                }
+                Assert.Equal(new[] { "GetOrder 7", "GetConsumer 3", "GetPhotographerById 1", "GetAddress 5" }, service.Appels.ToArray());
+            }
+            finally
+            {
+                client.Abort();
+                host.Close();
+                File.Delete(jpg);
+            }
+        }
+    }
+}
