@@ -153,7 +153,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         AlbumPhotographe[] GetAssistantAlbums(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetAssistantCodes", ReplyAction="http://tempuri.org/IHPTLabService/GetAssistantCodesResponse")]
-        AssistantActivation[] GetAssistantCodes(Demandeur demandeur, int assistantId, bool flag);
+        AssistantActivation[] GetAssistantCodes(Demandeur demandeur, int assistantId, bool avecUtilisations);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetAssistantLibellesCodes", ReplyAction="http://tempuri.org/IHPTLabService/GetAssistantLibellesCodesResponse")]
         string[] GetAssistantLibellesCodes(Demandeur demandeur, int id);
@@ -216,13 +216,13 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         Tirage[] GetConsumerTemplates(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetCouleurMatieres", ReplyAction="http://tempuri.org/IHPTLabService/GetCouleurMatieresResponse")]
-        CouleurMatiere[] GetCouleurMatieres(Demandeur demandeur, int photographeId, bool flag, bool flag2);
+        CouleurMatiere[] GetCouleurMatieres(Demandeur demandeur, int photographeId, bool avecImages, bool avecHD);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetCouleurMatieresParListe", ReplyAction="http://tempuri.org/IHPTLabService/GetCouleurMatieresParListeResponse")]
-        CouleurMatiere[] GetCouleurMatieresParListe(Demandeur demandeur, int[] ids, bool flag);
+        CouleurMatiere[] GetCouleurMatieresParListe(Demandeur demandeur, int[] ids, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetCouverturesParListe", ReplyAction="http://tempuri.org/IHPTLabService/GetCouverturesParListeResponse")]
-        Couverture[] GetCouverturesParListe(Demandeur demandeur, int[] ids, bool flag);
+        Couverture[] GetCouverturesParListe(Demandeur demandeur, int[] ids, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetDateDB", ReplyAction="http://tempuri.org/IHPTLabService/GetDateDBResponse")]
         System.DateTime GetDateDB();
@@ -234,25 +234,25 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         Tarif.TypeTarif[] GetDeletableTypeTarifAlbums(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetFondsAlbumParFamille", ReplyAction="http://tempuri.org/IHPTLabService/GetFondsAlbumParFamilleResponse")]
-        FondAlbum[] GetFondsAlbumParFamille(Demandeur demandeur, int famille, int width, int height, bool flag);
+        FondAlbum[] GetFondsAlbumParFamille(Demandeur demandeur, int famille, int width, int height, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetFondsAlbumService", ReplyAction="http://tempuri.org/IHPTLabService/GetFondsAlbumServiceResponse")]
-        FondAlbum[] GetFondsAlbumService(Demandeur demandeur, int photographeId, bool flag, bool flag2);
+        FondAlbum[] GetFondsAlbumService(Demandeur demandeur, int photographeId, bool avecImages, bool avecHD);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetGammeFondsParFamille", ReplyAction="http://tempuri.org/IHPTLabService/GetGammeFondsParFamilleResponse")]
-        GammeFond[] GetGammeFondsParFamille(Demandeur demandeur, int familleFondId, int largeur, int hauteur, bool flag);
+        GammeFond[] GetGammeFondsParFamille(Demandeur demandeur, int familleFondId, int largeur, int hauteur, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetGammeFondsParFormat", ReplyAction="http://tempuri.org/IHPTLabService/GetGammeFondsParFormatResponse")]
-        GammeFond[] GetGammeFondsParFormat(Demandeur demandeur, int width, int height, bool flag);
+        GammeFond[] GetGammeFondsParFormat(Demandeur demandeur, int width, int height, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetGrilleCalendrier", ReplyAction="http://tempuri.org/IHPTLabService/GetGrilleCalendrierResponse")]
         TemplateCalendrierImage GetGrilleCalendrier(Demandeur demandeur, int page, int templateCalendrierId, int anneeDepart, int moisDepart);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetImageTirages", ReplyAction="http://tempuri.org/IHPTLabService/GetImageTiragesResponse")]
-        ImageTirage[] GetImageTirages(Demandeur demandeur, bool flag);
+        ImageTirage[] GetImageTirages(Demandeur demandeur, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetImageTiragesTemplates", ReplyAction="http://tempuri.org/IHPTLabService/GetImageTiragesTemplatesResponse")]
-        ImageTirage[] GetImageTiragesTemplates(Demandeur demandeur, bool flag);
+        ImageTirage[] GetImageTiragesTemplates(Demandeur demandeur, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetImprimanteBorneList", ReplyAction="http://tempuri.org/IHPTLabService/GetImprimanteBorneListResponse")]
         ImprimanteBorne[] GetImprimanteBorneList(Demandeur demandeur);
@@ -282,7 +282,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         Commande GetOrder(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetOrderAlbum", ReplyAction="http://tempuri.org/IHPTLabService/GetOrderAlbumResponse")]
-        CommandeAlbum GetOrderAlbum(Demandeur demandeur, int commandeId, bool flag);
+        CommandeAlbum GetOrderAlbum(Demandeur demandeur, int commandeId, bool avecDetail);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetOrderLines", ReplyAction="http://tempuri.org/IHPTLabService/GetOrderLinesResponse")]
         LigneDeCommande[] GetOrderLines(Demandeur demandeur, int id);
@@ -297,7 +297,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         string[] GetOrderStatus(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetOrderTemplate", ReplyAction="http://tempuri.org/IHPTLabService/GetOrderTemplateResponse")]
-        CommandeTemplate GetOrderTemplate(Demandeur demandeur, int commandeId, bool flag);
+        CommandeTemplate GetOrderTemplate(Demandeur demandeur, int commandeId, bool avecDetail);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetOrdersASupprimerDuFtpPhotographer", ReplyAction="http://tempuri.org/IHPTLabService/GetOrdersASupprimerDuFtpPhotographerResponse")]
         CommandeIdNum[] GetOrdersASupprimerDuFtpPhotographer(Demandeur demandeur, int id);
@@ -342,37 +342,37 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         Tarif[] GetPrintTarifs(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrints", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsResponse")]
-        Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool flag);
+        Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrintsByOrder", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsByOrderResponse")]
         Tirage[] GetPrintsByOrder(Demandeur demandeur, int id);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrintsService", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsServiceResponse")]
-        Tirage[] GetPrintsService(Demandeur demandeur, int photographeId, bool flag);
+        Tirage[] GetPrintsService(Demandeur demandeur, int photographeId, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrintsTarifs", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsTarifsResponse")]
         Tarif[] GetPrintsTarifs(Demandeur demandeur, int[] tirageIds);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrintsTemplates", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsTemplatesResponse")]
-        Tirage[] GetPrintsTemplates(Demandeur demandeur, int photographeId, bool flag);
+        Tirage[] GetPrintsTemplates(Demandeur demandeur, int photographeId, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrintsTemplatesService", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsTemplatesServiceResponse")]
-        Tirage[] GetPrintsTemplatesService(Demandeur demandeur, int photographeId, bool flag);
+        Tirage[] GetPrintsTemplatesService(Demandeur demandeur, int photographeId, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetPrintsWithoutImprimanteBorne", ReplyAction="http://tempuri.org/IHPTLabService/GetPrintsWithoutImprimanteBorneResponse")]
-        Tirage[] GetPrintsWithoutImprimanteBorne(Demandeur demandeur, int photographeId, bool flag);
+        Tirage[] GetPrintsWithoutImprimanteBorne(Demandeur demandeur, int photographeId, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetReliuresParListe", ReplyAction="http://tempuri.org/IHPTLabService/GetReliuresParListeResponse")]
-        Reliure[] GetReliuresParListe(Demandeur demandeur, int[] ids, bool flag);
+        Reliure[] GetReliuresParListe(Demandeur demandeur, int[] ids, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetTemplateZenrotix", ReplyAction="http://tempuri.org/IHPTLabService/GetTemplateZenrotixResponse")]
-        TemplateZenrotix GetTemplateZenrotix(Demandeur demandeur, int id, bool flag);
+        TemplateZenrotix GetTemplateZenrotix(Demandeur demandeur, int id, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetTemplatesCalendrier", ReplyAction="http://tempuri.org/IHPTLabService/GetTemplatesCalendrierResponse")]
         TemplateCalendrier[] GetTemplatesCalendrier(Demandeur demandeur);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetTemplatesZenrotix", ReplyAction="http://tempuri.org/IHPTLabService/GetTemplatesZenrotixResponse")]
-        TemplateZenrotix[] GetTemplatesZenrotix(Demandeur demandeur, bool flag);
+        TemplateZenrotix[] GetTemplatesZenrotix(Demandeur demandeur, bool avecImages);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetTirage", ReplyAction="http://tempuri.org/IHPTLabService/GetTirageResponse")]
         Tirage GetTirage(Demandeur demandeur, int id);
@@ -453,7 +453,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         bool ModifyOrderPaymentStatus(Demandeur demandeur, int commandeId, string typeReglement);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/ModifyOrderPurgeStatus", ReplyAction="http://tempuri.org/IHPTLabService/ModifyOrderPurgeStatusResponse")]
-        void ModifyOrderPurgeStatus(Demandeur demandeur, int photographeId, int cmdId, bool flag);
+        void ModifyOrderPurgeStatus(Demandeur demandeur, int photographeId, int cmdId, bool purge);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/ModifyOrderStatus", ReplyAction="http://tempuri.org/IHPTLabService/ModifyOrderStatusResponse")]
         bool ModifyOrderStatus(Demandeur demandeur, int commandeId, string statut);
@@ -724,8 +724,8 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.GetAssistantAlbums(demandeur, id);
         }
 
-        public AssistantActivation[] GetAssistantCodes(Demandeur demandeur, int assistantId, bool flag) {
-            return base.Channel.GetAssistantCodes(demandeur, assistantId, flag);
+        public AssistantActivation[] GetAssistantCodes(Demandeur demandeur, int assistantId, bool avecUtilisations) {
+            return base.Channel.GetAssistantCodes(demandeur, assistantId, avecUtilisations);
         }
 
         public string[] GetAssistantLibellesCodes(Demandeur demandeur, int id) {
@@ -808,16 +808,16 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.GetConsumerTemplates(demandeur, id);
         }
 
-        public CouleurMatiere[] GetCouleurMatieres(Demandeur demandeur, int photographeId, bool flag, bool flag2) {
-            return base.Channel.GetCouleurMatieres(demandeur, photographeId, flag, flag2);
+        public CouleurMatiere[] GetCouleurMatieres(Demandeur demandeur, int photographeId, bool avecImages, bool avecHD) {
+            return base.Channel.GetCouleurMatieres(demandeur, photographeId, avecImages, avecHD);
         }
 
-        public CouleurMatiere[] GetCouleurMatieresParListe(Demandeur demandeur, int[] ids, bool flag) {
-            return base.Channel.GetCouleurMatieresParListe(demandeur, ids, flag);
+        public CouleurMatiere[] GetCouleurMatieresParListe(Demandeur demandeur, int[] ids, bool avecImages) {
+            return base.Channel.GetCouleurMatieresParListe(demandeur, ids, avecImages);
         }
 
-        public Couverture[] GetCouverturesParListe(Demandeur demandeur, int[] ids, bool flag) {
-            return base.Channel.GetCouverturesParListe(demandeur, ids, flag);
+        public Couverture[] GetCouverturesParListe(Demandeur demandeur, int[] ids, bool avecImages) {
+            return base.Channel.GetCouverturesParListe(demandeur, ids, avecImages);
         }
 
         public System.DateTime GetDateDB() {
@@ -832,32 +832,32 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.GetDeletableTypeTarifAlbums(demandeur, id);
         }
 
-        public FondAlbum[] GetFondsAlbumParFamille(Demandeur demandeur, int famille, int width, int height, bool flag) {
-            return base.Channel.GetFondsAlbumParFamille(demandeur, famille, width, height, flag);
+        public FondAlbum[] GetFondsAlbumParFamille(Demandeur demandeur, int famille, int width, int height, bool avecImages) {
+            return base.Channel.GetFondsAlbumParFamille(demandeur, famille, width, height, avecImages);
         }
 
-        public FondAlbum[] GetFondsAlbumService(Demandeur demandeur, int photographeId, bool flag, bool flag2) {
-            return base.Channel.GetFondsAlbumService(demandeur, photographeId, flag, flag2);
+        public FondAlbum[] GetFondsAlbumService(Demandeur demandeur, int photographeId, bool avecImages, bool avecHD) {
+            return base.Channel.GetFondsAlbumService(demandeur, photographeId, avecImages, avecHD);
         }
 
-        public GammeFond[] GetGammeFondsParFamille(Demandeur demandeur, int familleFondId, int largeur, int hauteur, bool flag) {
-            return base.Channel.GetGammeFondsParFamille(demandeur, familleFondId, largeur, hauteur, flag);
+        public GammeFond[] GetGammeFondsParFamille(Demandeur demandeur, int familleFondId, int largeur, int hauteur, bool avecImages) {
+            return base.Channel.GetGammeFondsParFamille(demandeur, familleFondId, largeur, hauteur, avecImages);
         }
 
-        public GammeFond[] GetGammeFondsParFormat(Demandeur demandeur, int width, int height, bool flag) {
-            return base.Channel.GetGammeFondsParFormat(demandeur, width, height, flag);
+        public GammeFond[] GetGammeFondsParFormat(Demandeur demandeur, int width, int height, bool avecImages) {
+            return base.Channel.GetGammeFondsParFormat(demandeur, width, height, avecImages);
         }
 
         public TemplateCalendrierImage GetGrilleCalendrier(Demandeur demandeur, int page, int templateCalendrierId, int anneeDepart, int moisDepart) {
             return base.Channel.GetGrilleCalendrier(demandeur, page, templateCalendrierId, anneeDepart, moisDepart);
         }
 
-        public ImageTirage[] GetImageTirages(Demandeur demandeur, bool flag) {
-            return base.Channel.GetImageTirages(demandeur, flag);
+        public ImageTirage[] GetImageTirages(Demandeur demandeur, bool avecImages) {
+            return base.Channel.GetImageTirages(demandeur, avecImages);
         }
 
-        public ImageTirage[] GetImageTiragesTemplates(Demandeur demandeur, bool flag) {
-            return base.Channel.GetImageTiragesTemplates(demandeur, flag);
+        public ImageTirage[] GetImageTiragesTemplates(Demandeur demandeur, bool avecImages) {
+            return base.Channel.GetImageTiragesTemplates(demandeur, avecImages);
         }
 
         public ImprimanteBorne[] GetImprimanteBorneList(Demandeur demandeur) {
@@ -896,8 +896,8 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.GetOrder(demandeur, id);
         }
 
-        public CommandeAlbum GetOrderAlbum(Demandeur demandeur, int commandeId, bool flag) {
-            return base.Channel.GetOrderAlbum(demandeur, commandeId, flag);
+        public CommandeAlbum GetOrderAlbum(Demandeur demandeur, int commandeId, bool avecDetail) {
+            return base.Channel.GetOrderAlbum(demandeur, commandeId, avecDetail);
         }
 
         public LigneDeCommande[] GetOrderLines(Demandeur demandeur, int id) {
@@ -916,8 +916,8 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.GetOrderStatus(demandeur, id);
         }
 
-        public CommandeTemplate GetOrderTemplate(Demandeur demandeur, int commandeId, bool flag) {
-            return base.Channel.GetOrderTemplate(demandeur, commandeId, flag);
+        public CommandeTemplate GetOrderTemplate(Demandeur demandeur, int commandeId, bool avecDetail) {
+            return base.Channel.GetOrderTemplate(demandeur, commandeId, avecDetail);
         }
 
         public CommandeIdNum[] GetOrdersASupprimerDuFtpPhotographer(Demandeur demandeur, int id) {
@@ -976,48 +976,48 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.GetPrintTarifs(demandeur, id);
         }
 
-        public Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool flag) {
-            return base.Channel.GetPrints(demandeur, photographeId, flag);
+        public Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool avecImages) {
+            return base.Channel.GetPrints(demandeur, photographeId, avecImages);
         }
 
         public Tirage[] GetPrintsByOrder(Demandeur demandeur, int id) {
             return base.Channel.GetPrintsByOrder(demandeur, id);
         }
 
-        public Tirage[] GetPrintsService(Demandeur demandeur, int photographeId, bool flag) {
-            return base.Channel.GetPrintsService(demandeur, photographeId, flag);
+        public Tirage[] GetPrintsService(Demandeur demandeur, int photographeId, bool avecImages) {
+            return base.Channel.GetPrintsService(demandeur, photographeId, avecImages);
         }
 
         public Tarif[] GetPrintsTarifs(Demandeur demandeur, int[] tirageIds) {
             return base.Channel.GetPrintsTarifs(demandeur, tirageIds);
         }
 
-        public Tirage[] GetPrintsTemplates(Demandeur demandeur, int photographeId, bool flag) {
-            return base.Channel.GetPrintsTemplates(demandeur, photographeId, flag);
+        public Tirage[] GetPrintsTemplates(Demandeur demandeur, int photographeId, bool avecImages) {
+            return base.Channel.GetPrintsTemplates(demandeur, photographeId, avecImages);
         }
 
-        public Tirage[] GetPrintsTemplatesService(Demandeur demandeur, int photographeId, bool flag) {
-            return base.Channel.GetPrintsTemplatesService(demandeur, photographeId, flag);
+        public Tirage[] GetPrintsTemplatesService(Demandeur demandeur, int photographeId, bool avecImages) {
+            return base.Channel.GetPrintsTemplatesService(demandeur, photographeId, avecImages);
         }
 
-        public Tirage[] GetPrintsWithoutImprimanteBorne(Demandeur demandeur, int photographeId, bool flag) {
-            return base.Channel.GetPrintsWithoutImprimanteBorne(demandeur, photographeId, flag);
+        public Tirage[] GetPrintsWithoutImprimanteBorne(Demandeur demandeur, int photographeId, bool avecImages) {
+            return base.Channel.GetPrintsWithoutImprimanteBorne(demandeur, photographeId, avecImages);
         }
 
-        public Reliure[] GetReliuresParListe(Demandeur demandeur, int[] ids, bool flag) {
-            return base.Channel.GetReliuresParListe(demandeur, ids, flag);
+        public Reliure[] GetReliuresParListe(Demandeur demandeur, int[] ids, bool avecImages) {
+            return base.Channel.GetReliuresParListe(demandeur, ids, avecImages);
         }
 
-        public TemplateZenrotix GetTemplateZenrotix(Demandeur demandeur, int id, bool flag) {
-            return base.Channel.GetTemplateZenrotix(demandeur, id, flag);
+        public TemplateZenrotix GetTemplateZenrotix(Demandeur demandeur, int id, bool avecImages) {
+            return base.Channel.GetTemplateZenrotix(demandeur, id, avecImages);
         }
 
         public TemplateCalendrier[] GetTemplatesCalendrier(Demandeur demandeur) {
             return base.Channel.GetTemplatesCalendrier(demandeur);
         }
 
-        public TemplateZenrotix[] GetTemplatesZenrotix(Demandeur demandeur, bool flag) {
-            return base.Channel.GetTemplatesZenrotix(demandeur, flag);
+        public TemplateZenrotix[] GetTemplatesZenrotix(Demandeur demandeur, bool avecImages) {
+            return base.Channel.GetTemplatesZenrotix(demandeur, avecImages);
         }
 
         public Tirage GetTirage(Demandeur demandeur, int id) {
@@ -1124,8 +1124,8 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             return base.Channel.ModifyOrderPaymentStatus(demandeur, commandeId, typeReglement);
         }
 
-        public void ModifyOrderPurgeStatus(Demandeur demandeur, int photographeId, int cmdId, bool flag) {
-            base.Channel.ModifyOrderPurgeStatus(demandeur, photographeId, cmdId, flag);
+        public void ModifyOrderPurgeStatus(Demandeur demandeur, int photographeId, int cmdId, bool purge) {
+            base.Channel.ModifyOrderPurgeStatus(demandeur, photographeId, cmdId, purge);
         }
 
         public bool ModifyOrderStatus(Demandeur demandeur, int commandeId, string statut) {

@@ -185,7 +185,7 @@ namespace TelriTia
             {
                 // Temp folders are emptied only when no autosave exists, so the files of an
                 // autosaved order remain for HandleAutoLoad.
-                if (BackupHelper.AutoSaveExists() == BackupHelper.LoadStatus.OFF)
+                if (BackupHelper.AutoSaveExists() == AutoSaveType.NONE)
                 {
                     App.CleanTempFolders();
                 }

@@ -107,7 +107,7 @@ namespace TelriTia
         #region EVENT_METHOD
         private void HomeHandler(object sender, RoutedEventArgs e)
         {
-            App.HandleMessageChangementPage(_menuHandler, false, false, e);
+            App.HandleMessageChangementPage(_menuHandler, false, false, e, null);
             // The events are cleared only when the page-change handler left the event unhandled.
             if (!e.Handled)
                 ClearEvents();

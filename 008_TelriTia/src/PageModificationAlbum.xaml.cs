@@ -1389,7 +1389,7 @@ namespace TelriTia
 
                 if (_UCCIEffectsElementSelectionne != null)
                 {
-                    _UCCIEffectsElementSelectionne.SetCursorPosOnElement();
+                    WpfUtil.SetCursorPosOnElement(_UCCIEffectsElementSelectionne);
                     _UCCIEffectsElementSelectionne = null;
                 }
 
@@ -1491,7 +1491,7 @@ namespace TelriTia
 
                 if (_UCCIEffectsElementSelectionne != null)
                 {
-                    _UCCIEffectsElementSelectionne.SetCursorPosOnElement();
+                    WpfUtil.SetCursorPosOnElement(_UCCIEffectsElementSelectionne);
                     _UCCIEffectsElementSelectionne = null;
                 }
 

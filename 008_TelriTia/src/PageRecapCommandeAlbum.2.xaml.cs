@@ -50,7 +50,7 @@ namespace TelriTia
             // any service call is made.
             CommandeData.InitializeCommande(_lignesCommande);
             CommandeData.InitializeLignesDeCommande(pathTemp);
-            List<LigneCommande> listLignesCommande = CommandeData.LignesDeCommande;
+            List<LigneDeCommande> listLignesCommande = CommandeData.LignesDeCommande;
             // Création de la commande
             progressData.Details = App.TRANSLATOR.GetTranslation("PageRecapCommandeAlbum.ProgressionCreationCommande.CreationCommande");
             MAJProgressionTraitement(progressData);

@@ -59,7 +59,7 @@ namespace TelriTia
         /// </summary>
         private void HomeHandler(object sender, RoutedEventArgs e)
         {
-            App.HandleMessageChangementPage(_menuHandler, false, false, e);
+            App.HandleMessageChangementPage(_menuHandler, false, false, e, null);
 
             if (!e.Handled) Clean();
         }
@@ -168,7 +168,7 @@ namespace TelriTia
             }
 
             List<TemplateZenrotix> allTemplates = null;
-            if (CommandeData.TypeTemplate == (int)TypeTemplate.CALENDRIER)
+            if (CommandeData.TypeTemplate == (int)BusinessLayer.TypeTemplate.CALENDRIER)
             {
                 allTemplates = PbUtil.GetTemplatesCalendrierZenrotix((CommandeData.CmdTptCalendrierMois), CommandeData.TirageSelectionne.TemplateLargeur, CommandeData.TirageSelectionne.TemplateHauteur);
             }

@@ -136,7 +136,7 @@ namespace TelriTia
             using (new DebounceButtonLock(btnPrecedent))
             {
                 // Le template n'étant pas du type calendrier, on ne charge pas la page + on redirige vers la page suivante
-                if (_Filtre.GroupeTypeTemplate != (int)TypeTemplate.CALENDRIER || !CommandeData.CmdTptCalendrierMois)
+                if (_Filtre.GroupeTypeTemplate != (int)BusinessLayer.TypeTemplate.CALENDRIER || !CommandeData.CmdTptCalendrierMois)
                 {
                     // The page is also skipped when CmdTptCalendrierMois is false. In that case no
                     // list is filled and _menuHandler stays null.
@@ -203,7 +203,7 @@ namespace TelriTia
 
         private void HomeHandler(object sender, RoutedEventArgs e)
         {
-            App.HandleMessageChangementPage(_menuHandler, false, false, e);
+            App.HandleMessageChangementPage(_menuHandler, false, false, e, null);
         }
 
         private void WindowClosing(object sender, CancelEventArgs e)

@@ -122,7 +122,7 @@ namespace TelriTia
         /// <param name="e"></param>
         private void HomeHandler(object sender, RoutedEventArgs e)
         {
-            App.HandleMessageChangementPage(_menuHandler, false, false, e);
+            App.HandleMessageChangementPage(_menuHandler, false, false, e, null);
         }
 
         /// <summary>

@@ -284,15 +284,14 @@ namespace TelriTia
         }
 
         /// <summary>
-        /// Keep the registered names "Photos" and "PhotosEnabled" equal to the CLR property names
-        /// the XAML binds to. The field names play no part in that.
+        /// The XAML template binds to Photos and PhotosEnabled: their fields must be named PhotosProperty and PhotosEnabledProperty.
         /// </summary>
-        public static DependencyProperty PhotoProperty = DependencyProperty.Register("Photos", typeof(string), typeof(UserControlAccueil), new UIPropertyMetadata(null));
+        public static DependencyProperty PhotosProperty = DependencyProperty.Register("Photos", typeof(string), typeof(UserControlAccueil), new UIPropertyMetadata(null));
 
         public string Photos
         {
-            get { return (string)GetValue(PhotoProperty); }
-            private set { SetValue(PhotoProperty, value); }
+            get { return (string)GetValue(PhotosProperty); }
+            private set { SetValue(PhotosProperty, value); }
         }
 
         public static DependencyProperty TemplatesProperty = DependencyProperty.Register("Templates", typeof(string), typeof(UserControlAccueil), new UIPropertyMetadata(null));
@@ -314,11 +313,11 @@ namespace TelriTia
             private set { SetValue(AlbumEnabledProperty, value); }
         }
 
-        public static DependencyProperty PhotoEnabledProperty = DependencyProperty.Register("PhotosEnabled", typeof(Visibility), typeof(UserControlAccueil), new UIPropertyMetadata(Visibility.Visible, ProduitsEnabledPropertyChanged));
+        public static DependencyProperty PhotosEnabledProperty = DependencyProperty.Register("PhotosEnabled", typeof(Visibility), typeof(UserControlAccueil), new UIPropertyMetadata(Visibility.Visible, ProduitsEnabledPropertyChanged));
         public Visibility PhotosEnabled
         {
-            get { return (Visibility)GetValue(PhotoEnabledProperty); }
-            private set { SetValue(PhotoEnabledProperty, value); }
+            get { return (Visibility)GetValue(PhotosEnabledProperty); }
+            private set { SetValue(PhotosEnabledProperty, value); }
         }
 
         public static DependencyProperty TemplatesEnabledProperty = DependencyProperty.Register("TemplatesEnabled", typeof(Visibility), typeof(UserControlAccueil), new UIPropertyMetadata(Visibility.Visible, ProduitsEnabledPropertyChanged));

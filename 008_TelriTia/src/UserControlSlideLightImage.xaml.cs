@@ -17,7 +17,7 @@ namespace TelriTia
             RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<double>), typeof(UserControlSlideLightImage));
 
 
-        public event RoutedEventHandler LightChanged
+        public event RoutedPropertyChangedEventHandler<double> LightChanged
         {
             add { AddHandler(LightChangedEvent, value); }
             remove { RemoveHandler(LightChangedEvent, value); }
