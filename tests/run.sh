@@ -7,7 +7,7 @@ dotnet build PhotoLab.sln -c Release -nologo -v q
 export MONO_IOMAP=all
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 dll=tests/bin/Release/net48/Tests.dll
-[ -f tests/ftp-server.sh ] && bash tests/ftp-server.sh start
+bash tests/Tools/ftp-server.sh start
 set +e
 xvfb-run -a mono "$runner" "$dll" -noshadow -parallel none -xml tests/bin/results.xml | tee tests/bin/results.txt
 rc=${PIPESTATUS[0]}

@@ -517,6 +517,17 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/SubstMailVariables", ReplyAction="http://tempuri.org/IHPTLabService/SubstMailVariablesResponse")]
         MailSubstResult SubstMailVariables(Demandeur demandeur, string txt, string fmt, MailJob mailJob, string options);
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/AddAssistantActivation", ReplyAction="http://tempuri.org/IHPTLabService/AddAssistantActivationResponse")]
+        int AddAssistantActivation(Demandeur demandeur, int assistantId, string libelle, int nombre);
+
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/GetAlbumsZenrotix", ReplyAction="http://tempuri.org/IHPTLabService/GetAlbumsZenrotixResponse")]
+        AlbumZenrotix[] GetAlbumsZenrotix(Demandeur demandeur);
+
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/AddPhotographerAlbumZenrotix", ReplyAction="http://tempuri.org/IHPTLabService/AddPhotographerAlbumZenrotixResponse")]
+        bool AddPhotographerAlbumZenrotix(Demandeur demandeur, int photographeId, int albumZenrotixId);
+
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHPTLabService/AddConsumer", ReplyAction="http://tempuri.org/IHPTLabService/AddConsumerResponse")]
+        int AddConsumer(Demandeur demandeur, Consommateur consommateur);
     }
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1210,6 +1221,22 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
 
         public MailSubstResult SubstMailVariables(Demandeur demandeur, string txt, string fmt, MailJob mailJob, string options) {
             return base.Channel.SubstMailVariables(demandeur, txt, fmt, mailJob, options);
+        }
+
+        public int AddAssistantActivation(Demandeur demandeur, int assistantId, string libelle, int nombre) {
+            return base.Channel.AddAssistantActivation(demandeur, assistantId, libelle, nombre);
+        }
+
+        public AlbumZenrotix[] GetAlbumsZenrotix(Demandeur demandeur) {
+            return base.Channel.GetAlbumsZenrotix(demandeur);
+        }
+
+        public bool AddPhotographerAlbumZenrotix(Demandeur demandeur, int photographeId, int albumZenrotixId) {
+            return base.Channel.AddPhotographerAlbumZenrotix(demandeur, photographeId, albumZenrotixId);
+        }
+
+        public int AddConsumer(Demandeur demandeur, Consommateur consommateur) {
+            return base.Channel.AddConsumer(demandeur, consommateur);
         }
     }
 }

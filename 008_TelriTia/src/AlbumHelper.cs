@@ -321,10 +321,10 @@ namespace TelriTia
             Size taille = ctx.TailleTemplate;
             for (int i = 0; i < ctx.PagesAlbum.Count; i++)
             {
-                PageAlbumData pageData = ctx.PagesAlbum[i];
+                List<CadreAlbumData> cadres = null;
                 if (ctx.CadresTemplate != null && ctx.CadresTemplate.ContainsKey(i + 1))
-                    pageData.CadresPageAlbum = ctx.CadresTemplate[i + 1];
-                UserControl page = CreatePage(taille.Width, taille.Height, 0, pageData, ctx);
+                    cadres = ctx.CadresTemplate[i + 1];
+                UserControl page = CreatePage(taille.Width, taille.Height, 0, ctx.PagesAlbum[i], cadres, ctx);
                 if (page is UCPageAlbum)
                     (page as UCPageAlbum).Pages = pages;
                 pages.Add(page);
@@ -338,6 +338,15 @@ namespace TelriTia
         /// frames rebuilt from the page data.
         /// </summary>
         public static UserControl CreatePage(double largeurPage, double hauteurPage, double margeSecu, PageAlbumData pageData, CommandeContext ctx)
+        {
+            return CreatePage(largeurPage, hauteurPage, margeSecu, pageData, pageData.CadresPageAlbum, ctx);
+        }
+
+        /// <summary>
+        /// Same, the frames given apart from the page data (templates keep them in
+        /// CommandeContext.CadresTemplate).
+        /// </summary>
+        private static UserControl CreatePage(double largeurPage, double hauteurPage, double margeSecu, PageAlbumData pageData, List<CadreAlbumData> cadres, CommandeContext ctx)
         {
             if (pageData.PageTrouee)
             {
@@ -382,9 +391,9 @@ namespace TelriTia
             }
             page.ImageFond = fond;
 
-            if (pageData.CadresPageAlbum != null)
+            if (cadres != null)
             {
-                foreach (CadreAlbumData cadreData in pageData.CadresPageAlbum)
+                foreach (CadreAlbumData cadreData in cadres)
                 {
                     page.Cadres.Add(CreateCadre(page, cadreData, ctx));
                 }

@@ -480,7 +480,7 @@ namespace TelriTia
 
         protected override bool CanDrag(ListViewItem item)
         {
-            UCPageAlbum page = item.DataContext as UCPageAlbum;
+            UCPageAlbum page = ListView.ItemContainerGenerator.ItemFromContainer(item) as UCPageAlbum;
             return page != null && !page.IsPageLocationFixed;
         }
 

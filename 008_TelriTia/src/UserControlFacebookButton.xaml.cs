@@ -27,7 +27,9 @@ namespace TelriTia
         public UserControlFacebookButton()
         {
             InitializeComponent();
-            Translate();
+            // The translator exists once the application has started (not in the designer).
+            if (App.TRANSLATOR != null)
+                Translate();
         }
 
         /// <summary>
