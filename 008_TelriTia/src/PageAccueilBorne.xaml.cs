@@ -196,7 +196,7 @@ namespace TelriTia
                 }
                 else if (this.ucDetectionMediaAmovible.TypeProduit == PageChoixAlbum.TypeProduit.PRINTS)
                 {
-                    wnd.Context = new CommandeContext(TypeCommande.PRODUIT);
+                    wnd.Context = new CommandeContext(TypeCommande.TIRAGE);
                     wnd.FiltresProduits = new FilterContext();
                 }
                 else if (this.ucDetectionMediaAmovible.TypeProduit == PageChoixAlbum.TypeProduit.TEMPLATES)
@@ -606,13 +606,13 @@ namespace TelriTia
             WindowMain wndM = App.Current.MainWindow as WindowMain;
             TypeCommande typeCde;
 
-            // Any product type other than PHOTOBOOK or TEMPLATES maps to PRODUIT.
+            // Any product type other than PHOTOBOOK or TEMPLATES maps to TIRAGE.
             if (ucDetectionMediaAmovible.TypeProduit == PageChoixAlbum.TypeProduit.PHOTOBOOK)
                 typeCde = TypeCommande.ALBUM;
             else if (ucDetectionMediaAmovible.TypeProduit == PageChoixAlbum.TypeProduit.TEMPLATES)
                 typeCde = TypeCommande.TEMPLATE;
             else
-                typeCde = TypeCommande.PRODUIT;
+                typeCde = TypeCommande.TIRAGE;
 
 
             string p = BackupHelper.KioskSavePathDetect(dInfo.Name, App.ENVIRONNEMENT.Photographe.Id, typeCde);
@@ -659,7 +659,7 @@ namespace TelriTia
             }
             else if (this.ucDetectionMediaAmovible.TypeProduit == PageChoixAlbum.TypeProduit.PRINTS)
             {
-                wnd.Context = new CommandeContext(TypeCommande.PRODUIT);
+                wnd.Context = new CommandeContext(TypeCommande.TIRAGE);
                 wnd.FiltresProduits = new FilterContext();
             }
             else if (this.ucDetectionMediaAmovible.TypeProduit == PageChoixAlbum.TypeProduit.TEMPLATES)

@@ -44,18 +44,18 @@ namespace TelriTia
         /// property. No callback links the two, so setting one never updates the other.
         /// </summary>
         public static DependencyProperty DataNbAlbumProperty = DependencyProperty.Register("DataNbAlbum", typeof(int), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(1));
-        public static DependencyProperty DataLivraisonPostalProperty = DependencyProperty.Register("DataLivraisonPostal", typeof(bool), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
+        public static DependencyProperty DataLivraisonPostalProperty = DependencyProperty.Register("DataLivraisonPostal", typeof(bool), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(false));
 
         /// <summary>
         /// As with DataNbAlbum, the Data prefix marks the typed value, a bool here, while CD is its
         /// own string property. Both have to be set for the page to stay consistent.
         /// </summary>
-        public static DependencyProperty DataCDProperty = DependencyProperty.Register("DataCD", typeof(bool), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
+        public static DependencyProperty DataCDProperty = DependencyProperty.Register("DataCD", typeof(bool), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(false));
         public static DependencyProperty CDProperty = DependencyProperty.Register("CD", typeof(string), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
-        public static DependencyProperty PrixCDProperty = DependencyProperty.Register("PrixCD", typeof(double), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
+        public static DependencyProperty PrixCDProperty = DependencyProperty.Register("PrixCD", typeof(double), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(0.0));
         public static DependencyProperty IndexProperty = DependencyProperty.Register("Index", typeof(string), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
-        public static DependencyProperty DataIndexProperty = DependencyProperty.Register("DataIndex", typeof(bool), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
-        public static DependencyProperty PrixIndexProperty = DependencyProperty.Register("PrixIndex", typeof(double), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
+        public static DependencyProperty DataIndexProperty = DependencyProperty.Register("DataIndex", typeof(bool), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(false));
+        public static DependencyProperty PrixIndexProperty = DependencyProperty.Register("PrixIndex", typeof(double), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(0.0));
         public static DependencyProperty TitreMontantProperty = DependencyProperty.Register("TitreMontant", typeof(string), typeof(PageRecapCommandeAlbum), new UIPropertyMetadata(null));
 
         /// <summary>
