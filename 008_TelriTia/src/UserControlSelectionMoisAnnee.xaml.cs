@@ -62,7 +62,7 @@ namespace TelriTia
         }
 
         protected static System.Windows.DependencyProperty btnDroitEnabledProperty = System.Windows.DependencyProperty.Register("btnDroitEnabled", typeof(bool), typeof(UserControlSelectionMoisAnnee),
-                                                                                                                                     new System.Windows.UIPropertyMetadata(null));
+                                                                                                                                     new System.Windows.UIPropertyMetadata(false));
         protected bool btnDroitEnabled
         {
             get { return (bool)GetValue(btnDroitEnabledProperty); }
@@ -70,7 +70,7 @@ namespace TelriTia
         }
 
         protected static System.Windows.DependencyProperty btnGaucheEnabledProperty = System.Windows.DependencyProperty.Register("btnGaucheEnabled", typeof(bool), typeof(UserControlSelectionMoisAnnee),
-                                                                                                                                     new System.Windows.UIPropertyMetadata(null));
+                                                                                                                                     new System.Windows.UIPropertyMetadata(false));
         protected bool btnGaucheEnabled
         {
             get { return (bool)GetValue(btnGaucheEnabledProperty); }
