@@ -87,6 +87,8 @@ namespace TelriTia
                 if (CommandeData.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Album)
                 {
                     CommandeAlbum cmdAlbum = CommandeData.CommandeAlbum;
+                    // Pages and frames go out as the service's own contract types (PageAlbumData/CadreAlbumData are unknown to it).
+                    cmdAlbum.AlbumPages = Array.ConvertAll(cmdAlbum.AlbumPages, p => { CommandeAlbumPage c = new CommandeAlbumPage(); App.ENVIRONNEMENT.Copy(p, c); return c; });
                     List<CommandeAlbumPage> listPages = new List<CommandeAlbumPage>(cmdAlbum.AlbumPages);
 
                     // Vérification de l'adresse de livraison si géré
