@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using log4net;
@@ -188,14 +189,28 @@ namespace NorroVel
         }
 
         /// <summary>
-        /// Records an error met while calling the service, with the account that met it. The
-        /// service has no operation that takes a log, so it goes to the program's log.
+        /// Sends an error met while calling the service to the service's error log, one entry per
+        /// level of inner exception (as the kiosk does), and writes it to the program's log.
         /// </summary>
-        public static void SendExceptionToWebServiceLog(NorroVelServiceClient service, Demandeur demandeur, Exception ex)
+        public static void SendExceptionToWebServiceLog(NorroVelServiceClient service, Demandeur demandeur, Exception exception)
         {
-            string endpoint = (service != null && service.Endpoint != null && service.Endpoint.Address != null) ? service.Endpoint.Address.Uri.ToString() : "";
-            string login = demandeur != null ? demandeur.Login : "";
-            if (LOGGER.IsErrorEnabled) LOGGER.Error("Service " + endpoint + ", login " + login, ex);
+            if (LOGGER.IsErrorEnabled) LOGGER.Error("Exception", exception);
+            if (service == null || service.State != System.ServiceModel.CommunicationState.Opened)
+                return;
+            string modulename = Assembly.GetExecutingAssembly().FullName;
+            string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            int level = 0;
+            for (Exception ex = exception; ex != null; ex = ex.InnerException, level++)
+            {
+                try
+                {
+                    service.AddErrorLogInfo(demandeur, modulename, version, ex.Message, ex.StackTrace, level);
+                }
+                catch
+                {
+                    break;
+                }
+            }
         }
 
         #endregion

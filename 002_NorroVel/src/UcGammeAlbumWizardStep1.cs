@@ -128,7 +128,9 @@ namespace NorroVel
 
         private void dgvFournisseurs_SelectionChanged(object sender, EventArgs e)
 		{
-            // With MultiSelect off and FullRowSelect, the current row is the chosen supplier.
+            // With MultiSelect off and FullRowSelect, the current row is the chosen supplier. Under
+            // Mono the event also fires while rows are being added, before any row is current.
+            if (this.dgvFournisseurs.CurrentRow == null) return;
             Fournisseur currentFournisseur = (Fournisseur) this.dgvFournisseurs.CurrentRow.Cells[colObject.Index].Value;
             _FournisseurSelectionne = currentFournisseur;
             this.btnSuivant.Enabled = true;
