@@ -65,6 +65,20 @@ namespace Tests.NorroVel
             return timer;
         }
 
+        private static ToolStripItem FindItem(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                if (item.Name == name)
+                    return item;
+                ToolStripMenuItem menu = item as ToolStripMenuItem;
+                ToolStripItem found = menu == null ? null : FindItem(menu.DropDownItems, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         public bool SignIn(string login, string password)
         {
             using (FrmAuthentification frm = new FrmAuthentification(NewTranslator()))
@@ -99,8 +113,7 @@ namespace Tests.NorroVel
                 Timer timer = CloseOthers(mdi);
                 foreach (string name in menuItems)
                 {
-                    ToolStripItem[] items = mdi.MainMenuStrip.Items.Find(name, true);
-                    items[0].PerformClick();
+                    FindItem(mdi.MainMenuStrip.Items, name).PerformClick();
                     Application.DoEvents();
                 }
                 timer.Stop();
@@ -135,9 +148,11 @@ namespace Tests.NorroVel
 
             string config = Path.Combine(Path.GetTempPath(), "nv-start-" + port + ".config");
             File.WriteAllText(config,
-                "<configuration><system.serviceModel><client>" +
-                "<endpoint name=\"ZenrotixEndPoints\" address=\"" + address + "\" binding=\"basicHttpBinding\" contract=\"Service.IHPTLabService\" />" +
-                "</client></system.serviceModel></configuration>");
+                "<configuration><system.serviceModel>" +
+                "<extensions><behaviorExtensions><add name=\"serviceCallContext\" type=\"NorroVel.ServiceCallContextBehavior, NorroVel\" /></behaviorExtensions></extensions>" +
+                "<behaviors><endpointBehaviors><behavior name=\"b\"><serviceCallContext /></behavior></endpointBehaviors></behaviors>" +
+                "<client><endpoint name=\"ZenrotixEndPoints\" address=\"" + address + "\" binding=\"basicHttpBinding\" behaviorConfiguration=\"b\" contract=\"Service.IHPTLabService\" /></client>" +
+                "</system.serviceModel></configuration>");
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
             setup.ConfigurationFile = config;

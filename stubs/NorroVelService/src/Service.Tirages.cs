@@ -58,7 +58,11 @@ namespace NorroVelService
 
         private Tirage[] Tirages(Func<Tirage, bool> p)
         {
-            return M.Trouver<Tirage>().Where(p).OrderBy(t => t.PositionAffichage ?? int.MaxValue).ToArray();
+            Tirage[] tirages = M.Trouver<Tirage>().Where(p).OrderBy(t => t.PositionAffichage ?? int.MaxValue).ToArray();
+            // A print's payment mode is the one of its price rows (a pricing print holds one kind).
+            foreach (Tirage t in tirages)
+                t.TypeDeTarif = M.Liste<Tarif>().Where(r => r.TirageId == t.Id).Select(r => r.TypeDeTarif).FirstOrDefault();
+            return tirages;
         }
 
         public Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool avecImages) { return Tirages(t => t.PhotographeId == photographeId && !t.Template); }
