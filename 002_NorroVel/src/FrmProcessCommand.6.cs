@@ -334,7 +334,7 @@ namespace NorroVel
             /// Returning false when the worker has a pending cancellation is how a running transfer
             /// is asked to stop.
             /// </summary>
-            protected virtual bool onDnUpProgress(String sFileLocal, String sFileServeur, Object bgw)
+            protected override bool onDnUpProgress(String sFileLocal, String sFileServeur, Object bgw)
             {
                 if (m_bgw.CancellationPending)
                 {
@@ -470,9 +470,7 @@ namespace NorroVel
                     }
 
                     // Nothing is loaded unless options are loaded and the album or template option
-                    // is on; the flag is still set at the end via the finally path of normal
-                    // return? No: an early return here leaves the flag unset, so polling instances
-                    // keep waiting until cancelled.
+                    // is on.
                     if (!m_frmCmd._OptionsChargees || (!m_frmCmd._Options.OptionAlbum && !m_frmCmd._Options.OptionTemplate))
                     {
                         return;
@@ -564,9 +562,12 @@ namespace NorroVel
                 {
                     AddLogSurveillanceBaseError(m_frmCmd._Translator.GetTranslation("FrmProcessCommand.Message.ConnexionAuServiceWebPerdue"), exc);
                 }
-                // Set even after a caught failure or a cancelled loop, so waiting workers are
-                // released and later calls return at once instead of retrying the load.
-                m_frmCmd.m_bImagesFondsEtCouvInit = true;
+                finally
+                {
+                    // Set even after an early return, a caught failure or a cancelled loop, so
+                    // waiting workers are released and later calls return at once.
+                    m_frmCmd.m_bImagesFondsEtCouvInit = true;
+                }
             }
         }
     }
