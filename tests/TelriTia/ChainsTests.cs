@@ -1,7 +1,8 @@
-using TelriTia;
+extern alias TelriTiaExe;
+using TelriTiaExe::TelriTia;
 using Zenrotix.TelriTia.ServiceClient.Service;
 using Xunit;
-using Target = TelriTia.ParamHelper.ApplicationTarget;
+using Target = TelriTiaExe::TelriTia.ParamHelper.ApplicationTarget;
 using Type = Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande;
 
 namespace Tests.TelriTia

@@ -1,4 +1,5 @@
-using TelriTia.Printer.TM200;
+extern alias TelriTiaExe;
+using TelriTiaExe::TelriTia.Printer.TM200;
 using Xunit;
 
 namespace Tests.TelriTia

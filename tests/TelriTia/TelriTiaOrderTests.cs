@@ -1,6 +1,7 @@
+extern alias TelriTiaExe;
 using System.Collections.Generic;
 using System.IO;
-using TelriTia;
+using TelriTiaExe::TelriTia;
 using Zenrotix.TelriTia.ServiceClient.Service;
 using Xunit;
 

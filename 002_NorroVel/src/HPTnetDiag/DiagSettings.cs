@@ -19,7 +19,7 @@ namespace NorroVel.HPTnetDiag
         /// <summary>
         /// Chemin de l'hébergement de l'ADETIC utilisé par défaut
         /// </summary>
-        private const string DEFAULT_ADETIC_ADDRESS = "203.0.113.10";
+        private const string DEFAULT_ADETIC_ADDRESS = "127.0.0.1";
 
         #endregion
 
@@ -301,13 +301,11 @@ namespace NorroVel.HPTnetDiag
         /// <summary>
         /// retourne les informations sur le serveur ADETIC
         /// </summary>
-        private string _ADETIC_ADDRESS = "";
-        /// <summary>
-        /// Read-only and always returns the constant; the _ADETIC_ADDRESS field is never read.
-        /// </summary>
+        private string _ADETIC_ADDRESS = DEFAULT_ADETIC_ADDRESS;
         public string ADETIC_ADDRESS
         {
-            get { return DEFAULT_ADETIC_ADDRESS; }
+            get { return _ADETIC_ADDRESS; }
+            set { _ADETIC_ADDRESS = value; }
         }
 
         public DiagSettings()

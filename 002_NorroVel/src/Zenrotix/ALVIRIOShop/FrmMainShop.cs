@@ -285,7 +285,7 @@ namespace Zenrotix.ALVIRIOShop
                         {
                             minValue = comSerial.CommandeAlbum.DateCommande;
                         }
-                        else if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Consumer)
+                        else if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Photo)
                         {
                             minValue = comSerial.Commande.DateCommande;
                         }
@@ -304,7 +304,7 @@ namespace Zenrotix.ALVIRIOShop
                             throw new Exception("Folder '" + dstPath + "' already exists !");
                         }
                         Util.CopyDirectory(shopPath, dstPath, true);
-                        if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Consumer)
+                        if (comSerial.TypeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.Photo)
                         {
                             comSerial.Commande.CmdLocale = true;
                             comSerial.Commande.CmdLocalePath = localePath;
