@@ -62,7 +62,7 @@ namespace NorroVel.BorneManager
         {
             // Removes the install-folder prefix and keeps the path relative with backslashes, for
             // example dir\sub/a.dll becomes sub\a.dll. A file outside dir throws.
-            dir += @"\";
+            dir += Path.DirectorySeparatorChar;
             if (!file.StartsWith(dir))
                 throw new Exception("serverPathSub pb !");
             file = file.Substring(dir.Length);
