@@ -50,7 +50,7 @@ namespace Tests.NorroVel
             return translator;
         }
 
-        /// <summary>Closes every window but the given one (message boxes) while a click runs</summary>
+        /// <summary>Closes the modal windows (message boxes) but the given one while a click runs</summary>
         private static Timer CloseOthers(Form keep)
         {
             Timer timer = new Timer();
@@ -58,7 +58,7 @@ namespace Tests.NorroVel
             timer.Tick += delegate
             {
                 for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
-                    if (Application.OpenForms[i] != keep && !(Application.OpenForms[i] is FrmMDI))
+                    if (Application.OpenForms[i] != keep && Application.OpenForms[i].Modal)
                         Application.OpenForms[i].Close();
             };
             timer.Start();
