@@ -174,6 +174,9 @@ namespace NorroVelService
         public int AddConsumer(Demandeur demandeur, Consommateur consommateur)
         {
             if (!string.IsNullOrEmpty(consommateur.Login) && ExistLogin(demandeur, consommateur.Login)) return -1;
+            // The account belongs to the signed-in photographer (the back office sends no photographer id).
+            Photographe p = consommateur.PhotographeId > 0 || demandeur == null ? null : GetPhotographer(demandeur, demandeur.Login);
+            if (p != null) consommateur.PhotographeId = p.Id;
             int id = M.Ajouter(consommateur);
             M.Inserer(new CreationCompte { Id = id, Date = DateTime.Now });
             return id;

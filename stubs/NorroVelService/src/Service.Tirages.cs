@@ -60,8 +60,13 @@ namespace NorroVelService
         {
             Tirage[] tirages = M.Trouver<Tirage>().Where(p).OrderBy(t => t.PositionAffichage ?? int.MaxValue).ToArray();
             // A print's payment mode is the one of its price rows (a pricing print holds one kind).
+            // The service names a print from its prefix and format when the wizard gave no name.
             foreach (Tirage t in tirages)
+            {
                 t.TypeDeTarif = M.Liste<Tarif>().Where(r => r.TirageId == t.Id).Select(r => r.TypeDeTarif).FirstOrDefault();
+                if (t.NomTechnique == null) t.NomTechnique = string.Format("{0} {1} x {2}", t.Prefixe, t.Largeur, t.Longueur).Trim();
+                if (t.NomSimple == null) t.NomSimple = t.NomTechnique;
+            }
             return tirages;
         }
 
