@@ -199,6 +199,7 @@ namespace NorroVelService
         public bool DeleteConsumer(Demandeur demandeur, int id)
         {
             M.Supprimer<Lien>(l => (l.Genre == "AssoAlbum" || l.Genre == "AssoTirage" || l.Genre == "Pack") && l.A == id);
+            M.Supprimer<CreationCompte>(id);
             return M.Supprimer<Consommateur>(id);
         }
 
