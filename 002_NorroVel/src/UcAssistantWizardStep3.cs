@@ -79,7 +79,7 @@ namespace NorroVel
                 foreach (AlbumPhotographe album in _Data.Albums)
                 {
                     bool choisi = _Data.AlbumsSelectionnes != null && _Data.AlbumsSelectionnes.Exists(a => a.AlbumPhotographeId == album.AlbumPhotographeId);
-                    clbAlbums.Items.Add(new Element(album, album.NomAlbumPhotographe), choisi);
+                    clbAlbums.Items.Add(new ElementListe(album, album.NomAlbumPhotographe), choisi);
                 }
             }
             RemplirDefaut(cboTirageDefaut, clbTirages, _Data.TirageDefaut);
@@ -102,7 +102,7 @@ namespace NorroVel
                     nom = nom.Substring(0, nom.IndexOf("["));
                 }
                 bool choisi = selection != null && selection.Exists(s => s.Id == t.Id);
-                clb.Items.Add(new Element(t, nom), choisi);
+                clb.Items.Add(new ElementListe(t, nom), choisi);
             }
         }
 
@@ -112,9 +112,9 @@ namespace NorroVel
         /// </summary>
         private void RemplirDefaut(ComboBox cbo, CheckedListBox clb, Tirage defaut)
         {
-            int idDefaut = (cbo.SelectedItem != null) ? ((Tirage)((Element)cbo.SelectedItem).Objet).Id : (defaut != null ? defaut.Id : -1);
+            int idDefaut = (cbo.SelectedItem != null) ? ((Tirage)((ElementListe)cbo.SelectedItem).Objet).Id : (defaut != null ? defaut.Id : -1);
             cbo.Items.Clear();
-            foreach (Element e in clb.CheckedItems)
+            foreach (ElementListe e in clb.CheckedItems)
             {
                 cbo.Items.Add(e);
                 if (((Tirage)e.Objet).Id == idDefaut)
@@ -134,16 +134,6 @@ namespace NorroVel
         private bool NextStepPossible()
         {
             return clbTirages.CheckedItems.Count + clbTemplates.CheckedItems.Count + clbAlbums.CheckedItems.Count > 0;
-        }
-
-        private static List<T> Coches<T>(CheckedListBox clb)
-        {
-            List<T> liste = new List<T>();
-            foreach (Element e in clb.CheckedItems)
-            {
-                liste.Add((T)e.Objet);
-            }
-            return liste;
         }
 
         private void UcAssistantWizardStep3_VisibleChanged(object sender, EventArgs e)
@@ -175,32 +165,12 @@ namespace NorroVel
         private void btnSuivant_Click(object sender, EventArgs e)
         {
             // Affecter les listes recharge leurs tarifs depuis le serveur.
-            _Data.TiragesSelectionnes = Coches<Tirage>(clbTirages);
-            _Data.TirageDefaut = cboTirageDefaut.SelectedItem != null ? (Tirage)((Element)cboTirageDefaut.SelectedItem).Objet : null;
-            _Data.TemplatesSelectionnes = Coches<Tirage>(clbTemplates);
-            _Data.TemplateDefaut = cboTemplateDefaut.SelectedItem != null ? (Tirage)((Element)cboTemplateDefaut.SelectedItem).Objet : null;
-            _Data.AlbumsSelectionnes = Coches<AlbumPhotographe>(clbAlbums);
+            _Data.TiragesSelectionnes = ElementListe.Coches<Tirage>(clbTirages);
+            _Data.TirageDefaut = cboTirageDefaut.SelectedItem != null ? (Tirage)((ElementListe)cboTirageDefaut.SelectedItem).Objet : null;
+            _Data.TemplatesSelectionnes = ElementListe.Coches<Tirage>(clbTemplates);
+            _Data.TemplateDefaut = cboTemplateDefaut.SelectedItem != null ? (Tirage)((ElementListe)cboTemplateDefaut.SelectedItem).Objet : null;
+            _Data.AlbumsSelectionnes = ElementListe.Coches<AlbumPhotographe>(clbAlbums);
             _WizardParent.Next(3);
-        }
-
-        /// <summary>
-        /// Elément de liste : le produit et son nom affiché.
-        /// </summary>
-        private class Element
-        {
-            public object Objet;
-            private string _Nom;
-
-            public Element(object objet, string nom)
-            {
-                Objet = objet;
-                _Nom = nom;
-            }
-
-            public override string ToString()
-            {
-                return _Nom;
-            }
         }
 
         protected override void Dispose(bool disposing)

@@ -57,7 +57,7 @@ namespace NorroVel
             clbAlbums.Items.Clear();
             foreach (AlbumPhotographe a in data.Albums)
             {
-                clbAlbums.Items.Add(new Element(a, a.NomAlbumPhotographe), data.AlbumsSelectionnes.Contains(a));
+                clbAlbums.Items.Add(new ElementListe(a, a.NomAlbumPhotographe), data.AlbumsSelectionnes.Contains(a));
             }
         }
 
@@ -75,18 +75,8 @@ namespace NorroVel
                 {
                     nom = string.Format("{0} {1} x {2}", t.Prefixe, t.Largeur, t.Longueur).Trim();
                 }
-                clb.Items.Add(new Element(t, nom), selection.Contains(t));
+                clb.Items.Add(new ElementListe(t, nom), selection.Contains(t));
             }
-        }
-
-        private static List<T> Coches<T>(CheckedListBox clb)
-        {
-            List<T> liste = new List<T>();
-            foreach (Element e in clb.CheckedItems)
-            {
-                liste.Add((T)e.Objet);
-            }
-            return liste;
         }
 
         private void btnPrecedent_Click(object sender, EventArgs e)
@@ -97,27 +87,10 @@ namespace NorroVel
         private void btnSuivant_Click(object sender, EventArgs e)
         {
             FrmNewConsumerWizard.ConsumerWizardData data = _WizardParent.Data;
-            data.TiragesSelectionnes = Coches<Tirage>(clbTirages);
-            data.TemplatesSelectionnes = Coches<Tirage>(clbTemplates);
-            data.AlbumsSelectionnes = Coches<AlbumPhotographe>(clbAlbums);
+            data.TiragesSelectionnes = ElementListe.Coches<Tirage>(clbTirages);
+            data.TemplatesSelectionnes = ElementListe.Coches<Tirage>(clbTemplates);
+            data.AlbumsSelectionnes = ElementListe.Coches<AlbumPhotographe>(clbAlbums);
             _WizardParent.Next(4);
-        }
-
-        private class Element
-        {
-            public object Objet;
-            private string _Nom;
-
-            public Element(object objet, string nom)
-            {
-                Objet = objet;
-                _Nom = nom;
-            }
-
-            public override string ToString()
-            {
-                return _Nom;
-            }
         }
 
         protected override void Dispose(bool disposing)
