@@ -18,6 +18,8 @@ namespace Tests.NorroVel
         [OperationContract] Channel[] GetChannels(Demandeur demandeur, int id);
         [OperationContract] ImprimanteBorne[] GetImprimanteBorneList(Demandeur demandeur);
         [OperationContract] GroupeProduitPhotographe[] GetPhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe.TypeGroupe type);
+        [OperationContract] bool DeletePhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe.TypeGroupe typeGrp);
+        [OperationContract] bool AddPhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe[] groupeProduitPhotographes);
         [OperationContract] ImageTirage[] GetImageTirages(Demandeur demandeur, bool avecImages);
         [OperationContract] ImageTirage[] GetImageTiragesTemplates(Demandeur demandeur, bool avecImages);
         [OperationContract] TemplateZenrotix[] GetTemplatesZenrotix(Demandeur demandeur, bool avecImages);
@@ -70,13 +72,16 @@ namespace Tests.NorroVel
         /// <summary>Models used by one of the photographer's albums: they can't leave the range</summary>
         public readonly List<int> ModelesUtilises = new List<int>();
         public readonly List<string> Codes = new List<string>();
+        public readonly List<GroupeProduitPhotographe> Groupes = new List<GroupeProduitPhotographe>();
 
         private int NewId() { lock (this) return ++_NextId; }
 
         public Photographe GetPhotographer(Demandeur demandeur, string login) { return new Photographe { Id = PHOTOGRAPHE }; }
         public Channel[] GetChannels(Demandeur demandeur, int id) { return Channels.FindAll(c => c.PhotographeId == id).ToArray(); }
         public ImprimanteBorne[] GetImprimanteBorneList(Demandeur demandeur) { return new ImprimanteBorne[0]; }
-        public GroupeProduitPhotographe[] GetPhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe.TypeGroupe type) { return new GroupeProduitPhotographe[0]; }
+        public GroupeProduitPhotographe[] GetPhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe.TypeGroupe type) { return Groupes.ToArray(); }
+        public bool DeletePhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe.TypeGroupe typeGrp) { Groupes.RemoveAll(g => g.Type == typeGrp); return true; }
+        public bool AddPhotographerProductGroups(Demandeur demandeur, int photographeId, GroupeProduitPhotographe[] groupeProduitPhotographes) { Groupes.AddRange(groupeProduitPhotographes); return true; }
         public ImageTirage[] GetImageTirages(Demandeur demandeur, bool avecImages) { return new ImageTirage[0]; }
         public ImageTirage[] GetImageTiragesTemplates(Demandeur demandeur, bool avecImages) { return new ImageTirage[0]; }
         public TemplateZenrotix[] GetTemplatesZenrotix(Demandeur demandeur, bool avecImages) { return new TemplateZenrotix[0]; }

@@ -169,5 +169,33 @@ namespace Tests.NorroVel
                 Assert.Equal(new[] { "9/Salon", "9/Salon", "9/Salon" }, _Data.Codes.ToArray());
             }
         }
+
+        [Fact]
+        public void ProductGroups_TranslatedGroupsAreOffered_OneAloneIsNotSaved()
+        {
+            Translator translator = new Translator(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"), "NorroVel");
+            using (FrmCatalogueGroupeProduit frm = new FrmCatalogueGroupeProduit(_Service, _Demandeur, translator))
+            {
+                frm.Show();
+                UcGroupeProduit uc = (UcGroupeProduit)typeof(FrmCatalogueGroupeProduit).GetField("ucGroupeProduitFormat", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                Func<string, Control> champ = nom => (Control)typeof(UcGroupeProduit).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
+                DataGridView disponibles = (DataGridView)champ("dgvGroupes");
+                Assert.Equal(3, disponibles.Rows.Count);
+                for (int i = 1; i <= 2; i++)
+                {
+                    disponibles.Rows[0].Selected = true;
+                    ((Button)champ("btnAjouterGroupe")).PerformClick();
+                    Assert.Equal(i == 2, champ("btnEnregistrer").Enabled);
+                }
+                // the confirmation box is answered as soon as it shows
+                Timer ok = new Timer { Interval = 200 };
+                ok.Tick += (s, e) => { for (int i = Application.OpenForms.Count - 1; i >= 0; i--) if (Application.OpenForms[i].Modal) Application.OpenForms[i].DialogResult = DialogResult.OK; };
+                ok.Start();
+                ((Button)champ("btnEnregistrer")).PerformClick();
+                ok.Dispose();
+            }
+            Assert.Equal(new[] { 1, 2 }, _Data.Groupes.ConvertAll(g => g.NumeroRessource).ToArray());
+            Assert.All(_Data.Groupes, g => Assert.Equal(GroupeProduitPhotographe.TypeGroupe.Format, g.Type));
+        }
     }
 }

@@ -28,7 +28,7 @@ namespace Tests.NorroVel
         [OperationContract] bool ModifyOrderStatus(Demandeur demandeur, int commandeId, string statut);
     }
 
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false)]
     public class ShopService : IShopService
     {
         public readonly List<Commande> Commandes = new List<Commande>();
@@ -111,6 +111,8 @@ namespace Tests.NorroVel
                 string locales = Path.Combine(_Dir, "LocaleFiles");
                 Directory.CreateDirectory(locales);
                 NorroVelServiceClient service = new NorroVelServiceClient(new BasicHttpBinding(), new EndpointAddress(address));
+                // as NorroVel.exe.config does: the shop window's thread doesn't wait for itself
+                service.Endpoint.Behaviors.Add(new ServiceCallContextBehavior());
                 using (FrmMainShop shop = new FrmMainShop(_Translator, service, new Demandeur(), _Dir, _Dir, locales, "photographe", "", "", ""))
                 {
                     typeof(FrmMainShop).GetMethod("envoiCommande", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shop, new object[] { pbz });

@@ -24,7 +24,7 @@ namespace Tests.NorroVel
         bool Login(Demandeur demandeur, string login, string password);
     }
 
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false)]
     public class StartService : IStartService
     {
         public const string LOGIN = "photographe";
