@@ -187,12 +187,9 @@ namespace Tests.NorroVel
                     ((Button)champ("btnAjouterGroupe")).PerformClick();
                     Assert.Equal(i == 2, champ("btnEnregistrer").Enabled);
                 }
-                // the confirmation box is answered as soon as it shows
-                Timer ok = new Timer { Interval = 200 };
-                ok.Tick += (s, e) => { for (int i = Application.OpenForms.Count - 1; i >= 0; i--) if (Application.OpenForms[i].Modal) Application.OpenForms[i].DialogResult = DialogResult.OK; };
-                ok.Start();
-                ((Button)champ("btnEnregistrer")).PerformClick();
-                ok.Dispose();
+                // the confirmation box is closed as soon as it shows
+                using (StartRunner.CloseOthers(frm))
+                    ((Button)champ("btnEnregistrer")).PerformClick();
             }
             Assert.Equal(new[] { 1, 2 }, _Data.Groupes.ConvertAll(g => g.NumeroRessource).ToArray());
             Assert.All(_Data.Groupes, g => Assert.Equal(GroupeProduitPhotographe.TypeGroupe.Format, g.Type));

@@ -51,7 +51,7 @@ namespace Tests.NorroVel
         }
 
         /// <summary>Closes the modal windows (message boxes) but the given one while a click runs</summary>
-        private static Timer CloseOthers(Form keep)
+        internal static Timer CloseOthers(Form keep)
         {
             Timer timer = new Timer();
             timer.Interval = 200;
