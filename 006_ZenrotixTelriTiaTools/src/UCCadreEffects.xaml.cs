@@ -173,7 +173,7 @@ namespace Zenrotix.TelriTia.Tools
 
         public string TexteBackground
         {
-            set { }
+            set { btnBackground.ToolTip = value; }
         }
 
         public string TexteRotationCadre90Gauche

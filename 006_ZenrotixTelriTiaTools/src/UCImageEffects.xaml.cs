@@ -52,7 +52,7 @@ namespace Zenrotix.TelriTia.Tools
         public string TexteRotationImageGauche { set { this.btnRotateImageG.ToolTip = (object)value; } }
         public string TexteRotationImageDroite { set { this.btnRotateImageD.ToolTip = (object)value; } }
         public string TexteAnnulerEffetImage { set { this.btnAnnulerEffetImage.ToolTip = (object)value; } }
-        public string TexteSupprimerImage { set { } }
+        public string TexteSupprimerImage { set { this.btnSupprimerImage.ToolTip = (object)value; } }
         /// <summary>
         /// The getter reads the button back, so it shows the last write from either this property
         /// or SetEffectsPossible.

@@ -91,7 +91,7 @@ namespace Zenrotix.TelriTia.Tools
 
         public string TexteAddCadreImage
         {
-            set { }
+            set { btnAjouterCadreImage.ToolTip = value; }
         }
 
         public string TexteAddCadreTexte
