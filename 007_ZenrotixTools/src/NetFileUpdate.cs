@@ -341,7 +341,7 @@ namespace Zenrotix.Tools
 
         public static void UpdaterLaunch(UpdaterMode mode, System.Reflection.Assembly asm, string downloadPath)
         {
-            UpdaterLaunch(mode, asm, downloadPath, "Update\\Updater.exe");
+            UpdaterLaunch(mode, asm, downloadPath, "Update/Updater.exe");
         }
         public static void UpdaterLaunch(UpdaterMode mode, System.Reflection.Assembly asm, string downloadPath, string updaterRelPath)
         {
