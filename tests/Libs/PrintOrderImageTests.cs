@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Resources;
 using System.ServiceModel;
 using Zenrotix.Drawing;
 using Zenrotix.TelriTia.ServiceClient.Service;
@@ -15,8 +14,8 @@ using Xunit;
 namespace Tests.Libs
 {
     /// <summary>
-    /// The order slip image of 003, drawn from an order that a ServiceHost of the test holds,
-    /// reached through 005's proxy.
+    /// The order slip image of 003, drawn from an order with every fee that a ServiceHost of the test
+    /// holds, reached through 005's proxy, with the texts of NorroVel's built translation file.
     /// </summary>
     public class PrintOrderImageTests
     {
@@ -39,7 +38,8 @@ namespace Tests.Libs
         {
             public readonly List<string> Appels = new List<string>();
             private Commande _Commande = new Commande { Id = 7, Numero = "C0007", ConsommateurId = 3, ConsommateurNom = "Martin",
-                DatePassage = new DateTime(2024, 5, 2), LivraisonPostale = true, FraisDePort = 4.5 };
+                DatePassage = new DateTime(2024, 5, 2), LivraisonPostale = true, FraisDePort = 4.5, FraisDePortPacks = 2,
+                FraisDePriseEnCharge = 1, FraisCD = 3, FraisIndex = 0.5, CmdExpressFrais = 2 };
             private Tirage[] _Tirages = { new Tirage { Id = 10, Largeur = 100, Longueur = 150, NomSimple = "10x15 #SANS_MARGE#" } };
 
             public Commande GetOrder(Demandeur demandeur, int id) { Appels.Add("GetOrder " + id); return id == _Commande.Id ? _Commande : null; }
@@ -60,11 +60,6 @@ namespace Tests.Libs
             public Tirage GetTirage(Demandeur demandeur, int id) { return null; }
         }
 
-        private class Cles : ResourceManager
-        {
-            public override string GetString(string name) { return name; }
-        }
-
         [Fact]
         public void GenererPageOrder_WritesTheSlipOfTheServiceOrderAsA1500x1000Jpeg()
         {
@@ -82,7 +77,7 @@ namespace Tests.Libs
             NorroVelServiceClient client = new NorroVelServiceClient(new BasicHttpBinding(), new EndpointAddress(url));
             try
             {
-                PrintOrderImage poi = new PrintOrderImage(client, new Demandeur(), new Translator(new Cles()), 7, "0001");
+                PrintOrderImage poi = new PrintOrderImage(client, new Demandeur(), new Translator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"), "NorroVel"), 7, "0001");
 
                 Assert.True(poi.Init());
                 poi.GenererPageOrder(7, "o0001", 1, jpg);
