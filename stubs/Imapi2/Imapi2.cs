@@ -1,6 +1,7 @@
 // A stand-in for the IMAPI2 COM interop (Image Mastering API v2: CD/DVD recorders, media, data writing), a device.
-// Windows recorders can't be had here: the stand-in reports no recorder until a caller adds one (MsftDiscMaster2.AddRecorder)
-// and puts a disc in it (InsertMedia); such a recorder "writes" an image by copying its files into the recorder's disc folder.
+// Windows recorders can't be had here: the stand-in offers one recorder (MsftDiscMaster2.StandIn) holding a blank CD-R when
+// the program starts, its disc folder Imapi2-disc under the temp folder; a caller may add others (MsftDiscMaster2.AddRecorder)
+// and put a disc in them (InsertMedia). A recorder "writes" an image by copying its files into the recorder's disc folder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,9 +29,16 @@ namespace Zenrotix.Tools.CDburner.Imapi2
     /// </summary>
     public class MsftDiscMaster2 : IEnumerable<string>
     {
-        private static readonly List<MsftDiscRecorder2> s_recorders = new List<MsftDiscRecorder2>();
+        /// <summary>The stand-in's own recorder, its disc folder Imapi2-disc under the temp folder.</summary>
+        public static readonly MsftDiscRecorder2 StandIn = new MsftDiscRecorder2("Imapi2-StandIn", "IMAPI2", "Stand-in", Path.Combine(Path.GetTempPath(), "Imapi2-disc"));
+        private static readonly List<MsftDiscRecorder2> s_recorders = new List<MsftDiscRecorder2>() { StandIn };
 
-        /// <summary>Plugs a recorder in (none otherwise).</summary>
+        static MsftDiscMaster2()
+        {
+            StandIn.InsertMedia(IMAPI_MEDIA_PHYSICAL_TYPE.CDR, 359846); // a blank 700 MB CD-R
+        }
+
+        /// <summary>Plugs another recorder in.</summary>
         public static void AddRecorder(MsftDiscRecorder2 recorder)
         {
             lock (s_recorders) s_recorders.Add(recorder);

@@ -9,7 +9,8 @@ namespace Tests.Tools
 {
     /// <summary>
     /// The kiosk burns the customer's pictures on as many discs as needed; the back office burns
-    /// the consumer's install CD. Without a recorder both refuse.
+    /// the consumer's install CD. Without a recorder both refuse. The stand-in's own recorder is
+    /// set aside: each test plugs in its own.
     /// </summary>
     public class BurnTests : IDisposable
     {
@@ -26,6 +27,7 @@ namespace Tests.Tools
 
         public BurnTests()
         {
+            MsftDiscMaster2.RemoveRecorder(MsftDiscMaster2.StandIn);
             Directory.CreateDirectory(Path.Combine(_Dir, "src"));
             for (int i = 0; i < 3; i++)
                 File.WriteAllBytes(Path.Combine(_Dir, "src", "p" + i + ".jpg"), new byte[3000]); // 2 sectors each
@@ -33,7 +35,37 @@ namespace Tests.Tools
 
         public void Dispose()
         {
+            MsftDiscMaster2.AddRecorder(MsftDiscMaster2.StandIn);
             Directory.Delete(_Dir, true);
+        }
+
+        [Fact]
+        public void InstallCD_BurntWithItsFoldersThenEjected()
+        {
+            Directory.CreateDirectory(Path.Combine(_Dir, "src", "Languages", "English"));
+            File.WriteAllText(Path.Combine(_Dir, "src", "Languages", "English", "TelriTia.resources"), "x");
+            MsftDiscRecorder2 recorder = new MsftDiscRecorder2("rec1", "TEST", "Writer", Path.Combine(_Dir, "disc"));
+            MsftDiscMaster2.AddRecorder(recorder);
+            try
+            {
+                recorder.InsertMedia(IMAPI_MEDIA_PHYSICAL_TYPE.CDR, 100);
+                BurnUtil util = new BurnUtil();
+                uint? status = null;
+                util.addBurnComplete(s => status = s);
+                util.SetBurner(Assert.Single(util.ListCDBurner()));
+                Assert.True(!util.IsBurning() && util.IsUsable() && util.IsBlank() && util.IsWritable());
+
+                util.Burn(Path.Combine(_Dir, "src"), true);
+
+                Assert.Equal(0u, status);
+                Assert.Equal(4, Directory.GetFiles(Path.Combine(_Dir, "disc"), "*", SearchOption.AllDirectories).Length);
+                Assert.True(File.Exists(Path.Combine(_Dir, "disc", "Languages", "English", "TelriTia.resources")));
+                Assert.False(util.IsUsable()); // ejected
+            }
+            finally
+            {
+                MsftDiscMaster2.RemoveRecorder(recorder);
+            }
         }
 
         [Fact]
