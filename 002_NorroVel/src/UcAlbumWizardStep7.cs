@@ -141,9 +141,9 @@ namespace NorroVel
             imlGammes = new ImageList(components) { ImageSize = new Size(96, 96), ColorDepth = ColorDepth.Depth24Bit };
             lvwGammes = new ListView { Location = new Point(6, 65), Size = new Size(788, 480), LargeImageList = imlGammes, MultiSelect = false, HideSelection = false };
             lvwGammes.SelectedIndexChanged += new EventHandler(lvwGammes_SelectedIndexChanged);
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
 
             SuspendLayout();

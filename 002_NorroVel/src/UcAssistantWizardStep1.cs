@@ -118,7 +118,7 @@ namespace NorroVel
             }
             chkOptionAlbums = new CheckBox { AutoSize = true, Location = new Point(30, 240), Enabled = false, Text = "#Albums proposables" };
             chkOptionTemplates = new CheckBox { AutoSize = true, Location = new Point(30, 270), Enabled = false, Text = "#Templates proposables" };
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
             SuspendLayout();
             AutoScaleDimensions = new SizeF(7F, 18F);

@@ -78,9 +78,9 @@ namespace NorroVel
             lblPacks = new Label { AutoSize = true, Location = new Point(3, 50), Text = "#Nombre de packs crédités par code :" };
             txtPacks = new TextBox { Location = new Point(300, 47), Size = new Size(100, 23), MaxLength = 5 };
             txtPacks.TextChanged += new EventHandler(txtPacks_TextChanged);
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
             SuspendLayout();
             AutoScaleDimensions = new SizeF(7F, 18F);

@@ -111,9 +111,9 @@ namespace NorroVel
             clbTemplates = new CheckedListBox { Location = new Point(408, 62), Size = new Size(380, 270), CheckOnClick = true };
             lblAlbums = new Label { AutoSize = true, Location = new Point(3, 345), Text = "#Albums :" };
             clbAlbums = new CheckedListBox { Location = new Point(6, 367), Size = new Size(782, 185), CheckOnClick = true };
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
             SuspendLayout();
             AutoScaleDimensions = new SizeF(7F, 18F);

@@ -105,9 +105,9 @@ namespace NorroVel
             rdoPrix.CheckedChanged += new EventHandler(control_Changed);
             rdoCB.CheckedChanged += new EventHandler(control_Changed);
             txtPacks.TextChanged += new EventHandler(control_Changed);
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
             SuspendLayout();
             AutoScaleDimensions = new SizeF(7F, 18F);

@@ -194,9 +194,9 @@ namespace NorroVel
             txtPrefixe.TextChanged += new EventHandler(txtPrefixe_TextChanged);
             chkMasquerFormat = new CheckBox { AutoSize = true, Location = new Point(6, 495), Text = "#Masquer le format dans le nom du tirage" };
             chkMasquerFormat.CheckedChanged += new EventHandler(chkMasquerFormat_CheckedChanged);
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
 
             SuspendLayout();

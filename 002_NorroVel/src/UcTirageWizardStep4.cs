@@ -173,9 +173,9 @@ namespace NorroVel
             lblGroupePapier = new Label { AutoSize = true, Location = new Point(3, 100), Text = "#Groupe de type de papier :" };
             cboGroupePapier = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(250, 97), Size = new Size(300, 26) };
             cboGroupePapier.SelectedIndexChanged += new EventHandler(cboGroupePapier_SelectedIndexChanged);
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnSuivant = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
+            btnSuivant = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Suivant", UseVisualStyleBackColor = true };
             btnSuivant.Click += new EventHandler(btnSuivant_Click);
 
             SuspendLayout();

@@ -103,18 +103,18 @@ namespace NorroVel
             {
                 sb.AppendLine(_Translator.GetTranslationDflt("UcTirageWizardStep3.chkPaiementPacks.Text", "#Packs") + " : " + data.Packs);
             }
-            AjouterTarifs(sb, "UcTirageWizardStep3.chkPaiementMagasin.Text", data.TarifsMagasin);
-            AjouterTarifs(sb, "UcTirageWizardStep3.chkPaiementCB.Text", data.TarifsCB);
+            AjouterTarifs(sb, "UcTirageWizardStep3.lblPaiementMagasin.Text", "#Paiement Comptoir", data.TarifsMagasin);
+            AjouterTarifs(sb, "UcTirageWizardStep3.lblPaiementCB.Text", "#Paiement Carte Bleue", data.TarifsCB);
             txtRecap.Text = sb.ToString();
         }
 
-        private void AjouterTarifs(StringBuilder sb, string cle, System.Collections.Generic.List<Tarif> tarifs)
+        private void AjouterTarifs(StringBuilder sb, string cle, string dflt, System.Collections.Generic.List<Tarif> tarifs)
         {
             if (tarifs == null || tarifs.Count == 0)
             {
                 return;
             }
-            sb.AppendLine(_Translator.GetTranslationDflt(cle, cle) + " :");
+            sb.AppendLine(_Translator.GetTranslationDflt(cle, dflt) + " :");
             foreach (Tarif tarif in tarifs)
             {
                 sb.AppendLine(string.Format("   {0} - {1} : {2}", tarif.QuantiteMinimale, tarif.QuantiteMaximale, tarif.CoutEnPrix.ToString("N")));
@@ -222,9 +222,9 @@ namespace NorroVel
             txtRecap = new TextBox { Location = new Point(6, 65), Size = new Size(788, 430), Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
             lblProgression = new Label { AutoSize = true, Location = new Point(3, 510), Text = "#Progression" };
             pgbEnregistrement = new ProgressBar { Location = new Point(6, 532), Size = new Size(788, 20) };
-            btnPrecedent = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
+            btnPrecedent = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(613, 567), Size = new Size(87, 23), Text = "#Précédent", UseVisualStyleBackColor = true };
             btnPrecedent.Click += new EventHandler(btnPrecedent_Click);
-            btnTerminer = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Terminer", UseVisualStyleBackColor = true };
+            btnTerminer = new Button { Font = new Font("Trebuchet MS", 8.25F), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(706, 567), Size = new Size(87, 23), Text = "#Terminer", UseVisualStyleBackColor = true };
             btnTerminer.Click += new EventHandler(btnTerminer_Click);
             bgWorker = new BackgroundWorker { WorkerReportsProgress = true };
             bgWorker.DoWork += new DoWorkEventHandler(bgWorker_DoWork);
