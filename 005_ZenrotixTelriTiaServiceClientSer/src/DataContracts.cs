@@ -2,9 +2,10 @@
 namespace Zenrotix.TelriTia.ServiceClient.Service {
     using System.Runtime.Serialization;
 
+    [System.Serializable]
     [DataContract(Name="Demandeur", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Demandeur : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string Login { get; set; }
         [DataMember] public string Password { get; set; }
         [DataMember] public Profil TypeDemandeur { get; set; }
@@ -19,9 +20,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="Photographe", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Photographe : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int AdresseMagasinId { get; set; }
         [DataMember] public bool CDburnOnKiosk { get; set; }
         [DataMember] public string Email { get; set; }
@@ -82,9 +84,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="Consommateur", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Consommateur : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int AdresseCouranteId { get; set; }
         [DataMember] public int AdresseFacturationId { get; set; }
         [DataMember] public string BorneIP { get; set; }
@@ -106,11 +109,12 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Tarif.TypeTarif TypeTarif { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Commande", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     [KnownType(typeof(CommandeAlbum))]
     [KnownType(typeof(CommandeTemplate))]
     public partial class Commande : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int AdresseLivraisonId { get; set; }
         [DataMember] public bool CmdExpress { get; set; }
         [DataMember] public double? CmdExpressFrais { get; set; }
@@ -165,6 +169,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandeAlbum", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandeAlbum : Commande {
         [DataMember] public double AlbumPU { get; set; }
@@ -188,9 +193,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandeAlbumPage", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandeAlbumPage : object, IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [field: System.NonSerialized] public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
         [DataMember] public CommandeAlbumCadre[] Cadres { get; set; }
@@ -200,9 +206,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public int NumeroPage { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandeAlbumCadre", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandeAlbumCadre : object, IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [field: System.NonSerialized] public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
         [DataMember] public double AngleRotation { get; set; }
@@ -218,6 +225,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public bool ZoneTexte { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandeTemplate", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandeTemplate : Commande {
         [DataMember] public int AnneeDepart { get; set; }
@@ -242,9 +250,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandeTemplateCadre", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandeTemplateCadre : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public double AngleRotation { get; set; }
         [DataMember] public bool Background { get; set; }
         [DataMember] public int CmdLignId { get; set; }
@@ -260,9 +269,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public bool ZoneTexte { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandePaymentVAD", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandePaymentVAD : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string CryptogrammeCarte { get; set; }
         [DataMember] public string FinValiditeCarte { get; set; }
         [DataMember] public int Id { get; set; }
@@ -270,9 +280,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public string TypeCarte { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="LigneDeCommande", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class LigneDeCommande : object, IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [field: System.NonSerialized] public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         protected void RaisePropertyChanged(string propertyName) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)); }
         [DataMember] public int Channel { get; set; }
@@ -288,9 +299,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public double UnitePrix { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Tarif", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Tarif : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int CoutEnPacks { get; set; }
         [DataMember] public double CoutEnPrix { get; set; }
         [DataMember] public int Id { get; set; }
@@ -314,9 +326,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="PrixAlbum", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class PrixAlbum : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int AlbumId { get; set; }
         [DataMember] public double Cout { get; set; }
         [DataMember] public bool EstTarifPageSupplementaire { get; set; }
@@ -326,6 +339,7 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Tarif.TypeTarif TypeDeTarif { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="AlbumPhotographe", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class AlbumPhotographe : AlbumZenrotix {
         [DataMember] public int AlbumPhotographeId { get; set; }
@@ -348,9 +362,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Tarif.TypeTarif[] TypesDeTarif { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Channel", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Channel : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public int Largeur { get; set; }
         [DataMember] public string Libelle { get; set; }
@@ -363,32 +378,36 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public string TypePapier { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Couverture", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Couverture : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public Vignette Image { get; set; }
         [DataMember] public Vignette ImageHD { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Reliure", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Reliure : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public Vignette Image { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="CouleurMatiere", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CouleurMatiere : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public Vignette Image { get; set; }
         [DataMember] public Vignette ImageCouvHD { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="FondAlbum", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class FondAlbum : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string Description { get; set; }
         [DataMember] public bool FondParDefaut { get; set; }
         [DataMember] public int Id { get; set; }
@@ -396,9 +415,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Vignette ImageHD { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="GammeFond", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class GammeFond : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string Description { get; set; }
         [DataMember] public int FamilleFondId { get; set; }
         [DataMember] public int[] FondAlbumIds { get; set; }
@@ -407,9 +427,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Vignette ImageVisuAlbum { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="GroupeProduitPhotographe", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class GroupeProduitPhotographe : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int NumeroRessource { get; set; }
         [DataMember] public int PositionAffichage { get; set; }
         [DataMember] public TypeGroupe Type { get; set; }
@@ -427,25 +448,28 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         }
     }
 
+    [System.Serializable]
     [DataContract(Name="ImprimanteBorne", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class ImprimanteBorne : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int? Id { get; set; }
         [DataMember] public string Libelle { get; set; }
         [DataMember] public string NomWindows { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="ImageTirage", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class ImageTirage : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public Vignette ImageHD { get; set; }
         [DataMember] public Vignette ImageSD { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="TemplateZenrotix", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class TemplateZenrotix : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public TemplateZenrotixCadre[] Cadres { get; set; }
         [DataMember] public bool CalendrierMois { get; set; }
         [DataMember] public string CodeLangue { get; set; }
@@ -459,9 +483,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Vignette VersoSD { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="TemplateZenrotixCadre", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class TemplateZenrotixCadre : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public double? AngleRot { get; set; }
         [DataMember] public bool Background { get; set; }
         [DataMember] public double Hauteur { get; set; }
@@ -471,9 +496,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public double Y { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="TemplateCalendrier", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class TemplateCalendrier : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string CodeLangue { get; set; }
         [DataMember] public int HauteurPapier { get; set; }
         [DataMember] public int Id { get; set; }
@@ -482,16 +508,18 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Vignette VisuelImage { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="TemplateCalendrierImage", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class TemplateCalendrierImage : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public Vignette PictIdHD { get; set; }
         [DataMember] public Vignette PictIdSD { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="ModelePage", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class ModelePage : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public ModelePageCadre[] Cadres { get; set; }
         [DataMember] public int Hauteur { get; set; }
         [DataMember] public int Id { get; set; }
@@ -500,63 +528,71 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public int NombreCadreOrientationVerticale { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="ModelePageCadre", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class ModelePageCadre : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public double Hauteur { get; set; }
         [DataMember] public double Largeur { get; set; }
         [DataMember] public double X { get; set; }
         [DataMember] public double Y { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Vignette", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Vignette : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public byte[] Image { get; set; }
         [DataMember] public string MD5 { get; set; }
         [DataMember] public string Nom { get; set; }
         [DataMember] public int VignetteId { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="VignetteDeco", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class VignetteDeco : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public byte[] Image { get; set; }
         [DataMember] public string Nom { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="MessagePhotographe", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class MessagePhotographe : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int ConsommateurId { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public int PhotographeId { get; set; }
         [DataMember] public string Texte { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Monnaie", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Monnaie : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string Symbole { get; set; }
         [DataMember] public bool SymboleAgauche { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Module", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Module : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string Code { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Fournisseur", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Fournisseur : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public string Nom { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="InfoClient", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class InfoClient : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public bool CompteActif { get; set; }
         [DataMember] public System.DateTime CompteDateCrea { get; set; }
         [DataMember] public int Id { get; set; }
@@ -567,9 +603,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public string Ville { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="InfoExportClient", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class InfoExportClient : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string AdresseCouranteBoitePostale { get; set; }
         [DataMember] public string AdresseCouranteCodePostal { get; set; }
         [DataMember] public string AdresseCouranteComplementAdresse1 { get; set; }
@@ -609,17 +646,19 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public Tarif.TypeTarif TypeTirages { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="Pack", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class Pack : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public System.DateTime Date { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public int Packs { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="AssociationProduit", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class AssociationProduit : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public bool Associe { get; set; }
         [DataMember] public int IdClient { get; set; }
         [DataMember] public int IdProduit { get; set; }
@@ -627,9 +666,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public string Prenom { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="AssociationAlbum", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class AssociationAlbum : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public bool Associe { get; set; }
         [DataMember] public int IdAlbPhot { get; set; }
         [DataMember] public int IdClient { get; set; }
@@ -637,17 +677,19 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public string Prenom { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="PositionAffichage", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class PositionAffichage : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public int newPosition { get; set; }
         [DataMember] public int? oldPosition { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="PhotographeConfig", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class PhotographeConfig : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string LangIsoCode { get; set; }
         [DataMember] public string MailOrderCreatedBody { get; set; }
         [DataMember] public string MailOrderCreatedSubject { get; set; }
@@ -659,14 +701,16 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public int PhotId { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="MailJob", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class MailJob : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="MailSubstResult", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class MailSubstResult : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public string ParseArg { get; set; }
         [DataMember] public string ParseErrorCode { get; set; }
         [DataMember] public int ParseLocationX { get; set; }
@@ -674,9 +718,10 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
         [DataMember] public string ParseResult { get; set; }
     }
 
+    [System.Serializable]
     [DataContract(Name="CommandeIdNum", Namespace="http://schemas.datacontract.org/2004/07/Zenrotix.Data")]
     public partial class CommandeIdNum : object, IExtensibleDataObject {
-        public ExtensionDataObject ExtensionData { get; set; }
+        [field: System.NonSerialized] public ExtensionDataObject ExtensionData { get; set; }
         [DataMember] public int Id { get; set; }
         [DataMember] public string Numero { get; set; }
     }
