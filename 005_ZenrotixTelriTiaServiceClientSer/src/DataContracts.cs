@@ -149,8 +149,6 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             [EnumMember] Album = 2,
             [EnumMember] Template = 3,
             [EnumMember] TemplateAvecOption = 4,
-            [EnumMember] AlbumPhoto = 5,
-            [EnumMember] TemplateCD = 6,
             [EnumMember] CopieFichiers = 7,
             [EnumMember] MC = 8,
             [EnumMember] NASTiragePapier = 9,
@@ -164,8 +162,8 @@ namespace Zenrotix.TelriTia.ServiceClient.Service {
             [EnumMember] PRODUIT = 17,
             Inconnu = Undefined,
             TIRAGE = Tirage, TIRAGES = Tirage, PRINTS = Tirage, Photo = Tirage, PHOTO = Tirage, Image = Tirage,
-            ALBUM = Album, PHOTOBOOK = Album,
-            TEMPLATE = Template, TEMPLATES = Template, ALBUM_TEMPLATE_CLASSIQUE = Template,
+            ALBUM = Album, PHOTOBOOK = Album, AlbumPhoto = Album,
+            TEMPLATE = Template, TEMPLATES = Template, ALBUM_TEMPLATE_CLASSIQUE = Template, TemplateCD = Template,
         }
     }
 
