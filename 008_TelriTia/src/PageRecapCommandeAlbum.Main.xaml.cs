@@ -201,14 +201,15 @@ namespace TelriTia
 
         /// <summary>
         /// Images pour le laboratoire (NorroVel) : les tirages avec leurs effets et recadrages, ou
-        /// les images de l'album aux dimensions du canal de production, à la résolution du photographe.
+        /// les images de l'album aux dimensions du canal de production, à la résolution du photographe,
+        /// codées avec l'image clé (NorroVel les décode au rapatriement).
         /// </summary>
         private void TraitementImage_NorroVel(ProgressionData data)
         {
             MAJInfoProgressionDelegate maj = MAJInfoProgressionDepuisThread(data);
             if (data.ListeImageTirages != null)
             {
-                ImageTirageData.TransformerImages(data.ListeImageTirages.ToList(), null, data.PathTemp, maj);
+                ImageTirageData.TransformerImages(data.ListeImageTirages.ToList(), null, data.PathTemp, 0, 0, 0, 0, 0, 0, true, maj, null, false);
             }
             else
             {
@@ -219,7 +220,7 @@ namespace TelriTia
                     channel != null ? channel.Largeur : 0,
                     channel != null ? channel.TauxReduction : 0,
                     channel != null ? channel.TauxCompression : 0,
-                    false, maj);
+                    true, maj);
             }
         }
 
