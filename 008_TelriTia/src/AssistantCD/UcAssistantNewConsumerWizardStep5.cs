@@ -29,9 +29,14 @@ namespace TelriTia.AssistantCD
             _Consommateur = consommateur;
             _Translator.Translation(this);
 
-            // Le login généré est régénéré tant qu'il existe déjà sur le service.
+            // Le login généré est régénéré tant qu'il existe déjà sur le service. Sur une erreur du
+            // service, LoginExist répond true sans régénérer : Next passe à l'étape d'erreur.
+            string login = _Consommateur.Login;
             while (_WizardParent.LoginExist(true))
             {
+                if (_Consommateur.Login == login)
+                    throw new Exception(_Translator.GetTranslation("FrmAssistantNewConsumerWizard.Message.InfoEchecConnexion"));
+                login = _Consommateur.Login;
             }
             txtLogin.Text = _Consommateur.Login;
             txtPassword.Text = _Consommateur.Password;
