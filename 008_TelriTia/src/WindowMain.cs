@@ -67,8 +67,7 @@ namespace TelriTia
             get
             {
                 // Shares its backing field with FiltresProduits, so setting either property
-                // replaces the other. The cast throws InvalidCastException while the stored filter
-                // is a plain FilterContext, as it is after the constructor.
+                // replaces the other.
                 return (FilterTemplateContext)_FiltresProduits;
             }
             set

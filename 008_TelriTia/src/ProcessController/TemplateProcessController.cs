@@ -486,6 +486,8 @@ namespace TelriTia.ProcessController
         {
             if (_MainHandle.Context.TypeCommande == this._CommandeType)
             {
+                // The Previous chain reads the template filter: it is rebuilt from the restored order.
+                _MainHandle.FiltresTemplates = new FilterTemplateContext { GroupeTypeTemplate = _MainHandle.Context.TypeTemplate, Developpement = _MainHandle.Context.typeDeveloppemnt };
 
                 // Restore picks the composition page from CmdTptCalendrierMois alone and jumps
                 // straight to the composition step. Later Previous events then walk the normal
