@@ -157,6 +157,8 @@ namespace Tests.NorroVel
             setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
             setup.ConfigurationFile = config;
             _Domain = AppDomain.CreateDomain("NorroVelStart", null, setup);
+            // Mono's WCF looks the contract type up through every loaded assembly in order: the contracts first, before the test assembly brings in TelriTia.exe (WPF, unloadable here).
+            _Domain.Load(typeof(NorroVelServiceClient).Assembly.FullName);
             _Runner = (StartRunner)_Domain.CreateInstanceAndUnwrap(typeof(StartRunner).Assembly.FullName, typeof(StartRunner).FullName);
         }
 
