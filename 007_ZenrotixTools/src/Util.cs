@@ -1229,6 +1229,7 @@ namespace Zenrotix.Tools
                         {
 
                             Image image = (Image)dgv[column.Index, r].Value;
+                            dgv[column.Index, r].Value = null;
                             image.Dispose();
                         }
                     }
