@@ -249,8 +249,12 @@ namespace NorroVel
                 ShowOpenError(ex);
                 return;
             }
+            // A failure while it is shown (its Load...) comes as a thread exception, not from ShowDialog
+            System.Threading.ThreadExceptionEventHandler failed = (s, e) => { ShowOpenError(e.Exception); frm.BeginInvoke(new Action(frm.Close)); };
+            Application.ThreadException += failed;
             using (frm)
                 frm.ShowDialog(this);
+            Application.ThreadException -= failed;
         }
 
         private void ShowOpenError(Exception ex)

@@ -184,5 +184,13 @@ namespace Tests.NorroVel
 
             Assert.Equal(new[] { "FrmMainOrdersManager", "FrmProcessCommand" }, open);
         }
+
+        [Fact]
+        public void SlipPrinter_FailingToLoadLeavesTheMainWindow()
+        {
+            Assert.True(_Runner.SignIn(StartService.LOGIN, StartService.PASSWORD));
+            // its Load asks WMI, which Mono lacks: the error is shown, the window is not opened
+            Assert.Empty(_Runner.OpenFromMenu(new[] { "PrintManagerToolStripMenuItem" }));
+        }
     }
 }
