@@ -433,8 +433,8 @@ namespace NorroVel
         /// </summary>
         public void TraiterTermine()
         {
-            DialogResult = DialogResult.OK;
             _ProcessusTermine = true;
+            DialogResult = DialogResult.OK;
         }
 
         public void End()

@@ -178,10 +178,10 @@ namespace NorroVel
         /// <param name="e">données de l'évenement</param>
         private void btnAnnuler_Click(object sender, EventArgs e)
         {
-            DialogResult = DialogResult.Cancel;
             // This must be set before Close(), which raises FormClosing; otherwise cancelling
             // would still ask about unsaved changes.
             _CanClose = true;
+            DialogResult = DialogResult.Cancel;
             Close();
         }
 
@@ -270,9 +270,9 @@ namespace NorroVel
                 return;
             }
 
-            DialogResult = DialogResult.OK;
             // As with cancel, _CanClose is set before Close() so that FormClosing does not prompt.
             _CanClose = true;
+            DialogResult = DialogResult.OK;
             Close();
         }
 

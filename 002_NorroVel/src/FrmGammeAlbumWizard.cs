@@ -137,8 +137,8 @@ namespace NorroVel
 
         public void TraiterTermine()
         {
-            DialogResult = DialogResult.OK;
             _ProcessusTermine = true;
+            DialogResult = DialogResult.OK;
         }
 
         public void End()

@@ -83,8 +83,8 @@ namespace NorroVel
 
 		private void btnAnnuler_Click(object sender, EventArgs e)
 		{
-			DialogResult = DialogResult.Cancel;
 			_CanClose = true;
+			DialogResult = DialogResult.Cancel;
 			Close();
 		}
 
@@ -131,8 +131,8 @@ namespace NorroVel
 				_CanClose = true;
 				return;
 			}
-			DialogResult = DialogResult.OK;
 			_CanClose = true;
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 

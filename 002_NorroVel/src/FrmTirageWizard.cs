@@ -538,8 +538,8 @@ namespace NorroVel
         {
             // _ProcessusTermine is what lets FormClosing skip the confirmation question.
             // DialogResult OK tells the caller the wizard was completed.
-            DialogResult = DialogResult.OK;
             _ProcessusTermine = true;
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace Tests.NorroVel
         [OperationContract] Tarif[] GetPrintsTarifs(Demandeur demandeur, int[] tirageIds);
         [OperationContract] int[] GetDeletablePrints(Demandeur demandeur, int id);
         [OperationContract] int AddChannel(Demandeur demandeur, Channel channel);
+        [OperationContract] Channel GetChannel(Demandeur demandeur, int photographeId, int numero);
         [OperationContract] int AddPrint(Demandeur demandeur, Tirage tirage);
         [OperationContract] bool ModifyPrint(Demandeur demandeur, Tirage tirage);
         [OperationContract] bool AddTarifs(Demandeur demandeur, Tarif[] tarifs);
@@ -89,6 +90,7 @@ namespace Tests.NorroVel
         public Tarif[] GetPrintsTarifs(Demandeur demandeur, int[] tirageIds) { return Tarifs.FindAll(t => Array.IndexOf(tirageIds, t.TirageId) >= 0).ToArray(); }
         public int[] GetDeletablePrints(Demandeur demandeur, int id) { return DeletablePrints.ToArray(); }
         public int AddChannel(Demandeur demandeur, Channel channel) { channel.Id = NewId(); Channels.Add(channel); return channel.Id; }
+        public Channel GetChannel(Demandeur demandeur, int photographeId, int numero) { return Channels.Find(c => c.Numero == numero); }
         public int AddPrint(Demandeur demandeur, Tirage tirage) { tirage.Id = NewId(); Tirages.Add(tirage); return tirage.Id; }
         public bool ModifyPrint(Demandeur demandeur, Tirage tirage) { return Tirages.RemoveAll(t => t.Id == tirage.Id) == 1 && Add(Tirages, tirage); }
         public bool AddTarifs(Demandeur demandeur, Tarif[] tarifs) { foreach (Tarif t in tarifs) { t.Id = NewId(); Tarifs.Add(t); } return true; }

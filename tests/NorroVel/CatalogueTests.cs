@@ -171,6 +171,35 @@ namespace Tests.NorroVel
         }
 
         [Fact]
+        public void Channel_SavedInItsDialog_ClosesWithoutTheAbandonQuestion()
+        {
+            using (FrmChannel frm = new FrmChannel(_Service, _Demandeur, new Translator(AppDomain.CurrentDomain.BaseDirectory, "NorroVel")))
+            {
+                Func<string, Control> champ = nom => (Control)typeof(FrmChannel).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                int questions = 0;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += delegate
+                {
+                    for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                        if (Application.OpenForms[i] != frm && Application.OpenForms[i].Modal) { questions++; Application.OpenForms[i].Close(); }
+                };
+                frm.Shown += delegate
+                {
+                    champ("txtNumChannel").Text = "7";
+                    ((ComboBox)champ("cboLargeurChannel")).SelectedIndex = 0;
+                    champ("txtLongueurChannel").Text = "150";
+                    ((Button)champ("btnValider")).PerformClick();
+                };
+                timer.Start();
+
+                Assert.Equal(DialogResult.OK, frm.ShowDialog());
+                timer.Stop();
+                Assert.Equal(0, questions);
+                Assert.Equal(7, Assert.Single(_Data.Channels).Numero);
+            }
+        }
+
+        [Fact]
         public void ProductGroups_TranslatedGroupsAreOffered_OneAloneIsNotSaved()
         {
             Translator translator = new Translator(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"), "NorroVel");
