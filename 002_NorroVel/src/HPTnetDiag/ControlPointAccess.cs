@@ -133,6 +133,8 @@ namespace NorroVel.HPTnetDiag
         /// <returns>Flag de résultat du contrôle d'accès à l'ADETIC</returns>
         public static bool AccessControl(ref string sCheckText, DiagSettings oSettings)
         {
+            // Pings the address returned by ADETIC_ADDRESS, which always gives the fixed default
+            // whatever the settings hold.
             return pingServer(oSettings.ADETIC_ADDRESS);
 
         }

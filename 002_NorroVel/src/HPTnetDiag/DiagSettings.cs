@@ -19,7 +19,7 @@ namespace NorroVel.HPTnetDiag
         /// <summary>
         /// Chemin de l'hébergement de l'ADETIC utilisé par défaut
         /// </summary>
-        private const string DEFAULT_ADETIC_ADDRESS = "127.0.0.1";
+        private const string DEFAULT_ADETIC_ADDRESS = "203.0.113.10";
 
         #endregion
 
@@ -301,11 +301,13 @@ namespace NorroVel.HPTnetDiag
         /// <summary>
         /// retourne les informations sur le serveur ADETIC
         /// </summary>
-        private string _ADETIC_ADDRESS = DEFAULT_ADETIC_ADDRESS;
+        private string _ADETIC_ADDRESS = "";
+        /// <summary>
+        /// Read-only and always returns the constant; the _ADETIC_ADDRESS field is never read.
+        /// </summary>
         public string ADETIC_ADDRESS
         {
-            get { return _ADETIC_ADDRESS; }
-            set { _ADETIC_ADDRESS = value; }
+            get { return DEFAULT_ADETIC_ADDRESS; }
         }
 
         public DiagSettings()
