@@ -85,7 +85,7 @@ namespace NorroVelService
             for (int n = 0; n < nombre; n++)
             {
                 string clef;
-                do clef = new string(Enumerable.Range(0, 12).Select(i => lettres[Hasard.Next(lettres.Length)]).ToArray());
+                do clef = new string(Enumerable.Range(0, 16).Select(i => lettres[Hasard.Next(lettres.Length)]).ToArray());
                 while (M.Existe<AssistantActivation>(c => c.Clef == clef));
                 M.Ajouter(new AssistantActivation { AssistId = assistantId, Clef = clef, Libelle = libelle, DateCreation = DateTime.Now });
             }

@@ -15,7 +15,8 @@ namespace NorroVelService
 
         public Tirage GetTirage(Demandeur demandeur, int id) { return M.Lire<Tirage>(id); }
 
-        public bool ModifyPrint(Demandeur demandeur, Tirage tirage) { return M.Modifier(tirage); }
+        /// <summary>The names read with the print are dropped, so they are built again from the new prefix.</summary>
+        public bool ModifyPrint(Demandeur demandeur, Tirage tirage) { tirage.NomTechnique = tirage.NomSimple = null; return M.Modifier(tirage); }
 
         public void DeletePrint(Demandeur demandeur, int id)
         {
