@@ -268,7 +268,9 @@ namespace Zenrotix.Drawing
         private void Document_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
-            Rectangle zone = e.MarginBounds;
+            // Tracé en points (marges en centièmes de pouce) : sous Mono, le texte est placé en points quelle que soit l'unité.
+            g.PageUnit = GraphicsUnit.Point;
+            RectangleF zone = new RectangleF(e.MarginBounds.X * 0.72F, e.MarginBounds.Y * 0.72F, e.MarginBounds.Width * 0.72F, e.MarginBounds.Height * 0.72F);
             using (Font fontText = new Font("Arial", 10F))
             using (Font fontTitre = new Font("Arial", 12F, FontStyle.Bold))
             using (StringFormat sfDroite = new StringFormat())
