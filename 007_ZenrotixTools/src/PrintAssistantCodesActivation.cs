@@ -11,7 +11,7 @@ namespace Zenrotix.Tools
     /// </summary>
     public class PrintAssistantCodesActivation
     {
-        private const float MARGE = 10f; // inside a card, in 1/100 inch
+        private const float MARGE = 10f; // inside a card, in points
 
         private readonly Translator _Translator;
         private readonly string _Libelle;
@@ -77,6 +77,8 @@ namespace Zenrotix.Tools
 
         private void PrintPage(object sender, PrintPageEventArgs e)
         {
+            // Laid out in points (margins in 1/100 inch): under Mono text is placed in points whatever the page unit
+            e.Graphics.PageUnit = GraphicsUnit.Point;
             using (Font font = new Font("Arial", 10f))
             using (Font fontCode = new Font("Arial", 12f, FontStyle.Bold))
             {
@@ -89,7 +91,7 @@ namespace Zenrotix.Tools
                 }
                 carte = new SizeF(carte.Width + 2 * MARGE, carte.Height + 2 * MARGE);
 
-                Rectangle page = e.MarginBounds;
+                RectangleF page = new RectangleF(e.MarginBounds.X * 0.72F, e.MarginBounds.Y * 0.72F, e.MarginBounds.Width * 0.72F, e.MarginBounds.Height * 0.72F);
                 int colonnes = Math.Max(1, (int)(page.Width / carte.Width));
                 int rangees = Math.Max(1, (int)(page.Height / carte.Height));
                 for (int i = 0; i < colonnes * rangees && _CodeSuivant < _Codes.Count; i++, _CodeSuivant++)
