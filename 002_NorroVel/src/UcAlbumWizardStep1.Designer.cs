@@ -396,6 +396,8 @@ namespace NorroVel
         /// </summary>
         private void dgvProduits_SelectionChanged(object sender, System.EventArgs e)
         {
+            // Mono selects the first row again when Next removes this step from the wizard.
+            if (Parent == null) return;
             if (dgvProduits.SelectedRows != null && dgvProduits.SelectedRows.Count == 1 && dgvProduits.SelectedRows[0].Index >= 0)
             {
                 _WizardParent.AlbumData.ProduitSource = (AlbumZenrotix)dgvProduits.SelectedRows[0].Cells[colObject.Index].Value;
