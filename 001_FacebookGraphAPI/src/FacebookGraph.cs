@@ -151,7 +151,7 @@ namespace FacebookGraphAPI
 
         public JObject PutLike(string objectId)
         {
-            return PutObject(objectId, "likes", null);
+            return PutObject(objectId, "likes", new FacebookDico());
         }
 
         /// <summary>
@@ -237,9 +237,12 @@ namespace FacebookGraphAPI
                 catch (WebException ex)
                 {   // error contents always returned
 
-                    StreamReader strm = new StreamReader(ex.Response.GetResponseStream(), wc.Encoding);
+                    if (ex.Response != null)
+                    {
+                        StreamReader strm = new StreamReader(ex.Response.GetResponseStream(), wc.Encoding);
 
-                    result = strm.ReadToEnd();
+                        result = strm.ReadToEnd();
+                    }
 
                     // The error body is parsed as JSON whatever response type was asked for, so an
                     // error object in it becomes a FacebookException.
@@ -417,6 +420,7 @@ namespace FacebookGraphAPI
             {
                 get { return (m_appId); }
             }
+            [System.Runtime.InteropServices.ComVisible(false)]
             public string appSecret
             {
                 get { return (m_appSecret); }
