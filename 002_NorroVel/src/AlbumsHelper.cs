@@ -619,13 +619,13 @@ namespace NorroVel
                 }
                 #endregion
 
-                // The return value of SaveImage is ignored, so a failed save still reports OK.
-                SaveImage(b, taux_compression, outputImage);
+                // A failed save reports EXCEPTION instead of OK.
+                bool saved = SaveImage(b, taux_compression, outputImage);
 
                 b.Dispose();
                 g.Dispose();
 
-                resWorkerThread.CodeRetour = GenererImagePageAlbumResponse.CodeRetourGeneration.OK;
+                resWorkerThread.CodeRetour = saved ? GenererImagePageAlbumResponse.CodeRetourGeneration.OK : GenererImagePageAlbumResponse.CodeRetourGeneration.EXCEPTION;
                 resWorkerThread.Exception = null;
             }
             catch (Exception ex)
@@ -816,12 +816,12 @@ namespace NorroVel
                 }
                 #endregion
 
-                SaveImage(b, taux_compression, outputImage);
+                bool saved = SaveImage(b, taux_compression, outputImage);
 
                 b.Dispose();
                 g.Dispose();
 
-                resWorkerThread.CodeRetour = GenererImagePageAlbumResponse.CodeRetourGeneration.OK;
+                resWorkerThread.CodeRetour = saved ? GenererImagePageAlbumResponse.CodeRetourGeneration.OK : GenererImagePageAlbumResponse.CodeRetourGeneration.EXCEPTION;
                 resWorkerThread.Exception = null;
             }
             catch (Exception ex)
@@ -950,13 +950,13 @@ namespace NorroVel
                 #endregion
 
 
-                SaveImage(b, taux_compression, outputImage);
+                bool saved = SaveImage(b, taux_compression, outputImage);
 
 
                 b.Dispose();
                 g.Dispose();
 
-                resWorkerThread.CodeRetour = GenererImagePageAlbumResponse.CodeRetourGeneration.OK;
+                resWorkerThread.CodeRetour = saved ? GenererImagePageAlbumResponse.CodeRetourGeneration.OK : GenererImagePageAlbumResponse.CodeRetourGeneration.EXCEPTION;
                 resWorkerThread.Exception = null;
             }
             catch (Exception ex)
@@ -1038,12 +1038,12 @@ namespace NorroVel
                 }
                 #endregion
 
-                SaveImage(b, taux_compression, outputImage);
+                bool saved = SaveImage(b, taux_compression, outputImage);
 
 
                 b.Dispose();
                 g.Dispose();
-                resWorkerThread.CodeRetour = GenererImagePageAlbumResponse.CodeRetourGeneration.OK;
+                resWorkerThread.CodeRetour = saved ? GenererImagePageAlbumResponse.CodeRetourGeneration.OK : GenererImagePageAlbumResponse.CodeRetourGeneration.EXCEPTION;
                 resWorkerThread.Exception = null;
             }
             catch (Exception ex)
@@ -1168,7 +1168,7 @@ namespace NorroVel
         /// <summary>
         /// Saves as JPEG using taux_compression as the encoder Quality value, normally 0 to 100.
         /// The quality settings on the Graphics do not affect the encoding, and that Graphics
-        /// object is not disposed. Any failure yields false with no detail.
+        /// object is not disposed. Any failure is logged and yields false.
         /// </summary>
         public static bool SaveImage(Bitmap bmp, long taux_compression, string location)
         {
@@ -1198,8 +1198,9 @@ namespace NorroVel
                 bmp.Save(location, imageCodecInfo, encoderParameters);
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                LOGGER.Error("Unable to save image " + location, ex);
                 return false;
             }
         }
