@@ -119,13 +119,12 @@ namespace NorroVel
             {
                 row = new DataGridViewRow();
                 row.CreateCells(dgvConsommateurs);
-                // The first cell keeps the source association in its Tag, but saving reads back
-                // only the visible cell values.
+                // The first cell keeps the source association in its Tag; saving reads Nom and
+                // Prenom back from it.
                 row.Cells[0].Tag = aa;
                 row.Cells[colIdConso.Index].Value = aa.IdClient;
                 row.Cells[colActif.Index].Value = aa.Associe;
-                // The name is shown as Nom and Prenom joined by one space. Saving splits this text
-                // on spaces, so "Le Gall Anne" comes back as Nom "Le" and Prenom "Gall".
+                // The name is shown as Nom and Prenom joined by one space.
                 row.Cells[colNomConso.Index].Value = (aa.Nom.ToString() + " " + aa.Prenom.ToString());
 
                 dgvConsommateurs.Rows.Add(row);
@@ -191,14 +190,13 @@ namespace NorroVel
                     {
                         association = new AssociationAlbum();
 
-                        // A text with no space makes cles[1] throw. The catch below turns that
-                        // into a failed-save message.
-                        string[] cles = Convert.ToString(dgvConsommateurs.Rows[i].Cells[colNomConso.Index].Value).Split(new[] { ' ' });
+                        // Nom and Prenom are taken from the association kept in the first cell's Tag.
+                        AssociationAlbum source = (AssociationAlbum)dgvConsommateurs.Rows[i].Cells[0].Tag;
 
                         association.IdClient = Convert.ToInt32(dgvConsommateurs.Rows[i].Cells[colIdConso.Index].Value);
                         association.IdAlbPhot = _AlbPhotId;
-                        association.Nom = cles[0];
-                        association.Prenom = cles[1];
+                        association.Nom = source.Nom;
+                        association.Prenom = source.Prenom;
                         association.Associe = Convert.ToBoolean(dgvConsommateurs.Rows[i].Cells[colActif.Index].Value);
 
                         lstAss.Add(association);
