@@ -705,9 +705,10 @@ namespace NorroVel
         }
         private void dgvAlbums_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Delete and modify are excluded because the first click of the double click already
+            // The button columns are excluded because the first click of the double click already
             // ran them. Any other cell opens the modify wizard for that row.
-            if (e.RowIndex >= 0 && e.ColumnIndex != colSupprimer.Index && e.ColumnIndex != colModifier.Index)
+            if (e.RowIndex >= 0 && e.ColumnIndex != colSupprimer.Index && e.ColumnIndex != colModifier.Index
+                && e.ColumnIndex != colCons.Index && e.ColumnIndex != colMoveUp.Index && e.ColumnIndex != colMoveDown.Index)
             {
                 DataGridViewCellEventArgs cellArgs = new DataGridViewCellEventArgs(colModifier.Index, e.RowIndex);
                 dgvAlbums_CellClick(null, cellArgs);
@@ -829,9 +830,8 @@ namespace NorroVel
         private void btnNouvelAlbum_Click(object sender, EventArgs e)
         {
             // Remembers the selected album so it is reselected after the refresh. The new album
-            // itself is not selected. This assumes a selected row exists whenever the grid has
-            // rows.
-            if (dgvAlbums.Rows.Count >= 1)
+            // itself is not selected. With no selected row nothing is reselected.
+            if (dgvAlbums.SelectedRows.Count >= 1)
             {
                 var album = (AlbumPhotographe)dgvAlbums.SelectedRows[0].Cells[0].Tag;
                 _IdAlbumModifie = album.AlbumPhotographeId;
