@@ -481,9 +481,10 @@ namespace NorroVel
         /// </summary>
         private void dgvTirages_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // A double-click on any column other than delete and edit opens the editor for that
-            // row. Those two are excluded because their single click already acted.
-            if (e.RowIndex >= 0 && e.ColumnIndex != colSupprimer.Index && e.ColumnIndex != colModifier.Index )
+            // A double-click on any column other than the button columns opens the editor for that
+            // row. Those are excluded because their single click already acted.
+            if (e.RowIndex >= 0 && e.ColumnIndex != colSupprimer.Index && e.ColumnIndex != colModifier.Index
+                && e.ColumnIndex != colCons.Index && e.ColumnIndex != colMoveUp.Index && e.ColumnIndex != colMoveDown.Index)
             {
                 // On ne traite pas les interactions avec les boutons cellule.
                 DataGridViewCellEventArgs ev = new DataGridViewCellEventArgs(colModifier.Index, e.RowIndex);
@@ -684,7 +685,7 @@ namespace NorroVel
         private void btnNouveauTirage_Click(object sender, EventArgs e)
         {
             // The current selection is remembered so it is selected again after the refresh.
-            if (dgvTirages.Rows.Count >= 1)
+            if (dgvTirages.SelectedRows.Count >= 1)
             {
                 Tirage t0 = (Tirage)dgvTirages.SelectedRows[0].Cells[0].Tag;
                 _IdTirageModifie = t0.Id;
