@@ -224,12 +224,14 @@ namespace NorroVel
                         // would be sent as id 0.
                         Asso.IdClient           = Convert.ToInt32(dgvConsommateurs.Rows[i].Cells[colIdConso.Index].Value);    // Id du consommateur
                         Asso.IdProduit          = Convert.ToInt32(dgvConsommateurs.Rows[i].Cells[colIdTirage.Index].Value);    // Id du tirage
-                        // Nom and Prenom come from splitting the cell built in
+                        // Nom and Prenom come from the AssociationProduit held in the row's Tag.
+                        // Without a Tag, they come from splitting the cell built in
                         // RemplirGrilleConsommateurs as Nom + " " + Prenom. For example, "Martin
                         // Paul" gives nom[0] = "Martin" and nom[1] = "Paul". A cell with no space
                         // makes nom[1] throw; the catch below then reports a save failure.
-                        Asso.Nom                = nom[0];                                                                      // Nom du consommateur
-                        Asso.Prenom             = nom[1];                                                                      // Prénom du consommateur
+                        AssociationProduit origine = dgvConsommateurs.Rows[i].Cells[0].Tag as AssociationProduit;
+                        Asso.Nom                = origine != null ? origine.Nom : nom[0];                                      // Nom du consommateur
+                        Asso.Prenom             = origine != null ? origine.Prenom : nom[1];                                   // Prénom du consommateur
                         // Convert.ToBoolean turns a null checkbox cell into false, so an untouched
                         // box is saved as not associated.
                         Asso.Associe            = Convert.ToBoolean(dgvConsommateurs.Rows[i].Cells[colActif.Index].Value);     // Choix associé ou non
