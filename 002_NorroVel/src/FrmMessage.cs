@@ -120,15 +120,15 @@ namespace NorroVel
 				}
 				saved = false;
 			}
-			// After a failed save the form stays open, but _CanClose is already set, so a later
-			// close skips the unsaved-changes question.
+			// After a failed save the form stays open, and _CanClose stays cleared, so a later
+			// close still asks the unsaved-changes question.
 			if (!saved)
 			{
 				MessageBox.Show(_Translator.GetTranslation("FrmMessage.Message.InfoEchecEnregistrementMessage"),
 								_Translator.GetTranslation("FrmMessage.Message.TitreEchecEnregistrementMessage"),
 								MessageBoxButtons.OK,
 								MessageBoxIcon.Information);
-				_CanClose = true;
+				_CanClose = false;
 				return;
 			}
 			_CanClose = true;
