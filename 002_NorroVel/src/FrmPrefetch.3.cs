@@ -164,6 +164,7 @@ namespace NorroVel
                     // a positive id. Otherwise saving stops with a message.
                     if (iIdAdresse > 0)
                     {
+                        _Adresse.Id = iIdAdresse;
                         _Service.ModifyPhotographerAddressId(_Demandeur, _Photographe.Id, iIdAdresse);
                     } // sinon on ne fait pas le lien avec le photographe, on reste comme ca
                     else
@@ -437,11 +438,11 @@ namespace NorroVel
             txtCheminWaitingOrder.Enabled = chkWaitingOrder.Checked;
             btnSelectWaitingOrder.Enabled = chkWaitingOrder.Checked;
             // Chemin WaitingOrder vide ?
-            if (chkWaitingOrder.Checked && string.IsNullOrEmpty(txtCheminWaitingOrder.Text))
+            if (chkWaitingOrder.Checked && string.IsNullOrEmpty(txtCheminWaitingOrder.Text) && !string.IsNullOrWhiteSpace(txtCheminCommandes.Text))
             {
                 // Chemin des commandes
                 string path = System.IO.Path.GetDirectoryName(txtCheminCommandes.Text);
-                txtCheminWaitingOrder.Text = System.IO.Path.Combine(path, "WorkFlow\\Waiting");
+                if (path != null) txtCheminWaitingOrder.Text = System.IO.Path.Combine(path, "WorkFlow\\Waiting");
             }
 
             txtCheminWaitingOrder_TextChanged(null, null);
