@@ -296,7 +296,7 @@ namespace NorroVel
                             }
                             else if (typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.USB || typeCommande == Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande.BORNE)
                             {
-                                if (filePath.EndsWith("jpg"))
+                                if (filePath.EndsWith("jpg", StringComparison.OrdinalIgnoreCase))
                                     qtePrint = quantiteCommande;
                                 else
                                     qtePrint = -1; // DO NOT PRINT WHEN NO JPG
