@@ -373,6 +373,7 @@ namespace NorroVel
                             // on récupère les numéros de commande des commandes qui ne sont pas sous controle mais validées dans le dossier tampon
                             SortedList<int, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande> LstCommandesValideesRestantesRegroupeParNumCmd = new SortedList<int, Zenrotix.TelriTia.ServiceClient.Service.Commande.TypeCommande>();
                             SortedList<int, string> LstFutursStatutsDCommandes = new SortedList<int, string>();
+                            List<int> LstCommandesNonValidees = new List<int>();
                             
                             foreach (string ChemDosActuel in DossiersEnCoursDAlbums)
                             {
@@ -403,6 +404,7 @@ namespace NorroVel
                                         string StatutActuelDOrder = GetStatutCommandeAlbum(LstDernierStatutDConnusEtFixes, NumCmdActuel, FirstEntree);
 
                                         
+                                        LstCommandesNonValidees.Add(NumCmdActuel);
                                         // The first status planned for an order wins. Because
                                         // non-validated folders are scanned before controlled
                                         // ones, an order present in both stays NVAL.
@@ -447,7 +449,7 @@ namespace NorroVel
                                     // the automatic controller is enabled, CMANU otherwise. It
                                     // must match the folder scanned above.
                                     string StatutAttendu = NorroVel.Properties.Settings.Default.ORDER_MANAGER_EZ_CONTROLER ? "CAUTO" : "CMANU";
-                                    if ((StatutActuelDOrder != StatutAttendu) && (!LstFutursStatutsDCommandes.ContainsKey(NumCmdActuel)))
+                                    if ((StatutActuelDOrder != StatutAttendu) && (!LstFutursStatutsDCommandes.ContainsKey(NumCmdActuel)) && (!LstCommandesNonValidees.Contains(NumCmdActuel)))
                                     {
                                         LstFutursStatutsDCommandes.Add(NumCmdActuel, StatutAttendu);
                                     }
