@@ -792,8 +792,8 @@ namespace NorroVel
         {
             try
             {
-                // Both base monitors run SurveillanceBaseCtx and differ only in the third
-                // constructor argument.
+                // Both base monitors run SurveillanceBaseCtx, each with its own worker, and differ
+                // in the third constructor argument.
                 SurveillanceBaseCtx loc = new SurveillanceBaseCtx(this, bgwSurveillanceBase, true);
                 loc.DoWork(e);
             }
@@ -821,13 +821,13 @@ namespace NorroVel
         {
             try
             {
-                SurveillanceBaseCtx loc = new SurveillanceBaseCtx(this, bgwSurveillanceBase, false);
+                SurveillanceBaseCtx loc = new SurveillanceBaseCtx(this, bgwSurveillanceBaseCmdToDownload, false);
                 loc.DoWork(e);
             }
             catch (Exception exc)
             {
                 AddMessageBase(new MessageThread("bgwSurveillanceBase error !", StatutMessage.ERROR, exc));
-                bgwSurveillanceBase.ReportProgress(0);
+                bgwSurveillanceBaseCmdToDownload.ReportProgress(0);
             }
         }
 
