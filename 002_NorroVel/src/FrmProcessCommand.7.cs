@@ -220,6 +220,7 @@ namespace NorroVel
 							{
 
 								AddLogSurveillanceBaseInfo("Order " + commande.Numero + ": local: processing starting", true);
+								files = null;
 
 								if (!doWork_toCancel)
 								{
@@ -294,7 +295,7 @@ namespace NorroVel
 								// Décryptage des fichiers si nécessaire
 								// dans le cas d'une commande généré par le contener Win10, les fichiers png génèrés sont en clair.
 								if (!commande.CmdLocale
-									|| commande.NumeroVersion.CompareTo("6.6.2") < 0
+									|| CompareVersion(commande.NumeroVersion, "6.6.2") < 0
 									|| string.IsNullOrEmpty(commande.CmdNomConso))
 								{
 									foreach (string file in files)
@@ -705,6 +706,16 @@ namespace NorroVel
 						return;
 					}
 				} // foreach (Commande commande in listCommandes)
+			}
+
+			private static int CompareVersion(string version, string reference)
+			{
+				Version v, r;
+				if (Version.TryParse(version, out v) && Version.TryParse(reference, out r))
+				{
+					return v.CompareTo(r);
+				}
+				return version.CompareTo(reference);
 			}
 
 			private static bool IsInsideFolder(string baseFolder, string path)
