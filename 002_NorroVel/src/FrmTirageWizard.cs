@@ -510,6 +510,7 @@ namespace NorroVel
                 }
                 this.Controls.Add(ucError);
                 ucError.Dock = DockStyle.Fill;
+                this.ResumeLayout(false);
             }
         }
 
