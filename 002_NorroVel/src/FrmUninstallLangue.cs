@@ -93,6 +93,12 @@ namespace NorroVel
             btnUninstall.Enabled = (lstPackages.CheckedItems.Count > 0 && lstPackages.CheckedItems.Count != lstPackages.Items.Count);
         }
 
+        private void lstPackages_KeyUp(object sender, KeyEventArgs e)
+        {
+            // Same rule as for the mouse, for ticks made with the keyboard.
+            btnUninstall.Enabled = (lstPackages.CheckedItems.Count > 0 && lstPackages.CheckedItems.Count != lstPackages.Items.Count);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -147,6 +153,7 @@ namespace NorroVel
             this.lstPackages.Sorted = true;
             this.lstPackages.TabIndex = 3;
             this.lstPackages.MouseUp += new MouseEventHandler(this.lstPackages_MouseUp);
+            this.lstPackages.KeyUp += new KeyEventHandler(this.lstPackages_KeyUp);
             // 
             // FrmUninstallLangue
             // 
