@@ -349,7 +349,10 @@ namespace NorroVel
                     ALVIRIOUpdate();
                 }
                 else if (_updMode == UpdateMode.Stop)
+                {
+                    btnInstall.Enabled = false;
                     Application.Exit();
+                }
 
                 _netUpdater.LogAdd("\n"+_netUpdater.GetTranslation("FrmUpdater.InstallTermine", "Installation terminée."));
             }
