@@ -250,8 +250,10 @@ namespace NorroVel
 
             if (pos == 8)   // Name with dups -> may have Client Name
             {
-                // When there is no second dash, pos2 is -1 and Substring throws.
+                // When there is no second dash, the whole folder name is used.
                 int pos2 = repertoireLocal.IndexOf('-', pos + 1);
+                if (pos2 < 0)
+                    pos2 = repertoireLocal.Length;
                 return repertoireLocal.Substring(0, pos2) + "_" + numeroCommande.ToString("0000000000");
             }
             return numeroCommande.ToString("0000000000");
