@@ -284,7 +284,7 @@ namespace NorroVel
             }
 
             // Etape suivante possible si il y a qq chose
-            btnSuivant.Enabled = true;
+            btnSuivant.Enabled = NextStepPossible();
         }
 
         /// <summary>
