@@ -134,19 +134,19 @@ namespace NorroVel
 
             _Album.RectoVerso = chkRectoVerso.Checked;
 
-            // Pages are only rescaled when both entries are valid, so the shown sheet counts still
+            // Pages are only rescaled for each valid entry, so the shown sheet counts still
             // match. For example, 20 sheets are 20 pages single-sided and 40 pages double-sided.
-            if (_CheckNbPagesMini && _CheckNbPagesMaxi)
+            if (_CheckNbPagesMini || _CheckNbPagesMaxi)
             {
                 if (chkRectoVerso.Checked)
                 {
-                    _Album.NombrePagesMini *= 2;
-                    _Album.NombrePagesMaxi *= 2;
+                    if (_CheckNbPagesMini) _Album.NombrePagesMini *= 2;
+                    if (_CheckNbPagesMaxi) _Album.NombrePagesMaxi *= 2;
                 }
                 else
                 {
-                    _Album.NombrePagesMini /= 2;
-                    _Album.NombrePagesMaxi /= 2;
+                    if (_CheckNbPagesMini) _Album.NombrePagesMini /= 2;
+                    if (_CheckNbPagesMaxi) _Album.NombrePagesMaxi /= 2;
                 }
             }
 
