@@ -192,7 +192,7 @@ namespace NorroVel
 
         private bool SavePossible()
         {
-            if (dgvGroupesSelectionnes.Rows.Count == 1)
+            if (_ListeGroupesSelectionnes == null)
             {
                 return false;
             }

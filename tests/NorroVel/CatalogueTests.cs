@@ -200,7 +200,7 @@ namespace Tests.NorroVel
         }
 
         [Fact]
-        public void ProductGroups_TranslatedGroupsAreOffered_OneAloneIsNotSaved()
+        public void ProductGroups_TranslatedGroupsAreOffered_OneAloneCanBeSaved()
         {
             Translator translator = new Translator(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"), "NorroVel");
             using (FrmCatalogueGroupeProduit frm = new FrmCatalogueGroupeProduit(_Service, _Demandeur, translator))
@@ -214,7 +214,7 @@ namespace Tests.NorroVel
                 {
                     disponibles.Rows[0].Selected = true;
                     ((Button)champ("btnAjouterGroupe")).PerformClick();
-                    Assert.Equal(i == 2, champ("btnEnregistrer").Enabled);
+                    Assert.True(champ("btnEnregistrer").Enabled);
                 }
                 // the confirmation box is closed as soon as it shows
                 using (StartRunner.CloseOthers(frm))
