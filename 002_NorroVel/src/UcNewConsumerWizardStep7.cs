@@ -212,7 +212,7 @@ namespace NorroVel
             // The files to burn are released before creationCompleted deletes the temporary
             // folder.
             _Burn.ClearFilesToBurn();
-            creationCompleted(true);
+            creationCompleted(status == 0);
         }
 
         /// <summary>
