@@ -40,7 +40,7 @@ namespace NorroVel
             _Translator.Translation(this);
             lblTitle.Text = _WizardParent.FormaterTitreEtape(Step, lblTitle.Text);
             // An Id of zero or below means a new tirage, so the creation wording is shown.
-            if (_Tirage.Id <= 0)
+            if (_Tirage == null || _Tirage.Id <= 0)
             {
                 lblQuestTirage.Text = _Translator.GetTranslation("UcTirageWizardStep1.lblQuestTirage.TextCreation");
             }
