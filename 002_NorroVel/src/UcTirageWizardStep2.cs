@@ -300,6 +300,15 @@ namespace NorroVel
             if (newEnable)
             {
                 // Si création d'un nouveau channel, l'identifier via l'ID
+                if (Channel.Id > 0)
+                {
+                    Channel = new Channel { PhotographeId = Channel.PhotographeId };
+                    txtNumChannel_TextChanged(null, null);
+                    cboLargeurChannel_SelectedIndexChanged(null, null);
+                    txtLongueurChannel_TextChanged(null, null);
+                    txtTxResizeChannel_TextChanged(null, null);
+                    txtTxCompressionChannel_TextChanged(null, null);
+                }
                 Channel.Id = -1;
             }
             // Choosing either channel option drops the kiosk printer from the shared data, so the
