@@ -358,10 +358,11 @@ namespace NorroVel
             else
             {
                 int packs= -1;
-                // This only validates the text already typed. Packs itself is written by
-                // txtPacks_TextChanged.
+                // This validates the text already typed and stores it in Packs, since rechecking
+                // does not raise txtPacks_TextChanged.
                 if (Int32.TryParse(txtPacks.Text, out packs) && packs >= 0)
                 {
+                    _TirageData.Packs = packs;
                     _ChkPacks = true;
                 }
                 else
