@@ -298,7 +298,7 @@ namespace Zenrotix.ALVIRIOShop
                         {
                             localePath = localePath.Substring(0, 40);
                         }
-                        dstPath = Path.Combine(_LocalesCmdDir, localePath);
+                        dstPath = CombineInsideFolder(_LocalesCmdDir, localePath);
                         if (Directory.Exists(dstPath))
                         {
                             throw new Exception("Folder '" + dstPath + "' already exists !");
