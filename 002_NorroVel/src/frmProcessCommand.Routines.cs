@@ -210,6 +210,8 @@ namespace NorroVel
 				ProcessMessageBase();
 				AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 				ProcessMessageBase();
+				chkEnregistrerDansLog.Enabled = true;
+				btnDemarrer.Enabled = true;
 				return;
 			}
 			
@@ -234,6 +236,8 @@ namespace NorroVel
 					ProcessMessageBase();
 					AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 					ProcessMessageBase();
+					chkEnregistrerDansLog.Enabled = true;
+					btnDemarrer.Enabled = true;
 					return;
 				}
 			}
@@ -254,6 +258,8 @@ namespace NorroVel
 					// unlike the printer check above.
 					AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 					ProcessMessageBase();
+					chkEnregistrerDansLog.Enabled = true;
+					btnDemarrer.Enabled = true;
 					return;
 				}
 			}
@@ -272,6 +278,8 @@ namespace NorroVel
 					AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.RepArchivesErreurCreation"), StatutMessage.FATAL, exOrderArchPath));
 					AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 					ProcessMessageBase();
+					chkEnregistrerDansLog.Enabled = true;
+					btnDemarrer.Enabled = true;
 					return;
 				}
 			}
@@ -343,6 +351,8 @@ namespace NorroVel
 				AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.ConnexionAuServiceWebPerdue"), StatutMessage.FATAL, exService));
 				AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 				ProcessMessageBase();
+				chkEnregistrerDansLog.Enabled = true;
+				btnDemarrer.Enabled = true;
 				return;
 			}
 		#endregion
@@ -399,6 +409,8 @@ namespace NorroVel
 							AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.RepAlbumsNonValidesErreurCreation"), StatutMessage.FATAL, ex));
 							AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 							ProcessMessageBase();
+							chkEnregistrerDansLog.Enabled = true;
+							btnDemarrer.Enabled = true;
 							return;
 						}
 					}
@@ -415,6 +427,8 @@ namespace NorroVel
 							AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.RepAlbumsFusionErreurCreation"), StatutMessage.FATAL, ex));
 							AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 							ProcessMessageBase();
+							chkEnregistrerDansLog.Enabled = true;
+							btnDemarrer.Enabled = true;
 							return;
 						}
 					}
@@ -435,6 +449,8 @@ namespace NorroVel
 							// the exception.
 							AddMessageBase(new MessageThread(_Translator.GetTranslation("FrmProcessCommand.Message.Arret"), StatutMessage.INFO));
 							ProcessMessageBase();
+							chkEnregistrerDansLog.Enabled = true;
+							btnDemarrer.Enabled = true;
 							return;
 						}
 					}
