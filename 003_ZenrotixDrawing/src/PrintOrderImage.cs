@@ -298,10 +298,12 @@ namespace Zenrotix.Drawing
                 bool firstPassage = true;
                 double prixEncours = -1;
                 int indexDernierePosition=-1;
+                List<double> prixTraites = new List<double>();
                 do
                 {
                     int nCmd = 0;
                     int nbLignesArticle = 0;
+                    int indexProchainePosition = -1;
                     prixLigne = 0;
                     nombrePacks = 0;
                      
@@ -332,13 +334,12 @@ namespace Zenrotix.Drawing
                             }
                             else
                             {
-                                // The first line with a different price only marks its position
+                                // The first line with a price not yet printed only marks its position
                                 // and asks for one more pass. That line is counted on the next
                                 // pass, when nCmd reaches the marked index.
-                                if (!nextLineBySelect)
+                                if (indexProchainePosition == -1 && indexDernierePosition != nCmd && !prixTraites.Contains(prixLigne))
                                 {                                 
-                                        nextLineBySelect = true;
-                                        indexDernierePosition = nCmd;
+                                        indexProchainePosition = nCmd;
                                 }
                                 else
                                 {
@@ -388,16 +389,11 @@ namespace Zenrotix.Drawing
                     }
                      y += ((int)fontText.GetHeight(g));
 
-                    // The flag is cleared only after a second pass. So at most two price groups
-                    // per format are printed: a third distinct price sets no new marker, because
-                    // nextLineBySelect is already true.
-                    if (!firstPassage)
-                    {
-                         if (nextLineBySelect)
-                        {
-                            nextLineBySelect = false;
-                        }
-                    }
+                    // Another pass runs while a line with a price not yet printed was marked, so
+                    // every distinct price of a format gets its own row.
+                    prixTraites.Add(prixEncours);
+                    nextLineBySelect = indexProchainePosition != -1;
+                    indexDernierePosition = indexProchainePosition;
                      if (firstPassage) firstPassage = false;
 
                    
