@@ -112,10 +112,10 @@ namespace Zenrotix.PayPalNVPLibrary
           if ((_resultData != null) && (_resultData[key] != null))
           {
             string data=_resultData[key];
-            // Strips "," as a thousands separator, then swaps "." for the installed UI culture's
-            // decimal separator before parsing. For example, "1,234.56" becomes "1234.56" and,
-            // with a comma-decimal culture, "1234,56", which parses to 1234.56 either way.
-            double val=Convert.ToDouble(data.Replace(",", "").Replace(".", System.Globalization.CultureInfo.InstalledUICulture.NumberFormat.NumberDecimalSeparator));
+            // Strips "," as a thousands separator, then parses with the invariant culture, where "."
+            // is the decimal separator. For example, "1,234.56" becomes "1234.56", which parses to
+            // 1234.56.
+            double val=Convert.ToDouble(data.Replace(",", ""), System.Globalization.CultureInfo.InvariantCulture);
             return val;
           }
         }
