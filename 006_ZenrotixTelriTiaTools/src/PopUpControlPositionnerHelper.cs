@@ -248,13 +248,14 @@ namespace Zenrotix.TelriTia.Tools
                 refTopLeft.X = Math.Max(_refPosMin.X, refTopLeft.X);
                 refTopLeft.Y = Math.Max(_refPosMin.Y, refTopLeft.Y);
 
-                // Only X is tested. Once replaced by the container size, the maximum is fixed, and
-                // later ContainerSize changes do not move it.
-                if (_refPosMax.X == Double.PositiveInfinity)
-                    _refPosMax = new Point(_containerSize.Width, _containerSize.Height);
+                // Only X is tested. An infinite maximum is replaced by the current container size
+                // each time Reference is set.
+                Point refPosMax = _refPosMax;
+                if (refPosMax.X == Double.PositiveInfinity)
+                    refPosMax = new Point(_containerSize.Width, _containerSize.Height);
 
-                refBottomRight.X = Math.Min(_refPosMax.X, refBottomRight.X);
-                refBottomRight.Y = Math.Min(_refPosMax.Y, refBottomRight.Y);
+                refBottomRight.X = Math.Min(refPosMax.X, refBottomRight.X);
+                refBottomRight.Y = Math.Min(refPosMax.Y, refBottomRight.Y);
 
                 _refTopLeft = refTopLeft;
                 _refActualWidth = refBottomRight.X - refTopLeft.X;
@@ -485,12 +486,13 @@ namespace Zenrotix.TelriTia.Tools
         {
             Boolean controlOk;
 
-            // The obstacles are the stored Location and Size of every earlier control.
+            // The obstacles are the stored Location and Size of every earlier placed control.
             List<Rect> rectList = new List<Rect>();
             for (int i = 0; i < index; i++)
             {
                 PopUpControlInfo info = _popUpControlList[i];
-                rectList.Add(new Rect(info.Location.X, info.Location.Y, info.Size.Width, info.Size.Height));
+                if (info.IsCorrectLocation)
+                    rectList.Add(new Rect(info.Location.X, info.Location.Y, info.Size.Width, info.Size.Height));
             }
 
             PopUpControlInfo control = _popUpControlList[index];
@@ -663,7 +665,7 @@ namespace Zenrotix.TelriTia.Tools
                                     controlOk = false;
                                     break;
                                 }
-                                else if (rc.IntersectsWith(new Rect(xPos, yPos, psize.Width, psize.Height)))
+                                else if (rectList.Take(rectList.IndexOf(rc) + 1).Any(r => r.IntersectsWith(new Rect(xPos, yPos, psize.Width, psize.Height))))
                                 {
                                     controlOk = false;
                                     break;
