@@ -44,7 +44,7 @@ namespace Zenrotix.Tools
             string tempFile = "";
             do
             {
-                tempFile = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".resx");
+                tempFile = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".resources");
             }
             while (File.Exists(tempFile));
 
@@ -52,7 +52,7 @@ namespace Zenrotix.Tools
             fs.Write(buffer, 0, buffer.Length);
             fs.Close();
 
-            _TranslatorManager = ResourceManager.CreateFileBasedResourceManager(Path.GetTempPath(), Path.GetFileName(tempFile), this.GetType());
+            _TranslatorManager = ResourceManager.CreateFileBasedResourceManager(Path.GetFileNameWithoutExtension(tempFile), Path.GetTempPath(), typeof(ResXResourceSet));
         }
 
         private void SetPropertyValue(object obj, string name, object val)
