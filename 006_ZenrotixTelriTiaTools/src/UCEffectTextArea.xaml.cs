@@ -27,7 +27,7 @@ namespace Zenrotix.TelriTia.Tools
             {
                 // The boxed value is compared by value, so assigning the current value makes no
                 // SetValue call and raises no change notification.
-                if (!GetValue(TextFontProperty).Equals(value))
+                if (!object.Equals(GetValue(TextFontProperty), value))
                 {
                     SetValue(TextFontProperty, value);
                 }
