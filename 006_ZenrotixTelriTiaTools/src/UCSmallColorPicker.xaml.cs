@@ -73,9 +73,11 @@ namespace Zenrotix.TelriTia.Tools
         private static void OnSelectedBrushChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         { //ridicule duplicate work
             UCSmallColorPicker picker = (UCSmallColorPicker)obj;
-            // SelectedBrush must be a non-null SolidColorBrush: the cast and the Color read below
-            // fail for anything else.
-            SolidColorBrush newValue = (SolidColorBrush)args.NewValue;
+            // Only a SolidColorBrush carries a single color; any other brush, or null, leaves
+            // SelectedColor as it is.
+            SolidColorBrush newValue = args.NewValue as SolidColorBrush;
+            if (newValue == null)
+                return;
 
             // This guard ends the color-to-brush-to-color round trip: the brush set from a color
             // carries that same color, so nothing is assigned again.
