@@ -415,11 +415,12 @@ namespace Zenrotix.Tools
         {
             try
             {
-                Byte[] text = Read(path, 0, 165);  // Attention hack
+                Int32 count = (Int32)Math.Min(165L, new FileInfo(path).Length);
+                Byte[] text = Read(path, 0, count);  // Attention hack
 
                 Byte[] result = XOR(text, key);
 
-                Write(path, result, 0, 165);  // Attention hack
+                Write(path, result, 0, count);  // Attention hack
             }
             catch (Exception e)
             {
@@ -664,7 +665,7 @@ namespace Zenrotix.Tools
                     // c'est un sous répertoire, s'il faut copier récursivement, 
                     // on fait appel à la même fonction
                     CopyDirectory(Element, Dst + Path.GetFileName(Element), Recursive);
-                else
+                else if (!Directory.Exists(Element))
                     // c'est un fichier, on le copie tout simplement
                     File.Copy(Element, Dst + Path.GetFileName(Element), true);
 
