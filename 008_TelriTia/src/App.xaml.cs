@@ -1906,6 +1906,7 @@ namespace TelriTia
                         win32Ex.ErrorCode == -2147467259)
                     {
                         LOGGER.Debug(" -> GetLastError : " + printer_tm200_last_error + " -> ignored...");
+                        e.Handled = true;
                         return;
                     }
                     else
