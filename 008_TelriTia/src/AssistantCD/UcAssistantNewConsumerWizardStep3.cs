@@ -118,6 +118,7 @@ namespace TelriTia.AssistantCD
             // If the address has no country, this replaces the designer default "France" with an
             // empty field.
             txtPays.Text = _Adresse.Pays;
+            _CheckPays = txtPays.Text != "";
             txtRue.Text = _Adresse.Rue;
             // Telephone is not pre-filled from the address, so Next stays disabled until a phone
             // number is typed.
