@@ -1256,7 +1256,7 @@ namespace TelriTia
         private double DistanceOutsideContainer(Point pt)
         {
             double depX = Math.Max(0, pt.X < 0 ? Math.Abs(pt.X) : pt.X - _containerSize.Width);
-            double depY = Math.Max(0, pt.Y < YMin ? Math.Abs(pt.Y) : pt.Y - _containerSize.Height);
+            double depY = Math.Max(0, pt.Y < YMin ? YMin - pt.Y : pt.Y - _containerSize.Height);
 
             return Math.Sqrt(depX * depX + depY * depY);
         }
