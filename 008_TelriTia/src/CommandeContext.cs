@@ -2886,6 +2886,8 @@ namespace TelriTia
                             // Indices still point into the old list here, so this must run before
                             // _imagesSelectionnees is replaced below.
                             cad.ImageFileIndex = lstImgsPostLoad.IndexOf(_imagesSelectionnees[cad.ImageFileIndex]);
+                            if (cad.ImageFileIndex < 0)
+                                continue;
                             imgAuto = lstImgsPostLoad[cad.ImageFileIndex];
                             if (imgAuto.ImageMorphee != null)
                                 imgAuto.ImageMorphee.RestaurerEffets(cad.ImageFileEffects);
@@ -2926,6 +2928,8 @@ namespace TelriTia
                         List<ImageFile> lstTmp = new List<ImageFile>();
                         lstTmp.Add(itgd.Image);
                         List<ImageFile> lstTmpImg = ReloadImageFiles(lstImagesManquantes, lstTmp);
+                        if (lstTmpImg.Count == 0)
+                            continue;
                         itgd.Image = lstTmpImg[0];
                         foreach (ImageTirageData itd in itgd.LstFormats)
                         {
@@ -2963,7 +2967,10 @@ namespace TelriTia
 
                         if (cad.ContentType == CadreAlbumData.CadreType.Text)
                         {
-                            cad.TextFont = new FontFamily(cad.TextFont_Source);
+                            if (cad.TextFont_Source != null)
+                                cad.TextFont = new FontFamily(cad.TextFont_Source);
+                            else
+                                cad.TextFont = new FontFamily("Arial");
                             FontStyleConverter fsc = new FontStyleConverter();
                             cad.TextStyle = (FontStyle)fsc.ConvertFromString(cad.TextStyle_Serial);
                             FontWeightConverter fwc = new FontWeightConverter();
@@ -3007,6 +3014,8 @@ namespace TelriTia
                         {
                             ImageFile imgAuto = null;
                             cad.ImageFileIndex = lstImgsPostLoad.IndexOf(_imagesSelectionnees[cad.ImageFileIndex]);
+                            if (cad.ImageFileIndex < 0)
+                                continue;
                             imgAuto = lstImgsPostLoad[cad.ImageFileIndex];
                             imgAuto.ImageMorphee.RestaurerEffets(cad.ImageFileEffects);
                         }
