@@ -1051,7 +1051,7 @@ namespace TelriTia
 
             Mirror = 2,
 
-            MirrorAndFlip = 3,
+            MirrorAndFlip = 7,
 
             Flip = 4,
 
@@ -1059,7 +1059,7 @@ namespace TelriTia
 
             Clockwise90 = 6,
 
-            Clockwise180 = 7,
+            Clockwise180 = 3,
 
             Clockwise270 = 8
         }
