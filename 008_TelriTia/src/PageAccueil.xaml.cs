@@ -147,7 +147,7 @@ namespace TelriTia
                     App.Current.Exit += new ExitEventHandler(Current_Exit);
 
                     // Images load on a separate thread. The page stays disabled with the progress
-                    // overlay until InitImagesEnd runs on the UI thread.
+                    // overlay until InitImagesEnd runs on the UI thread or loading fails.
                     Thread worker = new Thread(new ParameterizedThreadStart(InitImages));
                     worker.Start();
                 }
@@ -202,6 +202,7 @@ namespace TelriTia
                 App.SendExceptionToWebServiceLog(e);
                 if (App.LOGGER.IsErrorEnabled)
                     App.LOGGER.Error(" InitImages : Exception ! ", e);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new VoidDelegate(() => { pgbLoading.Visibility = Visibility.Hidden; this.IsEnabled = true; }));
             }
         }
 
