@@ -375,6 +375,8 @@ namespace TelriTia
             }
             catch (Exception e)
             {
+                // Hide the Loading UserControl and unlock the page, images stay not loaded
+                this.Dispatcher.Invoke(DispatcherPriority.Normal, new BackgroundWorkerEndDelegate(delegate { pgbLoading.Visibility = Visibility.Hidden; this.IsEnabled = true; }));
                 App.SendExceptionToWebServiceLog(e);
                 if (App.LOGGER.IsErrorEnabled)
                     App.LOGGER.Error(" InitImages : Exception ! ", e);
