@@ -873,6 +873,8 @@ namespace TelriTia
                         // slider size when they load. Loaded ones detach that handler first, so
                         // repeated size changes never stack handlers.
                         ListViewItem item = (ListViewItem)lstView.ItemContainerGenerator.ContainerFromIndex(i);
+                        if (item == null)
+                            continue;
                         if (!item.IsLoaded)
                         {
                             item.Loaded += new RoutedEventHandler(lvi_Loaded);
