@@ -593,6 +593,7 @@ namespace TelriTia
 
                     //affichage tarif                
                     PrixAlbum prixAlbum = null;
+                    LabelPrixAlbum.Content = null;
                     // The base price is the first non-supplementary tariff whose minimum quantity
                     // is 1.
                     if (App.ENVIRONNEMENT.PrixAlbums != null && App.ENVIRONNEMENT.PrixAlbums.ContainsKey(_AlbumSelectionne.AlbumPhotographeId))
@@ -627,7 +628,9 @@ namespace TelriTia
                     }
 
                     //affichage prix page
-                    var prixPage = App.ENVIRONNEMENT.PrixAlbums[_AlbumSelectionne.AlbumPhotographeId].Find(pa => pa.EstTarifPageSupplementaire && pa.QuantiteMinimale == 1);
+                    var prixPage = (App.ENVIRONNEMENT.PrixAlbums != null && App.ENVIRONNEMENT.PrixAlbums.ContainsKey(_AlbumSelectionne.AlbumPhotographeId))
+                        ? App.ENVIRONNEMENT.PrixAlbums[_AlbumSelectionne.AlbumPhotographeId].Find(pa => pa.EstTarifPageSupplementaire && pa.QuantiteMinimale == 1)
+                        : null;
                     if (prixPage != null)
                     {
                         string Prix = "";
@@ -670,6 +673,7 @@ namespace TelriTia
 
                     //affichage tarif                
                     Tarif prixTirageMasque = null;
+                    LabelPrixTirage.Content = null;
                     // The headline price is the first tier whose minimum quantity is 1.
                     if (App.ENVIRONNEMENT.TarifsTirages != null && App.ENVIRONNEMENT.TarifsTirages.ContainsKey(_TirageSelectionne.Id))
                     {
@@ -707,7 +711,9 @@ namespace TelriTia
 
                     // Every tier with a minimum quantity of at least 1 feeds the detail list, in
                     // stored order.
-                    var listetariftirage = App.ENVIRONNEMENT.TarifsTirages[_TirageSelectionne.Id].FindAll(tt => tt.QuantiteMinimale >= 1);
+                    var listetariftirage = (App.ENVIRONNEMENT.TarifsTirages != null && App.ENVIRONNEMENT.TarifsTirages.ContainsKey(_TirageSelectionne.Id))
+                        ? App.ENVIRONNEMENT.TarifsTirages[_TirageSelectionne.Id].FindAll(tt => tt.QuantiteMinimale >= 1)
+                        : null;
                     if (listetariftirage != null)
                     {
                         string Prix = "";
@@ -763,6 +769,7 @@ namespace TelriTia
 
                     //affichage tarif                
                     Tarif prixTirageMasque = null;
+                    LabelPrixTirage.Content = null;
                     if (App.ENVIRONNEMENT.TarifsTemplates != null && App.ENVIRONNEMENT.TarifsTemplates.ContainsKey(_TirageSelectionne.Id))
                     {
                         if (App.ENVIRONNEMENT.TarifsTemplates[_TirageSelectionne.Id].Exists(tt => tt.QuantiteMinimale == 1))
@@ -799,7 +806,9 @@ namespace TelriTia
 
 
                     // Same tier listing as for prints, but read from the template tariffs.
-                    var listetariftirage = App.ENVIRONNEMENT.TarifsTemplates[_TirageSelectionne.Id].FindAll(tt => tt.QuantiteMinimale >= 1);
+                    var listetariftirage = (App.ENVIRONNEMENT.TarifsTemplates != null && App.ENVIRONNEMENT.TarifsTemplates.ContainsKey(_TirageSelectionne.Id))
+                        ? App.ENVIRONNEMENT.TarifsTemplates[_TirageSelectionne.Id].FindAll(tt => tt.QuantiteMinimale >= 1)
+                        : null;
                     if (listetariftirage != null)
                     {
                         string Prix = "";
