@@ -1393,6 +1393,8 @@ namespace TelriTia
         private void ucAddCadres_AddCadreTexte(object sender, RoutedEventArgs e)
         {
             UCPageAlbum page = this.pageSelectionnee;
+            if (page == null || page.IsPageFixed)
+                return;
             AddCadreTexte(page);
             if (App.MODE == ParamHelper.ApplicationTarget.BORNE)
             {
