@@ -1567,7 +1567,7 @@ namespace TelriTia
             AddCadreTexte(page);
 
             //Affiche le clavier (pour utilisateur de bornes)
-            if (App.MODE == ParamHelper.ApplicationTarget.BORNE)
+            if (App.MODE == ParamHelper.ApplicationTarget.BORNE && page != null && !page.IsPageFixed)
             {
                 this.ucClavier.GetClavier(VirtualKeyBoard.CLEF_CLAVIER.ALPHANUMERIQUE, cadreSelectionne.txt);
                 this.colClavier.Width = WpfUtil.GridLengthFromString("*");
