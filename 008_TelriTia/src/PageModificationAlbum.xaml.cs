@@ -1528,10 +1528,12 @@ namespace TelriTia
             {
                 int indice = myBook.CurrentSheetIndex * 2 + k;
 
-                // Requires FondsSelectionnes to hold at least one background. Its first entry
-                // supplies the new pages' background.
-                int fondAlbumId = alvirioCmdAlbData.FondsSelectionnes[0].Id;
-                int VignetteId = alvirioCmdAlbData.FondsSelectionnes[0].Image.VignetteId;
+                // The first entry of FondsSelectionnes supplies the new pages' background, or the
+                // default background when none are selected, or none when there is no default.
+                FondAlbum fondInsert = (alvirioCmdAlbData.FondsSelectionnes != null && alvirioCmdAlbData.FondsSelectionnes.Count > 0)
+                    ? alvirioCmdAlbData.FondsSelectionnes[0] : alvirioCmdAlbData.FondSelectionne;
+                int fondAlbumId = fondInsert != null ? fondInsert.Id : -1;
+                int VignetteId = fondInsert != null ? fondInsert.Image.VignetteId : -1;
                 PageAlbumData pageAlbumData = CommandeContext.CreatePageVide(fondAlbumId, VignetteId, "", false);
 
                 //TEST RECTO_VERSO
