@@ -195,7 +195,7 @@ namespace TelriTia
                 App.ENVIRONNEMENT.Copy(App.ENVIRONNEMENT.AdresseDomicile, adrDom);
             }
             adrDom.Type = "COUR";
-            adrDom.Id = App.ENVIRONNEMENT.AdresseDomicile.Id;
+            adrDom.Id = App.ENVIRONNEMENT.AdresseDomicile != null ? App.ENVIRONNEMENT.AdresseDomicile.Id : adrDom.Id;
             adrDom.Identite = txtNomPrenomDom.Text;
             adrDom.Rue = txtLigne1Dom.Text;
             adrDom.ComplementAdresse1 = txtLigne2Dom.Text;
@@ -337,6 +337,7 @@ namespace TelriTia
                     // updated. Otherwise a new one is created.
                     if (App.ENVIRONNEMENT.Consommateur.AdresseFacturationId > 0)
                     {
+                        adrFact.Id = App.ENVIRONNEMENT.Consommateur.AdresseFacturationId;
                         App.SERVICE_CLIENT.ModifyAddress(App.SERVICE_ID, adrFact);
                     }
                     else
