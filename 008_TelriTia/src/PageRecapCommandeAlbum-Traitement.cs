@@ -200,7 +200,7 @@ namespace TelriTia
             {
                 // Changement du jour : reset du numero d'ordre
                 InitNextNumCmd();
-                return _LastNumCommande;
+                elements = ExtraireElementsNomRepertoire(_LastNumCommande);
             }
               
              // récupère le numéro de commande
