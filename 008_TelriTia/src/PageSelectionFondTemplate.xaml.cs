@@ -202,6 +202,8 @@ namespace TelriTia
 
             ObjectDataProvider dataProvider = this.FindResource("imagesList") as ObjectDataProvider;
             dataProvider.ObjectInstance = currentImages;
+            // Unloaded clears the list view's bindings, so a page loaded again binds it anew.
+            lstView.SetBinding(ListView.ItemsSourceProperty, new Binding { Source = dataProvider });
 
             // The slider clamps the stored size to 64–1024. The thumbnail width is bound to this
             // value.
