@@ -880,6 +880,8 @@ namespace TelriTia
                         for (int i = 0; i < lstView.Items.Count; i++)
                         {
                             ListViewItem lvi = (ListViewItem)this.lstView.ItemContainerGenerator.ContainerFromIndex(i);
+                            if (lvi == null)
+                                continue;
                             // Containers that are not loaded yet are sized when their Loaded event
                             // fires.
                             if (lvi.IsLoaded == false)
@@ -962,7 +964,10 @@ namespace TelriTia
 
             // Disposed before it leaves selectedImages; the order's list gets the shorter list
             // when the user goes on.
-            selectedImage.Dispose();
+            if (selectedImage != null)
+            {
+                selectedImage.Dispose();
+            }
 
             // The neighbour is selected before the removal: the previous image, or the next one
             // when the first is deleted. Example: deleting index 3 selects index 2, deleting index
@@ -972,7 +977,7 @@ namespace TelriTia
             {
                 lstView.SelectedItem = selectedImages[lstView.SelectedIndex - 1];
             }
-            else
+            else if (lstView.SelectedIndex + 1 < selectedImages.Count)
             {
                 lstView.SelectedItem = selectedImages[lstView.SelectedIndex + 1];
             }
