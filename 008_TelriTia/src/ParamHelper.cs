@@ -75,11 +75,13 @@ namespace TelriTia
             // every case.
             if (target == ApplicationTarget.STANDARD)
             {
+                _ApplicationTarget = target;
                 _Parameters = new SortedList<string, ResourceDictionary>();
 
             }
             else if (target == ApplicationTarget.BORNE)
             {
+                _ApplicationTarget = target;
                 _Parameters = new SortedList<string, ResourceDictionary>();
 
                 // Each key of _Parameters must equal the Source string of an application merged
