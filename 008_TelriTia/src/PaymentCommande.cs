@@ -747,7 +747,14 @@ namespace TelriTia
                             // stored on the server. If reconnection fails afterwards, the error
                             // form is shown while the browser page stays open.
                             process.Start();
-                            process.WaitForInputIdle();
+                            try
+                            {
+                                process.WaitForInputIdle();
+                            }
+                            catch (InvalidOperationException exc_WaitForInputIdle)
+                            {
+                                LOGGER.Info(" Exception sur WaitForInputIdle : " + exc_WaitForInputIdle.Message);
+                            }
                             NavigateurWebAuPremierPlan();
                             _ProcessusBrowserFerme = false;
 
@@ -873,13 +880,15 @@ namespace TelriTia
                     if (cmdPaiementData != null && cmdPaiementData.StatutReglement != null)
                         strPaiementStatut = cmdPaiementData.StatutReglement.ToUpper();
 
-                    // Only CB_OK, CB_AT and EUR count as paid here. CB_AN, CB_ER, an empty status
+                    // Only CB_OK, CB_AT, EUR, CB_AD and PAK count as paid here. CB_AN, CB_ER, an empty status
                     // and any other value leave _ResultatPaiement unchanged.
                     switch (strPaiementStatut)
                     {
                         case "CB_OK":
                         case "CB_AT":
                         case "EUR":
+                        case "CB_AD":
+                        case "PAK":
                             {
                                 strMessagePaiement = _Translator.GetTranslation("PaymentCommande.Message.MsgPaiementExpressCheckoutOk");
                                 strBoutonAction = _Translator.GetTranslation("PaymentCommande.Message.BtnPaiementExpressCheckoutOkOuEnAttente");
@@ -981,7 +990,7 @@ namespace TelriTia
         /// </summary>
         private bool EstCommandePayee(CommandePaymentPayPal cmdPaiementData)
         {
-            return (cmdPaiementData != null && (cmdPaiementData.StatutReglement.ToUpper() == "CB_AD" || cmdPaiementData.StatutReglement.ToUpper() == "CB_OK" || cmdPaiementData.StatutReglement.ToUpper() == "CB_AT"
+            return (cmdPaiementData != null && cmdPaiementData.StatutReglement != null && (cmdPaiementData.StatutReglement.ToUpper() == "CB_AD" || cmdPaiementData.StatutReglement.ToUpper() == "CB_OK" || cmdPaiementData.StatutReglement.ToUpper() == "CB_AT"
                                                 || cmdPaiementData.StatutReglement.ToUpper() == "EUR" || cmdPaiementData.StatutReglement.ToUpper() == "PAK"));
         }
 
