@@ -634,7 +634,7 @@ namespace TelriTia
                     if (prixTmp.EstTarifPageSupplementaire != estTarifPageSupplementaire)
                         continue;
 
-                    quantiteRecherche = Math.Min(quantite - prixTmp.QuantiteMinimale, quantite - prixTmp.QuantiteMaximale);
+                    quantiteRecherche = Math.Min(Math.Abs(quantite - prixTmp.QuantiteMinimale), Math.Abs(quantite - prixTmp.QuantiteMaximale));
 
                     if (quantiteRecherche < plusProcheQuantite)
                     {
