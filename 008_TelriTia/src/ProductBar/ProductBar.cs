@@ -68,7 +68,7 @@ namespace TelriTia.ProductBar
         /// <summary>
         /// Enregistrement de la collection dans le système des propriétés de dépendances
         /// </summary>
-        public static readonly DependencyProperty ProductItemCollectionProperty = DependencyProperty.Register("ProductItemCollection", typeof(ProductItemCollection), typeof(ProductBar));
+        public static readonly DependencyProperty ProductItemCollectionProperty = DependencyProperty.Register("ProductItemCollection", typeof(ProductItemCollection), typeof(ProductBar), new PropertyMetadata(null, OnProductItemCollectionChanged));
 
         /// <summary>
         /// Enregistrement du ration de l'image de fond dans le système des propriétés de dépendances
@@ -206,6 +206,7 @@ namespace TelriTia.ProductBar
             ProductItemCollection = new ProductItemCollection();
 
             //Abonnement pour réagir lors des ajouts ou suppression d'item pour ajuster l'affichage des items.
+            ProductItemCollection.CollectionChanged -= ProductItemCollectionChanged;
             ProductItemCollection.CollectionChanged += ProductItemCollectionChanged;
         }
 
@@ -322,8 +323,7 @@ namespace TelriTia.ProductBar
                     ProductItem.AutoAdjustProductLabelFontSize(item);
 
                     // The hidden item is still added below so that the canvas children keep the
-                    // collection's indices, which the Remove case in ProductItemCollectionChanged
-                    // relies on.
+                    // collection's indices.
                     item.Opacity = 0;
                 }
 
@@ -378,12 +378,9 @@ namespace TelriTia.ProductBar
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     {
-                        // Removal mirrors the collection indices in the canvas and does not place
-                        // the remaining items again.
-                        for (int i = 0; i < e.OldItems.Count; i++)
-                        {
-                            ProductBarCanvas.Children.RemoveAt(e.OldStartingIndex + i);
-                        }
+                        // Removal places the remaining items again, since the canvas may not
+                        // hold every item of the collection.
+                        PositionnerItems(this.ProductItemCollection);
                     }
                     break;
                 case NotifyCollectionChangedAction.Reset:
@@ -658,6 +655,46 @@ namespace TelriTia.ProductBar
             {
                 ProductBar pb = o as ProductBar;
                 pb.UpdateBackground();
+            }
+        }
+
+        private static void OnProductItemCollectionChanged(DependencyObject o, DependencyPropertyChangedEventArgs args)
+        {
+            ProductBar pb = o as ProductBar;
+            if (pb == null)
+            {
+                return;
+            }
+
+            ProductItemCollection oldCollection = args.OldValue as ProductItemCollection;
+            ProductItemCollection newCollection = args.NewValue as ProductItemCollection;
+
+            if (oldCollection != null)
+            {
+                oldCollection.CollectionChanged -= pb.ProductItemCollectionChanged;
+            }
+
+            if (newCollection != null)
+            {
+                newCollection.CollectionChanged -= pb.ProductItemCollectionChanged;
+                newCollection.CollectionChanged += pb.ProductItemCollectionChanged;
+                foreach (ProductItem itm in newCollection)
+                {
+                    itm.EventProductItemClicked -= pb.EventProductItemClicked;
+                    itm.EventProductItemClicked += pb.EventProductItemClicked;
+                }
+                pb.PositionnerItems(newCollection);
+            }
+            else if (pb.ProductBarCanvas != null)
+            {
+                pb.ProductBarCanvas.Children.Clear();
+            }
+
+            if (pb.ProductBarButtonPrevious != null && pb.ProductBarButtonNext != null)
+            {
+                Visibility buttonsVisibility = (newCollection != null && newCollection.Count > 1) ? Visibility.Visible : Visibility.Hidden;
+                pb.ProductBarButtonPrevious.Visibility = buttonsVisibility;
+                pb.ProductBarButtonNext.Visibility = buttonsVisibility;
             }
         }
 
