@@ -2,6 +2,7 @@ using System;
 using Zenrotix.Tools;
 using System.Threading;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using Zenrotix.TelriTia.ServiceClient;
 
 namespace TelriTia
@@ -19,7 +20,7 @@ namespace TelriTia
         }
 
         public override string GetTranslationDflt(string name, string devDflt, object[] args){
-            String val = GetTranslation( name, args );
+            String val = args == null ? GetTranslation( name ) : GetTranslation( name, args );
             if (val != null)
                 return val;
 
@@ -77,7 +78,7 @@ namespace TelriTia
         private CultureInfo cultureOld; /* only used when currency is asserted */
 
         private bool hasCurrencyParams( String val ) {
-            return val.ToLower().IndexOf( ":c}" ) >= 0;
+            return Regex.IsMatch( val.ToLower(), @":c\d*\}" );
         }
 
         private void currencyParamsCtxSet() {
