@@ -563,8 +563,8 @@ namespace TelriTia
                     }
                     #endregion
 
-                    txt.Focusable = value;
-                    if (!value)
+                    txt.Focusable = selected;
+                    if (!selected)
                     {
                         txt.SelectionStart = 0;
                         txt.SelectionLength = 0;
@@ -971,6 +971,8 @@ namespace TelriTia
                 imageFile = value;
                 // Unlike ImageSource, this also records the file path in CadreData. A null value
                 // clears it.
+                if (object.ReferenceEquals(CadreData, UCCadrePageAlbum.CadreDataProperty.GetMetadata(this).DefaultValue))
+                    SetValue(UCCadrePageAlbum.CadreDataProperty, new CadreAlbumData());
                 CadreData.ImageFileLocation = value == null ? null : value.Path;
             }
         }
@@ -2007,7 +2009,7 @@ namespace TelriTia
 
         public void RemoveImage()
         {
-            this.ImageCadre = null;
+            SetValue(UCCadrePageAlbum.ImageCadreProperty, null);
         }
 
         /// <summary>
