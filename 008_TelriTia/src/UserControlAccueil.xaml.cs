@@ -585,7 +585,7 @@ namespace TelriTia
                 // Dimensionnement des colonnes
                 string col1WidthString = "1*",
                col2WidthString = nb > 1 ? "1*" : "0",
-                col3WidthString = centerGrid ? (nb > 2 ? "1*" : "0") : "0";
+                col3WidthString = centerGrid ? "0" : (nb > 2 ? "1*" : "0");
 
                 // Dimensionnement des lignes
                 string row1HeightString = "1*",
