@@ -466,6 +466,9 @@ namespace TelriTia
             labelBurnStatus.Text = App.TRANSLATOR.GetTranslationDflt("UserControlBurnBornePage.labelBurnStatus.Text.NewMediaWait", "Please insert a new CD/DVD.\n\nClick on 'Start burn' when CD/DVD is ready.\n");
             btnSuivant.Visibility = Visibility.Visible;
             btnBurnStop.Content = App.TRANSLATOR.GetTranslationDflt("UserControlBurnBornePage.btnBurnCancel", "Cancel burn");
+            // A stop asked while detection ran applies to no disc, so it is dropped here.
+            m_burnStopAsked = false;
+            btnBurnStop.Visibility = Visibility.Visible;
         }
         private void uiBurnSignalProgress(CDburner burner, CDburner.ProgressData data)
         {
