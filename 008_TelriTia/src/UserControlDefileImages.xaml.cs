@@ -179,6 +179,11 @@ namespace TelriTia
         {
             if (Visibility == Visibility.Visible)
             {
+                if (DispatcherTimerChange != null)
+                {
+                    DispatcherTimerChange.Stop();
+                    DispatcherTimerChange.Tick -= afficherProchaineImage;
+                }
                 DispatcherTimerChange = new DispatcherTimer();
                 DispatcherTimerChange.Tick += afficherProchaineImage;
                 DispatcherTimerChange.Interval = new TimeSpan(INTERVAL_HOURS, INTERVAL_MIN, INTERVAL_SEC);
