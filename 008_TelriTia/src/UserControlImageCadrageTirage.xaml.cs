@@ -982,10 +982,14 @@ namespace TelriTia
                 {
                     AngleRotationImage = 180;
                 }
-                else if (newAngle > 225)
+                else if (newAngle > 225 && newAngle <= 315)
                 {
                     AngleRotationImage = -90;
                     newScale = Math.Max(LargeurCadreTirage / ImageTirage.Height, HauteurCadreTirage / ImageTirage.Width);
+                }
+                else
+                {
+                    AngleRotationImage = 0;
                 }
             }
             else
@@ -1003,10 +1007,14 @@ namespace TelriTia
                 {
                     AngleRotationImage = -180;
                 }
-                else if (newAngle < -225.0)
+                else if (newAngle < -225.0 && newAngle >= -315.0)
                 {
                     AngleRotationImage = 90;
                     newScale = Math.Max(LargeurCadreTirage / ImageTirage.Height, HauteurCadreTirage / ImageTirage.Width);
+                }
+                else
+                {
+                    AngleRotationImage = 0;
                 }
             }
 
