@@ -174,11 +174,14 @@ namespace TelriTia
                 // Verification du type du tarif du consommateur
                 if (App.ENVIRONNEMENT.Consommateur.TypeTarif == TypeTarif.pack)
                 {
-                    // Only pack customers get a balance. For other tariffs DataSolde keeps its
-                    // earlier value, which is null before any pack customer was shown. With
+                    // Only pack customers get a balance. For other tariffs DataSolde is null. With
                     // SoldePacks 3 the text is the start text, a space, "3", a space and the end
                     // text.
                     this.DataSolde = dataSoldeDebut + " " + Convert.ToString(App.ENVIRONNEMENT.Consommateur.SoldePacks) + " " + dataSoldeFin;
+                }
+                else
+                {
+                    this.DataSolde = null;
                 }
                 
                 // Chargement du TexBlock txtDataBienvenue
