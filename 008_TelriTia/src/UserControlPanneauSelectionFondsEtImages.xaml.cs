@@ -795,7 +795,7 @@ namespace TelriTia
                         // listed files. Files no longer present are removed from the view.
                         if (!imgFiles.Contains(filePath))
                         {
-                            Dispatcher.Invoke(DispatcherPriority.Background, updatePictureDelegate, filePath, UpdatePictureAction.Remove, backData.ThreadNum, null, null, null, -1, -1);
+                            Dispatcher.Invoke(DispatcherPriority.Background, updatePictureDelegate, new InfoImageId() { filePath = filePath }, null, UpdatePictureAction.Remove, backData.ThreadNum, null, null, null, -1, -1);
                         }
                     }
                 }
@@ -1073,14 +1073,17 @@ namespace TelriTia
 
                 if (!imagesDeco)
                 {
-                    // Only the field is repointed to one of the shared definitions. The tab
-                    // handlers compare this reference with colDefImagesDecoMasque to know whether
-                    // the decorative tab is hidden.
-                    owner.colImagesDeco = colDefImagesDecoMasque;
+                    // The grid's own column is collapsed. The tab handlers read ShowImagesDeco
+                    // to know whether the decorative tab is hidden.
+                    owner.colImagesDeco.Width = new GridLength(0);
+                    owner.colImagesDeco.MinWidth = 0;
+                    owner.colImagesDeco.MaxWidth = 0;
                 }
                 else
                 {
-                    owner.colImagesDeco = colDefImagesDecoAffiche;
+                    owner.colImagesDeco.Width = WpfUtil.GridLengthFromString("50*");
+                    owner.colImagesDeco.MinWidth = 0;
+                    owner.colImagesDeco.MaxWidth = Double.PositiveInfinity;
                 }
             }
         }
@@ -1199,10 +1202,10 @@ namespace TelriTia
 
         private void tgbImages_Unchecked(object sender, RoutedEventArgs e)
         {
-            // This reference comparison is true only after ShowImagesDeco was set to false. With
+            // This check is true only when ShowImagesDeco is false. With
             // the decorative tab hidden, unchecking photos checks backgrounds, so one of the two
             // tabs stays active.
-            if (this.IsInitialized && ((object)colImagesDeco) == ((object)colDefImagesDecoMasque))
+            if (this.IsInitialized && !ShowImagesDeco)
             {
                 tgbFonds.IsChecked = true;
                 UpdateImagesFonds();
@@ -1226,7 +1229,7 @@ namespace TelriTia
             {
                 // With the decorative tab hidden, leaving backgrounds falls back to photos, so one
                 // tab stays active.
-                if (((object)colImagesDeco) == ((object)colDefImagesDecoMasque))
+                if (!ShowImagesDeco)
                 {
                     tgbImages.IsChecked = true;
                 }
