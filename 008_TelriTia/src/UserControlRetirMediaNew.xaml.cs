@@ -119,6 +119,7 @@ namespace TelriTia
                 {
                     m_sndPlayer.Stop();
                     m_sndPlayer.Dispose();
+                    m_sndPlayer = null;
                 }
 
             }
