@@ -82,7 +82,7 @@ namespace TelriTia
 
         ~UserControlVirtualKeyBoard()
         {
-            eventClear();
+            Dispatcher.BeginInvoke(new Action(eventClear));
         }
 
         #endregion init control and method
@@ -313,6 +313,16 @@ namespace TelriTia
         private void InitialiseClavier(VirtualKeyBoard.CLEF_CLAVIER clefClavier)
         {
             _ClefClavier = clefClavier;
+
+            if (_ButtonList != null)
+            {
+                foreach (Button oldBtn in _ButtonList.Values)
+                {
+                    grdClavier.Children.Remove(oldBtn);
+                }
+            }
+            grdClavier.RowDefinitions.Clear();
+            grdClavier.ColumnDefinitions.Clear();
 
             _ButtonList = new Dictionary<VirtualKey, Button>();
 
@@ -905,9 +915,9 @@ namespace TelriTia
             }
             else
             {
-                // SendKeys reads + ^ % ~ ( ) { } [ ] as its own syntax, so these are not typed as
-                // plain characters.
-                System.Windows.Forms.SendKeys.SendWait(skey);
+                // SendKeys reads + ^ % ~ ( ) { } [ ] as its own syntax, so each is wrapped in
+                // braces to be typed as a plain character.
+                System.Windows.Forms.SendKeys.SendWait(System.Text.RegularExpressions.Regex.Replace(skey, @"[+^%~(){}\[\]]", "{$0}"));
             }
         }
 
