@@ -92,9 +92,9 @@ namespace TelriTia
             get { return (int)GetValue(CurrentIndexProperty); }
             set 
             {
-                // Zero is always accepted whatever the list size; any other value at or past Count
-                // is silently ignored. ImageFileListe must be set before this setter runs.
-                if (value == 0 || value < ImageFileListe.Count)
+                // Any value at or past Count is silently ignored, zero included when the list is
+                // empty. ImageFileListe must be set before this setter runs.
+                if (value < ImageFileListe.Count)
                 {
                     // SetValue with an unchanged value raises no change callback, so the display
                     // is refreshed here directly.
