@@ -47,7 +47,7 @@ namespace TelriTia
             set
             {
                 // Assigning an equal value does nothing, so the change callback does not run.
-                if (!GetValue(PageDataProperty).Equals(value))
+                if (!Object.Equals(GetValue(PageDataProperty), value))
                 {
                     SetValue(PageDataProperty, value);
                 }
