@@ -264,9 +264,9 @@ namespace NorroVel
                     _Translator.GetTranslation("FrmChannel.Message.InfoEchecEnregistrementChannel"),
                     _Translator.GetTranslation("FrmChannel.Message.TitreEchecEnregistrementChannel"),
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                // The form stays open after a failed save, yet _CanClose is now set, so closing it
-                // afterwards no longer asks about unsaved changes.
-                _CanClose = true;
+                // The form stays open after a failed save, and _CanClose stays cleared, so closing it
+                // afterwards still asks about unsaved changes.
+                _CanClose = false;
                 return;
             }
 
