@@ -424,6 +424,7 @@ namespace NorroVel
                 }
                 Controls.Add(errorScreen);
                 errorScreen.Dock = DockStyle.Fill;
+                ResumeLayout(false);
             }
         }
 
