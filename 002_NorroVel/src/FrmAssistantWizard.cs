@@ -370,6 +370,7 @@ namespace NorroVel
                                        Environment.NewLine + e.Message;
                 this.Controls.Add(ucError);
                 ucError.Dock = DockStyle.Fill;
+                this.ResumeLayout(false);
             }
         }
 
