@@ -41,6 +41,7 @@ namespace Tests.NorroVel
         [OperationContract] Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool avecImages);
         [OperationContract] Tirage[] GetPrintsTemplates(Demandeur demandeur, int photographeId, bool avecImages);
         [OperationContract] AlbumPhotographe[] GetAlbums(Demandeur demandeur, int id);
+        [OperationContract] AssociationProduit[] GetAssociationProduitTirage(int tirageId, int photographeId);
         [OperationContract] bool SetAssociationProduitTirage(Demandeur demandeur, AssociationProduit[] associationProduits);
         [OperationContract] bool SetAssociationAlbum(Demandeur demandeur, AssociationAlbum[] associationAlbums);
         [OperationContract] AlbumZenrotix[] GetAlbumsZenrotix(Demandeur demandeur);
@@ -104,6 +105,7 @@ namespace Tests.NorroVel
         public Tirage[] GetPrints(Demandeur demandeur, int photographeId, bool avecImages) { return Tirages.FindAll(t => !t.Template).ToArray(); }
         public Tirage[] GetPrintsTemplates(Demandeur demandeur, int photographeId, bool avecImages) { return Tirages.FindAll(t => t.Template).ToArray(); }
         public AlbumPhotographe[] GetAlbums(Demandeur demandeur, int id) { return new AlbumPhotographe[0]; }
+        public AssociationProduit[] GetAssociationProduitTirage(int tirageId, int photographeId) { return AssociationsTirages.FindAll(a => a.IdProduit == tirageId).ToArray(); }
         public bool SetAssociationProduitTirage(Demandeur demandeur, AssociationProduit[] associationProduits)
         {
             foreach (AssociationProduit a in associationProduits)

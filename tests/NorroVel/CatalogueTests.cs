@@ -59,6 +59,30 @@ namespace Tests.NorroVel
             Assert.Equal(new[] { "1-49:0.3", "50-9999:0.2" }, echelle.ConvertAll(t => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}-{1}:{2}", t.QuantiteMinimale, t.QuantiteMaximale, t.CoutEnPrix)).ToArray());
         }
 
+        [Fact]
+        public void PrintWizard_NewChannelAfterAnExistingOne_LeavesThatOneAlone()
+        {
+            _Data.Channels.Add(new Channel { Id = 3, PhotographeId = CatalogueService.PHOTOGRAPHE, Numero = 7, Largeur = 102, Longueur = 152 });
+            FrmTirageWizard.TirageWizardData data = NouveauTirage();
+            Translator translator = new Translator(AppDomain.CurrentDomain.BaseDirectory, "NorroVel");
+            using (FrmTirageWizard wizard = new FrmTirageWizard(_Service, _Demandeur, translator, data))
+            using (UcTirageWizardStep2 step = new UcTirageWizardStep2(wizard, translator))
+            {
+                Func<string, Control> champ = nom => (Control)typeof(UcTirageWizardStep2).GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(step);
+                ((RadioButton)champ("rdoNouveauCanal")).Checked = true;
+                champ("txtNumChannel").Text = "12";
+                ((ComboBox)champ("cboLargeurChannel")).SelectedIndex = 0;
+                champ("txtLongueurChannel").Text = "150";
+                champ("txtTxResizeChannel").Text = "100";
+                champ("txtTxCompressionChannel").Text = "90";
+            }
+
+            Assert.True(data.EnregistrerDonneesTirage(), data.MessageErreurEnregistrement);
+            Channel existant = Assert.Single(data.Channels);
+            Assert.Equal("3:7:102:152", existant.Id + ":" + existant.Numero + ":" + existant.Largeur + ":" + existant.Longueur);
+            Assert.Equal(CatalogueService.PHOTOGRAPHE, _Data.Channels.Find(c => c.Numero == 12).PhotographeId);
+        }
+
         [Theory]
         [InlineData(new[] { 1, 9999 }, true)]
         [InlineData(new[] { 1, 9, 10, 9999 }, true)]
@@ -123,6 +147,21 @@ namespace Tests.NorroVel
             AssociationProduit asso = Assert.Single(_Data.AssociationsTirages);
             Assert.Equal(saved.Id, asso.IdClient);
             Assert.Equal(30, asso.IdProduit);
+        }
+
+        [Fact]
+        public void PrintConsumers_NameWithSpaces_IsSavedAsLoaded()
+        {
+            _Data.AssociationsTirages.Add(new AssociationProduit { IdClient = 5, IdProduit = 20, Nom = "Le Gall", Prenom = "Anne Marie", Associe = true });
+            using (FrmCatalogueTiragesConsommateurs frm = new FrmCatalogueTiragesConsommateurs(_Service, _Demandeur, new Translator(AppDomain.CurrentDomain.BaseDirectory, "NorroVel"), 20, null))
+            {
+                frm.Show();
+                ((Button)typeof(FrmCatalogueTiragesConsommateurs).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm)).PerformClick();
+            }
+
+            AssociationProduit saved = Assert.Single(_Data.AssociationsTirages);
+            Assert.Equal("Le Gall", saved.Nom);
+            Assert.Equal("Anne Marie", saved.Prenom);
         }
 
         [Fact]
