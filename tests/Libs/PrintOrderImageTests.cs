@@ -43,10 +43,11 @@ namespace Tests.Libs
             private Tirage[] _Tirages = { new Tirage { Id = 10, Largeur = 100, Longueur = 150, NomSimple = "10x15 #SANS_MARGE#" } };
 
             public Commande GetOrder(Demandeur demandeur, int id) { Appels.Add("GetOrder " + id); return id == _Commande.Id ? _Commande : null; }
+            public LigneDeCommande[] Lignes;
             public LigneDeCommande[] GetOrderLines(Demandeur demandeur, int id)
             {
-                return new[] { new LigneDeCommande { CommandeId = id, TirageId = 10, Quantite = 3, UnitePrix = 0.25 },
-                               new LigneDeCommande { CommandeId = id, TirageId = 10, Quantite = 2, UnitePrix = 0.25 } };
+                return Lignes ?? new[] { new LigneDeCommande { CommandeId = id, TirageId = 10, Quantite = 3, UnitePrix = 0.25 },
+                                         new LigneDeCommande { CommandeId = id, TirageId = 10, Quantite = 2, UnitePrix = 0.25 } };
             }
             public Adresse GetAddressFacturationOuDomicile(Demandeur demandeur, int id) { return new Adresse { Identite = "Paul Martin" }; }
             public Tirage[] GetPrintsByOrder(Demandeur demandeur, int id) { return _Tirages; }
@@ -58,6 +59,53 @@ namespace Tests.Libs
                 return new Adresse { Id = id, Rue = "3 rue du Port", CodePostal = "29200", Ville = "Brest", Telephone = "0298000000" };
             }
             public Tirage GetTirage(Demandeur demandeur, int id) { return null; }
+        }
+
+        // Counts the print rows of the slip: each one reads the "PrintOrderImage.Tirage" label.
+        private class RowCounter : Translator
+        {
+            public int Rows;
+            public RowCounter(string dir) : base(dir, "NorroVel") { }
+            public override string GetTranslation(string name)
+            {
+                if (name == "PrintOrderImage.Tirage") Rows++;
+                return base.GetTranslation(name);
+            }
+        }
+
+        [Fact]
+        public void GenererPageOrder_OneFormatAtThreeUnitPrices_DrawsOneRowPerPrice()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/NorroVelService.svc";
+            l.Stop();
+            string jpg = Path.Combine(Path.GetTempPath(), "Order" + Guid.NewGuid().ToString("N") + ".jpg");
+            ServiceBordereau service = new ServiceBordereau();
+            service.Lignes = new[] { new LigneDeCommande { TirageId = 10, Quantite = 1, UnitePrix = 0.25 },
+                                     new LigneDeCommande { TirageId = 10, Quantite = 2, UnitePrix = 0.50 },
+                                     new LigneDeCommande { TirageId = 10, Quantite = 3, UnitePrix = 0.75 },
+                                     new LigneDeCommande { TirageId = 10, Quantite = 4, UnitePrix = 0.25 } };
+            ServiceHost host = new ServiceHost(service, new Uri(url));
+            host.AddServiceEndpoint(typeof(IServiceBordereau), new BasicHttpBinding(), "");
+            host.Open();
+            NorroVelServiceClient client = new NorroVelServiceClient(new BasicHttpBinding(), new EndpointAddress(url));
+            try
+            {
+                RowCounter translator = new RowCounter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"));
+                PrintOrderImage poi = new PrintOrderImage(client, new Demandeur(), translator, 7, "0001");
+
+                Assert.True(poi.Init());
+                poi.GenererPageOrder(7, "o0001", 1, jpg);
+
+                Assert.Equal(3, translator.Rows);
+            }
+            finally
+            {
+                client.Abort();
+                host.Close();
+                File.Delete(jpg);
+            }
         }
 
         [Fact]
