@@ -1,4 +1,7 @@
+using System.Globalization;
+using System.Threading;
 using com.paypal.sdk.profiles;
+using com.paypal.sdk.util;
 using Zenrotix.PayPalNVPLibrary;
 using Xunit;
 
@@ -45,6 +48,27 @@ namespace Tests.Libs
             Assert.Equal("10001", res.ErrorCode);
             Assert.True(string.IsNullOrEmpty(res.RedirectURL));
             Assert.Equal("12.50", data.GetParameters()["AMT"]);
+        }
+
+        [Fact]
+        public void PaymentResult_ReadsTheAmountsInPayPalsFormat_UnderACommaDecimalCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                NVPCodec answer = new NVPCodec();
+                answer.Decode("ACK=Success&AMT=1%2c234.56&FEEAMT=12.50");
+
+                PayPalAPI.DoExpressCheckoutPaymentResult res = new PayPalAPI.DoExpressCheckoutPaymentResult(PayPalAPI.ResultatDoExpressCheckoutPayment.OK, answer);
+
+                Assert.Equal(1234.56, res.Amount);
+                Assert.Equal(12.5, res.FeeAmount);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
