@@ -68,6 +68,20 @@ namespace Tests.Libs
             }
         }
 
+        [Fact]
+        public void NoServerAnswer_BecomesAFacebookConnectionError()
+        {
+            lock (Pages)
+            {
+                Pages["/me/albums"] = null;   // connection refused: no response at all
+
+                FacebookException ex = Assert.Throws<FacebookException>(() => new FacebookGraphPhoto("tok").GetAlbums());
+
+                Assert.Equal("RequestFailed", ex.Type);
+                Assert.IsType<WebException>(ex.InnerException);
+            }
+        }
+
         private class GraphCreator : IWebRequestCreate
         {
             public WebRequest Create(Uri uri) { return new GraphRequest(uri); }
@@ -95,6 +109,7 @@ namespace Tests.Libs
                 Requested.Add(_uri.AbsoluteUri);
                 string body;
                 if (!Pages.TryGetValue(_uri.AbsolutePath, out body)) body = "{'data':[]}".Replace('\'', '"');
+                if (body == null) throw new WebException("Connection refused", WebExceptionStatus.ConnectFailure);
                 return new GraphResponse(_uri, body);
             }
         }
