@@ -123,6 +123,7 @@ namespace Tests.NorroVel
         [InlineData("", 42, "0000000042")]
         [InlineData("abcde-fghij", 42, "abcde-fghij")]
         [InlineData("ab-cdefghij", 42, "0000000042")]
+        [InlineData("20260102-030405", 42, "20260102-030405_0000000042")]
         public void PrintedOrderFolder_Naming(string localPath, int numero, string expected)
         {
             Assert.Equal(expected, ProcessCommandHelper.GetPrintedCommandPath("client", localPath, numero));
