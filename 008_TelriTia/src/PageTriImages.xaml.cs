@@ -1245,6 +1245,8 @@ namespace TelriTia
                         for (int i = 0; i < lstView.Items.Count; i++)
                         {
                             ListViewItem lvi = (ListViewItem)lstView.ItemContainerGenerator.ContainerFromIndex(i);
+                            if (lvi == null)
+                                continue;
 
                             if (!lvi.IsLoaded)
                             {
