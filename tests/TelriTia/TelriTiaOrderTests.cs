@@ -74,6 +74,18 @@ namespace Tests.TelriTia
             Assert.Equal(cout, PbUtil.GetPrixAlbum(prix, quantite, pageSupplementaire).Cout);
         }
 
+        [Fact]
+        public void AlbumPrice_QuantityBetweenRanges_NearestRange()
+        {
+            List<PrixAlbum> prix = new List<PrixAlbum>
+            {
+                new PrixAlbum { QuantiteMinimale = 1, QuantiteMaximale = 9, Cout = 20.0 },
+                new PrixAlbum { QuantiteMinimale = 20, QuantiteMaximale = 99, Cout = 15.0 },
+            };
+            // 12 is 3 above the first range and 8 below the second.
+            Assert.Equal(20.0, PbUtil.GetPrixAlbum(prix, 12, false).Cout);
+        }
+
         [Theory]
         [InlineData(Commande.TypeCommande.Album, "Album")]
         [InlineData(Commande.TypeCommande.Template, "Template")]
