@@ -1,286 +1,369 @@
 using System;
-using System.IO;
+using System.ComponentModel;
+using System.Drawing;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using static MediaUtils;
+using FacebookGraphAPI;
+using System.Threading;
 
 namespace TelriTia
 {
     /// <summary>
-    /// Points to one photo from one of three sources held in fileInfo. Any other fileInfo type
-    /// makes the load methods throw.
+    /// ImageFile holds the UI version of the info about an image file
     /// </summary>
-    public class InfoImageId
-	{
-		public string filePath;
-		public string fileDesc;
-		public object fileInfo;
+    public class ImageFilePtr : InfoImageFile, IDisposable, System.ComponentModel.INotifyPropertyChanged
+    {
+        public ImageFile image;
+        protected bool _imageUsed;
+        public DateTime? dateTaken = null;
 
-		public InfoImageId()
-		{
-		}
-
-		public InfoImageId(InfoImageId info)
-		{
-			filePath = info.filePath;
-			fileDesc = info.fileDesc;
-			fileInfo = info.fileInfo;
-		}
-
-		public bool LoadThumb(out string finalFilepath, out BitmapFrame bf, out DateTime dtTaken, out BitmapFrame bfThumb,
-			out int pixelWidth, out int pixelHeight)
-		{
-			return LoadThumb(out finalFilepath, out bf, out dtTaken, out bfThumb, out pixelWidth, out pixelHeight, ImageFile.THUMB_WIDTH, false);
-		}
-
-		public bool LoadThumb(out string finalFilepath, out BitmapFrame bf, out DateTime dtTaken, out BitmapFrame bfThumb,
-			out int pixelWidth, out int pixelHeight, int thumbSize, bool bFileToKeep)
-		{
-            finalFilepath = null;
-			bf = null;
-			bfThumb = null;
-			pixelWidth = 0;
-			pixelHeight = 0;
-			// Convert.ToDateTime(null) yields DateTime.MinValue, which serves throughout as "no
-			// date found".
-			dtTaken = Convert.ToDateTime(null);
-
-			if (fileInfo is FacebookGraphAPI.FacebookPhoto)
-			{
-				FacebookGraphAPI.FacebookPhoto fbPhoto = fileInfo as FacebookGraphAPI.FacebookPhoto;
-				// When the file is kept, -1 is passed for both sizes instead of thumbSize.
-				FacebookGraphAPI.FacebookPhotoFile fbFile = fbPhoto.GetFile(bFileToKeep ? -1 : thumbSize, bFileToKeep ? -1 : thumbSize);
-
-				if (fbFile == null)
-					return false;
-				if (bFileToKeep)
-					fbFile.TempFileToKeep();
-				if (!ImageFile.LoadBitmapFrames(fbFile.TempFilePath, out bf, out dtTaken, out bfThumb,
-					out pixelWidth, out pixelHeight, thumbSize))
-					return false;
-				// The date read from the image file wins. The source's own date is only a
-				// fallback.
-				if (dtTaken == Convert.ToDateTime(null))
-					dtTaken = fbPhoto.Date.ToLocalTime();
-				finalFilepath = fbFile.TempFilePath;
-			}
-			else if (fileInfo is WPDcontentFile)
-			{
-				WPDcontentFile fileContent = fileInfo as WPDcontentFile;
-
-				if (bFileToKeep)
-					fileContent.TempFileToKeep();
-				// The full temp file is read only when it is kept or already loaded. Otherwise the
-				// device thumbnail is used.
-				finalFilepath = (bFileToKeep || fileContent.Loaded ? fileContent.TempFilePath : fileContent.ThumbFilePath);
-				if (!ImageFile.LoadBitmapFrames(finalFilepath, out bf, out dtTaken, out bfThumb,
-					out pixelWidth, out pixelHeight, thumbSize))
-					return false;
-				if (dtTaken == Convert.ToDateTime(null) && fileContent.date != Convert.ToDateTime(null))
-					dtTaken = fileContent.date;
-			}
-			else if (fileInfo is MediaUtils.PBDriveFileInfo)
-			{
-				MediaUtils.PBDriveFileInfo driveFile = fileInfo as MediaUtils.PBDriveFileInfo;
-				finalFilepath = driveFile.GetFinalFilePath(thumbSize, bFileToKeep);
-
-				if (!ImageFile.LoadBitmapFrames(finalFilepath, out bf, out dtTaken, out bfThumb,
-					out pixelWidth, out pixelHeight, thumbSize))
-					return false;
-				if (dtTaken == Convert.ToDateTime(null) && driveFile.HasDate)
-					dtTaken = driveFile.LocalDate;
-			}
-			else
-				throw new Exception("InfoImageId.LoadThumb unsupported fileInfo");
-			// Unequal horizontal and vertical DPI means non-square scaling, so the image is
-			// rejected.
-			if (bfThumb == null || bfThumb.DpiX != bfThumb.DpiY)
-				return false;
-			// Upper limit is 8000 × 8320 = 66,560,000 pixels.
-			if (pixelWidth * pixelHeight >= 8000 * 8320)
-				return false;
-			// PNG files may be as small as 16×16. Other formats need at least 85×85.
-			if (String.Compare(Path.GetExtension(finalFilepath), ".png", true) == 0)
-				return pixelWidth >= 16 && pixelHeight >= 16;
-			return pixelWidth >= 85 && pixelHeight >= 85;
-		}
-
-		public bool LoadInfo(out string finalFilepath, out DateTime dtTaken)
-		{
-			return LoadInfo(out finalFilepath, out dtTaken, ImageFile.THUMB_WIDTH, false);
-		}
-
-		/// <summary>
-		/// Resolves the source like LoadThumb but decodes no pixels. With bDateUsed false the file
-		/// is not read at all.
-		/// </summary>
-		public bool LoadInfo(out string finalFilepath, out DateTime dtTaken, int thumbSize, bool bFileToKeep, bool bDateUsed = true)
-		{
-			finalFilepath = null;
-			dtTaken = Convert.ToDateTime(null);
-
-			if (fileInfo is FacebookGraphAPI.FacebookPhoto)
-			{
-				FacebookGraphAPI.FacebookPhoto fbPhoto = fileInfo as FacebookGraphAPI.FacebookPhoto;
-				FacebookGraphAPI.FacebookPhotoFile fbFile = fbPhoto.GetFile(bFileToKeep ? -1 : thumbSize, bFileToKeep ? -1 : thumbSize);
-
-				if (fbFile == null)
-					return false;
-				if (bFileToKeep)
-					fbFile.TempFileToKeep();
-				if (bDateUsed)
-				{
-					if (!ImageFile.LoadBitmapInfo(fbFile.TempFilePath, out dtTaken))
-						return false;
-					if (dtTaken == Convert.ToDateTime(null))
-						dtTaken = fbPhoto.Date.ToLocalTime();
-				}
-				finalFilepath = fbFile.TempFilePath;
-			}
-			else if (fileInfo is WPDcontentFile)
-			{
-				WPDcontentFile fileContent = fileInfo as WPDcontentFile;
-
-				if (bFileToKeep)
-					fileContent.TempFileToKeep();
-				// Here a thumbSize of -1, not the Loaded flag, selects the full temp file.
-				finalFilepath = (bFileToKeep || thumbSize == -1 ? fileContent.TempFilePath : fileContent.ThumbFilePath);
-				if (bDateUsed)
-				{
-					if (!ImageFile.LoadBitmapInfo(finalFilepath, out dtTaken))
-						return false;
-					if (dtTaken == Convert.ToDateTime(null) && fileContent.date != Convert.ToDateTime(null))
-						dtTaken = fileContent.date;
-				}
-			}
-			else if (fileInfo is MediaUtils.PBDriveFileInfo)
-			{
-				MediaUtils.PBDriveFileInfo driveFile = fileInfo as MediaUtils.PBDriveFileInfo;
-				finalFilepath = driveFile.GetFinalFilePath(thumbSize, bFileToKeep);
-
-				if (bDateUsed)
-				{
-					if (!ImageFile.LoadBitmapInfo(finalFilepath, out dtTaken))
-						return false;
-					if (dtTaken == Convert.ToDateTime(null) && driveFile.HasDate)
-						dtTaken = driveFile.LocalDate;
-				}
-			}
-			else
-				throw new Exception("InfoImageId.LoadInfo unsupported fileInfo");
-			return true;
-		}
-
-		public string loadFinalFilePath()
-		{
-			string finalFilePath;
-			DateTime dtTaken;
-
-			// A thumbSize of -1 with no date read means only the full-size path is resolved.
-			if (!LoadInfo(out finalFilePath, out dtTaken, -1, false, false))
-				throw new Exception("Internal error: Image not loadable");
-			return finalFilePath;
+        /// <summary>
+        /// Picks a fast preview source from the fileInfo type. Any other type throws.
+        /// </summary>
+        public ImageFilePtr(InfoImageId info, int previewSize) : base(info, previewSize)
+        {
+            // calcul d'une image 'rapide' pour la preview
+            if (fileInfo is FacebookPhoto)
+            {
+                FacebookPhoto finfo = fileInfo as FacebookPhoto;
+                // Asks for a square of the thumbnail width.
+                FacebookPhotoFile photofile = finfo.GetFile(ImageFile.THUMB_WIDTH, ImageFile.THUMB_WIDTH);
+                image = new ImageFile(photofile.TempFilePath);
+            }
+            else if (fileInfo is WPDcontentFile)
+            {
+                WPDcontentFile finfo = fileInfo as WPDcontentFile;
+                image = new ImageFile(finfo.ThumbFilePath);
+            }
+            else if (fileInfo is PBDriveFileInfo)
+            {
+                PBDriveFileInfo finfo = fileInfo as PBDriveFileInfo;
+                image = new ImageFile(finfo.GetFinalFilePath(0, false));
+            }
+            else throw new Exception("InfoImageId.LoadThumb unsupported fileInfo");
+        }
+    
+        public ImageFilePtr(FacebookPhoto photo, ImageFile file)
+        {
+            image=file;
+            fileInfo=photo;
+            fileDesc=photo.Name;
+            filePath=photo.Vpath;
+            // The photo date is converted to local time, while drive files already give a local
+            // date.
+            _dt = photo.Date.ToLocalTime();
+        }
+        
+        public ImageFilePtr(PBDriveFileInfo finfo, ImageFile file)
+        {
+            image = file;
+            fileInfo = finfo;
+            fileDesc = finfo.Name;
+            filePath = finfo.Vpath;
+            _dt = finfo.LocalDate;
         }
 
-        public virtual DateTime FileDate
-		{
-			get
-			{
-				if (fileInfo is FacebookGraphAPI.FacebookPhoto)
-				{
-					FacebookGraphAPI.FacebookPhoto fbPhoto = fileInfo as FacebookGraphAPI.FacebookPhoto;
-					return fbPhoto.Date.ToLocalTime();
-				}
-				else if (fileInfo is WPDcontentFile)
-				{
-					WPDcontentFile fileContent = fileInfo as WPDcontentFile;
-					return fileContent.date;
-				}
-				else if (fileInfo is MediaUtils.PBDriveFileInfo)
-				{
-					MediaUtils.PBDriveFileInfo driveFile = fileInfo as MediaUtils.PBDriveFileInfo;
-					return driveFile.LocalDate;
-				}
-				else
-					throw new Exception("InfoImageId.FileDate unsupported fileInfo");
-			}
-		}
+        public void Dispose()
+        {
+            if (image == null) return;
+            image = null;
+        }
 
-		public virtual String Filename
-		{
-			get
-			{
-				if (fileDesc != null)
-					return fileDesc.Replace('\n', ' ').Replace("\r", "");
-				return Path.GetFileName(filePath);
-			}
-		}
-	}
+        ~ImageFilePtr()
+        {
+            this.Dispose();
+        }
 
-	/// <summary>
-	/// Cached scan state of an image: the source date and preview size at the last scan.
-	/// </summary>
-	public class InfoImageFile : InfoImageId
-	{
-		// date of last time the image has been scanned
-		protected DateTime _dt;
 
-		// size of last preview scan
-		protected int _thumbSize;
+        public bool ImageSelectionnable
+        {
+            get
+            {
+                return image.ImageSelectionnable;
+            }
+            set
+            {
+                image.ImageSelectionnable = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("ImageSelectionnable"));
+            }
+        }
 
-		public DateTime Date
-		{
-			get { return _dt; }
-			set { _dt = value; }
-		}
+        public bool ImageUsed
+        {
+            get
+            {
+                return _imageUsed;
+            }
+            set
+            {
+                if (_imageUsed == value)
+                    return;
 
-		public int ThumbnailSize
-		{
-			get { return _thumbSize; }
-			set { _thumbSize = value; }
-		}
+                _imageUsed = value;
+                // Only ImageFlagVisibility is raised, because the screen reads the flag through
+                // that property. Setting the same value raises nothing.
+                OnPropertyChanged(new PropertyChangedEventArgs("ImageFlagVisibility"));
+            }
+        }
 
-		public InfoImageFile(InfoImageId info, int previewSize)
-			: base(info)
-		{
-			_dt = info.FileDate;
-			_thumbSize = previewSize;
-		}
+        public bool IsImageProfessionnel
+        {
+            get
+            {
+                return image.IsImageProfessionnel;
+            }
+            set
+            {
+                image.IsImageProfessionnel = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("IsImageProfessionnel"));
+            }
+        }
 
-		public InfoImageFile()
-		{
-			_dt = Convert.ToDateTime(null);
-			_thumbSize = 0;
-		}
 
-		public bool IsUpTodate(InfoImageId imgFile)
-		{
-			// A size of 0 means never scanned. A changed source date means the cached preview is
-			// stale.
-			return _thumbSize > 0 && _dt == imgFile.FileDate;
-		}
+        public void Update(InfoImageId info, string finalFilepath, BitmapFrame Fullpicture, DateTime dtMetadata, BitmapFrame Thumbnailpicture, int fullpicturePixelWidth, int fullpicturePixelHeight)
+        {
+            image.InitBitmapFrames(Fullpicture, dtMetadata, Thumbnailpicture, fullpicturePixelWidth, fullpicturePixelHeight);
+            _dt = info.FileDate;
+            image.FileLastWriteTime = _dt;
+            if (finalFilepath != null)
+                image.Path = finalFilepath;
+            // Convert.ToDateTime of a null string gives DateTime.MinValue, so a metadata date
+            // equal to MinValue means no date taken, and FileDate then falls back to the file
+            // date.
+            if (dtMetadata != Convert.ToDateTime((string)null)) dateTaken = dtMetadata;
+            else dateTaken = null;
+            // Both the bitmap and the date string change on update, so both bindings are
+            // refreshed.
+            OnPropertyChanged(new PropertyChangedEventArgs("ImageBmp"));
+            OnPropertyChanged(new PropertyChangedEventArgs("FileDateStr"));
+        }
 
-		public bool FileIsUpTodate(int thumbSize)
-		{
-			// A cached preview smaller than the requested size must be rebuilt.
-			if (_thumbSize < thumbSize)
-				return false;
-			// Social network photos are always treated as needing a reload.
-			if (fileInfo is FacebookGraphAPI.FacebookPhoto)
-				return false;
-			else if (fileInfo is WPDcontentFile)
-			{
-				WPDcontentFile fileContent = fileInfo as WPDcontentFile;
 
-				return fileContent.Loaded;
-			}
-			else if (fileInfo is MediaUtils.PBDriveFileInfo)
-			{
-				MediaUtils.PBDriveFileInfo driveFile = fileInfo as MediaUtils.PBDriveFileInfo;
 
-				return driveFile.IsLoaded;
-			}
-			else
-				return true;	// File already loaded
-		}
-	}
+        public bool Loaded
+        {
+            get
+            {
+                return image.Loaded;
+            }
+        }
+        public bool ThumbnailLoaded
+        {
+            get
+            {
+                return image.ThumbnailLoaded;
+            }
+        }
+
+        /// <summary>
+        /// Returns the cached image when it is already up to date. Returns null when LoadThumb
+        /// fails, or after any exception has been shown in a message box.
+        /// </summary>
+        public ImageFile imageLoad(bool bLoadFullSize)
+        {
+            try
+            {
+                string finalFilepath;
+                BitmapFrame Fullpicture, Thumbnailpicture;
+                DateTime dtMetadata;
+                int fullpicturePixelWidth, fullpicturePixelHeight;
+
+                // Must run before the up-to-date check and LoadThumb, because retrieval moves
+                // image.Path to the local copy.
+                if (localRetrieveRequired)
+                {
+                    localRetrieveNow();
+                }
+
+                // Full-size loads use the HQ width and other loads the thumbnail width. The same
+                // width goes to LoadThumb, so the check and the load agree.
+                if (FileIsUpTodate(bLoadFullSize ? ImageFile.THUMB_WIDTH_HQ : ImageFile.THUMB_WIDTH))
+                    return image;
+                if (!LoadThumb(out finalFilepath,
+                    out Fullpicture, out dtMetadata,
+                    out Thumbnailpicture,
+                    out fullpicturePixelWidth, out fullpicturePixelHeight,
+                    bLoadFullSize ? ImageFile.THUMB_WIDTH_HQ : ImageFile.THUMB_WIDTH, bLoadFullSize))
+                    return null;
+                this.Update(this, finalFilepath,
+                    Fullpicture, dtMetadata,
+                    Thumbnailpicture,
+                    fullpicturePixelWidth, fullpicturePixelHeight);
+                return image;
+            }
+            catch (Exception err)
+            {
+                MessageBox.Show(err.Message, "Photo&Book error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            return null;
+        }
+
+        #region Accesseurs UI (BitmapFrame etc.)
+
+        public BitmapFrame ImageBmp
+        {
+            get
+            {
+                return image.Image;
+            }
+        }
+
+        public override string Filename
+        {
+            get
+            {
+                if (fileDesc != null)
+                    return fileDesc.Replace('\n', ' ').Replace("\r", "");
+                return image.Filename;
+            }
+        }
+        public string FileDateStr
+        {
+            get
+            {
+                return FileDate.ToString();
+            }
+        }
+        public override System.DateTime FileDate
+        {
+            get
+            {
+                // The metadata date taken wins over the file date.
+                if (dateTaken.HasValue)
+                    return dateTaken.Value;
+                return _dt;
+            }
+        }
+        public System.Windows.Visibility ImageFlagVisibility
+        {
+            get
+            {
+                if (ImageUsed == false)
+                    return System.Windows.Visibility.Collapsed;
+                else
+                    return System.Windows.Visibility.Visible;
+            }
+            set
+            {
+                ImageUsed = (value == System.Windows.Visibility.Visible);
+            }
+        }
+
+        #endregion
+
+        #region serie 1 : Event PropertyChanged + OnPropertyChanged
+        private PropertyChangedEventHandler PropertyChangedHandler;
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add
+            {
+                PropertyChangedEventHandler handler = PropertyChangedHandler;
+                PropertyChangedEventHandler newHandler, currentValue;
+                // Lock-free add: if another thread changed the handler between the read and the
+                // swap, CompareExchange returns that newer value and the loop combines again from
+                // it.
+                do
+                {
+                    currentValue = handler;
+                    newHandler =
+                       (PropertyChangedEventHandler)Delegate.Combine(currentValue, value);
+                    handler = Interlocked.CompareExchange(
+                       ref PropertyChangedHandler, newHandler, currentValue);
+                }
+                while (handler != currentValue);
+            }
+            remove
+            {
+                PropertyChangedEventHandler handler = PropertyChangedHandler;
+                PropertyChangedEventHandler newHandler, currentValue;
+                // Same retry loop as add, so a concurrent add or remove is never lost.
+                do
+                {
+                    currentValue = handler;
+                    newHandler = (PropertyChangedEventHandler)Delegate
+                       .Remove(currentValue, value);
+                    handler = Interlocked.CompareExchange(
+                       ref PropertyChangedHandler, newHandler, currentValue);
+                }
+                while (handler != currentValue);
+            }
+        }
+
+        public void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (this.PropertyChangedHandler != null)
+            {
+                // Handler exceptions are swallowed so a failing subscriber cannot interrupt
+                // loading or a setter.
+                try
+                {
+                    this.PropertyChangedHandler(this, e);
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+        }
+
+        #endregion
+        #region localRetrieveRequired (bool) & localRetrieveNow (=copie si necessaire)
+        /// <summary>
+        /// False for a null fileInfo and for any other type, so no retrieval is attempted for them.
+        /// </summary>
+        public bool localRetrieveRequired
+        {
+            get
+            {
+                if (fileInfo == null)
+                    return false;
+                if (fileInfo is PBDriveFileInfo)
+                    return (fileInfo as PBDriveFileInfo).TempRetrieveRequired;
+                if (fileInfo is WPDcontentFile)
+                    return !(fileInfo as WPDcontentFile).LoadedAndKept;
+                return false;
+            }
+        }
+        /// <summary>
+        /// Returns true when the temp file tied to the image may be deleted later, and false for
+        /// drive files. Throws when fileInfo is null or of another type.
+        /// </summary>
+        public bool localRetrieveNow()
+        {
+            if (fileInfo == null)
+                throw new Exception("Unexpected call to localRetrieveNow (2)");
+            if (fileInfo is PBDriveFileInfo)
+            {
+                PBDriveFileInfo finfo = fileInfo as PBDriveFileInfo;
+                finfo.TempRetrieveNow(); // télécharge le fichier
+                // TempPath is read only after the download has run.
+                image.Path = finfo.TempPath;
+                return false; // pas de fichier temp associé à l'image
+            }
+            if (fileInfo is WPDcontentFile)
+            {
+                var wpdfile=fileInfo as WPDcontentFile;
+                image.Path = wpdfile.TempFilePath;
+                wpdfile.TempFileToKeep();
+                return true; // on peut supprimer le fichier temp associé à l'image
+            }
+            throw new Exception("Unexpected call to localRetrieveNow");
+        }
+
+        #endregion
+        /// <summary>
+        /// Null unless the photo comes from a drive.
+        /// </summary>
+        public MediaUtils.PBDriveInfo Drive
+        {
+            get
+            {
+                if (fileInfo is MediaUtils.PBDriveFileInfo)
+                {
+                    return (fileInfo as MediaUtils.PBDriveFileInfo).Drive;
+                }
+                return null;
+            }
+        }
+    }
 }
