@@ -1690,10 +1690,10 @@ namespace TelriTia
             AlbumPhotographe pap = _produitSelectionne;
 
             CouleurMatiere coulMat = App.ENVIRONNEMENT.CouleursMatieres.Find(cm => cm.Id == ((AlbumZenrotix) pap).CouleurMatiereId);
-            bool MethisAuto = true,altoFauto = true;
+            bool couvertureAvantNonModifiable = true,couvertureInterieureNonModifiable = true;
             int vignetteImagefrontcouv = coulMat.Image.VignetteId;          
             string PapierInterieur = ((AlbumZenrotix)pap).CouleurInterieur;
-            PageAlbumData pageVide1 = CreatePageCouverture(true, false, coulMat.Id, vignetteImagefrontcouv, "",MethisAuto);
+            PageAlbumData pageVide1 = CreatePageCouverture(true, false, coulMat.Id, vignetteImagefrontcouv, "",couvertureAvantNonModifiable);
 
             // A printed cover is locked unless the product allows front customisation. The list is
             // reset to empty frames.
@@ -1721,7 +1721,7 @@ namespace TelriTia
 
             // Pages 0, 1 and 2 here must keep this order: other methods read the first-photo page
             // at index 2.
-            PageAlbumData page2Vide = CreatePageCouverture(true, true, coulMat.Id, vignetteImagefrontcouv, PapierInterieur,altoFauto);
+            PageAlbumData page2Vide = CreatePageCouverture(true, true, coulMat.Id, vignetteImagefrontcouv, PapierInterieur,couvertureInterieureNonModifiable);
             page2Vide.NumeroPageReel = 1;
             page2Vide.NumeroPage = -1;
             _pagesAlbums.Add(page2Vide);
@@ -2236,7 +2236,7 @@ namespace TelriTia
             // On commence par recuperer la couleur du papier
             CouleurMatiere coulMat = App.ENVIRONNEMENT.CouleursMatieres.Find(cm => cm.Id == ((AlbumZenrotix) pap).CouleurMatiereId);
 
-            bool MethisAuto = true, altoFauto = true, couvertureNonModifiable = true;
+            bool couvertureAvantNonModifiable = true, couvertureInterieureNonModifiable = true, couvertureNonModifiable = true;
             CouleurMatiere coulMatBack = null;
             int vignetteImagefrontcouv = coulMat.Image.VignetteId;
             int vignetteImageBackCouv = (-1);            
@@ -2252,7 +2252,7 @@ namespace TelriTia
                 vignetteImageBackCouv = coulMatBack.Image.VignetteId;
             }
 
-            PageAlbumData pageVide1 = CreatePageCouverture(true, false, coulMat.Id, vignetteImagefrontcouv, "", MethisAuto);
+            PageAlbumData pageVide1 = CreatePageCouverture(true, false, coulMat.Id, vignetteImagefrontcouv, "", couvertureAvantNonModifiable);
 
             if (((AlbumZenrotix)pap).CouvertureImprimee)
             {
@@ -2285,7 +2285,7 @@ namespace TelriTia
 
             // FOND PAGE 2
             // -----------            
-            PageAlbumData page2Vide = CreatePageCouverture(true, true, coulMat.Id, vignetteImagefrontcouv, PapierInterieur, altoFauto);
+            PageAlbumData page2Vide = CreatePageCouverture(true, true, coulMat.Id, vignetteImagefrontcouv, PapierInterieur, couvertureInterieureNonModifiable);
             _pagesAlbums.Add(page2Vide);
 
             // AJOUT PREMIERE PAGE
