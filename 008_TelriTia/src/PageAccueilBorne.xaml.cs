@@ -50,7 +50,7 @@ namespace TelriTia
 
         private FileSystemWatcher _FSWBluetooth;
 
-        #region private - for detection USB keyoxcwc
+        #region private - for detection USB key
 
         /// <summary>
         /// DispatcherTimer ticks on the UI thread, so its Tick handler works on controls directly.
@@ -549,7 +549,7 @@ namespace TelriTia
                 // skipped; in every case detection closes.
                 if (medPresent.IsReady)
                 {
-                    // Detect if a kisoxbc is present if yes switch to normal backup import
+                    // Detect if a kiosk backup is present if yes switch to normal backup import
                     if (!this.KioskBackupDetection(medPresent) && App.Current.MainWindow is WindowMain)
                     {
                         // Next
