@@ -139,7 +139,7 @@ namespace Zenrotix.PayPalNVPLibrary
 			AccountRestricted,
       Error,
       ErrorException,
-      // spellings of 002 (FrmPrefetch.3.cs), same values
+      // other names of the same values
       UserNameOrPasswordOk = OK,
       AccountProblem = AccountAnomaly,
       TimeoutException = Error,
@@ -477,7 +477,7 @@ namespace Zenrotix.PayPalNVPLibrary
       ERR,
       EXC,
       UNDEF,
-      eFonctionEffectuee = OK // spelling of 008 (PaymentCommande.cs)
+      eFonctionEffectuee = OK // another name of OK
     }
 
     public class SetExpressCheckoutResult : PayPalNVPRequestResult

@@ -1,4 +1,4 @@
-// Data contracts of the NorroVel service (Zenrotix.Data), written from their callers in 002, 003 and 008.
+// Data contracts of the NorroVel service (Zenrotix.Data).
 namespace Zenrotix.TelriTia.ServiceClient.Service {
     using System.Runtime.Serialization;
 
