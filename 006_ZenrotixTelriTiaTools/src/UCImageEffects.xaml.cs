@@ -46,13 +46,13 @@ namespace Zenrotix.TelriTia.Tools
         /// <summary>
         /// A null value clears the tooltip.
         /// </summary>
-        public string TexteNoirEtBlanc { set { this.btnNoirEtBlanc.ToolTip = (object)value; } }
-        public string TexteSepia { set { this.btnSepia.ToolTip = (object)value; } }
-        public string TexteLightness { set { this.btnLight.ToolTip = (object)value; } }
-        public string TexteRotationImageGauche { set { this.btnRotateImageG.ToolTip = (object)value; } }
-        public string TexteRotationImageDroite { set { this.btnRotateImageD.ToolTip = (object)value; } }
-        public string TexteAnnulerEffetImage { set { this.btnAnnulerEffetImage.ToolTip = (object)value; } }
-        public string TexteSupprimerImage { set { this.btnSupprimerImage.ToolTip = (object)value; } }
+        public string TexteNoirEtBlanc { set { this.btnNoirEtBlanc.ToolTip = value; } }
+        public string TexteSepia { set { this.btnSepia.ToolTip = value; } }
+        public string TexteLightness { set { this.btnLight.ToolTip = value; } }
+        public string TexteRotationImageGauche { set { this.btnRotateImageG.ToolTip = value; } }
+        public string TexteRotationImageDroite { set { this.btnRotateImageD.ToolTip = value; } }
+        public string TexteAnnulerEffetImage { set { this.btnAnnulerEffetImage.ToolTip = value; } }
+        public string TexteSupprimerImage { set { this.btnSupprimerImage.ToolTip = value; } }
         /// <summary>
         /// The getter reads the button back, so it shows the last write from either this property
         /// or SetEffectsPossible.

@@ -1997,7 +1997,7 @@ namespace TelriTia
 		
 		private void ucVisuFull_ModifySelection(object sender, RoutedEventArgs e)
 		{
-			AddRemoveImageSelectionEventArgs eventArgs = (object)e as AddRemoveImageSelectionEventArgs;
+			AddRemoveImageSelectionEventArgs eventArgs = e as AddRemoveImageSelectionEventArgs;
 			switch (eventArgs.Operation)
 			{
 				case AddRemoveImageSelectionEventArgs.OperationType.Add:

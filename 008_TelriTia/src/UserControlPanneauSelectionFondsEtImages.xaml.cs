@@ -509,7 +509,7 @@ namespace TelriTia
                     return;
                 }
 
-                ImageFilePtr ptr = new ImageFilePtr(info, (int)0);
+                ImageFilePtr ptr = new ImageFilePtr(info, 0);
                 ptr.image.IsFondPage = (true == tgbFonds.IsChecked);
                 ptr.image.IsFondPageGlobal = (true == chkFondGeneral.IsChecked);
                 ptr.image.TextToolTip = ((true == tgbFonds.IsChecked)) ? TexteToolTipSelectionFonds : TexteToolTipSelectionImages;

@@ -82,11 +82,11 @@ namespace NorroVel.HPTnetDiag
                 if (d.DriveType == DriveType.Fixed && d.RootDirectory.GetDirectories("WINDOWS").Length > 0)
                 {
                     //this is used to calculate the free space left on your disk and see if it's enough to save image files
-                    percentageOccupied = ((double)(d.TotalSize - d.AvailableFreeSpace) / (double)d.TotalSize) * (double)100;
+                    percentageOccupied = ((double)(d.TotalSize - d.AvailableFreeSpace) / (double)d.TotalSize) * 100;
 
                     // Passes at 70% used or less. Example: a 500 GB disk with 150 GB free is 70%
                     // used and passes, while 140 GB free is 72% used and fails.
-                    return percentageOccupied <= (double)70;
+                    return percentageOccupied <= 70;
                 }
             }
             // Returns false when no fixed drive with a WINDOWS folder is found.
@@ -112,10 +112,10 @@ namespace NorroVel.HPTnetDiag
                 if (aDrive.DriveType == DriveType.Fixed)
                 {
                     //this is used to calculate the free space left on your disk and see if it's enough to save image files
-                    percentageOccupied = ((double)(aDrive.TotalSize - aDrive.AvailableFreeSpace) / (double)aDrive.TotalSize) * (double)100;
+                    percentageOccupied = ((double)(aDrive.TotalSize - aDrive.AvailableFreeSpace) / (double)aDrive.TotalSize) * 100;
 
                     // Uses the same 70% occupancy threshold as the parameterless overload.
-                    return (percentageOccupied <= (double)70);                  
+                    return (percentageOccupied <= 70);                  
                 }
 
                 return false;
