@@ -73,32 +73,30 @@ namespace Tests.Libs
             }
         }
 
-        [Fact]
-        public void GenererPageOrder_OneFormatAtThreeUnitPrices_DrawsOneRowPerPrice()
+        private static readonly string TRANSLATION_DIR = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English");
+
+        // Hosts the service, draws order 7's slip through 005's proxy into a temporary jpg, then runs the checks on it.
+        private static void GenererSlip(ServiceBordereau service, Translator translator, Action<string> verifier)
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/NorroVelService.svc";
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
+            string url = "http://127.0.0.1:" + port + "/NorroVelService.svc";
             string jpg = Path.Combine(Path.GetTempPath(), "Order" + Guid.NewGuid().ToString("N") + ".jpg");
-            ServiceBordereau service = new ServiceBordereau();
-            service.Lignes = new[] { new LigneDeCommande { TirageId = 10, Quantite = 1, UnitePrix = 0.25 },
-                                     new LigneDeCommande { TirageId = 10, Quantite = 2, UnitePrix = 0.50 },
-                                     new LigneDeCommande { TirageId = 10, Quantite = 3, UnitePrix = 0.75 },
-                                     new LigneDeCommande { TirageId = 10, Quantite = 4, UnitePrix = 0.25 } };
+
             ServiceHost host = new ServiceHost(service, new Uri(url));
             host.AddServiceEndpoint(typeof(IServiceBordereau), new BasicHttpBinding(), "");
             host.Open();
             NorroVelServiceClient client = new NorroVelServiceClient(new BasicHttpBinding(), new EndpointAddress(url));
             try
             {
-                RowCounter translator = new RowCounter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"));
                 PrintOrderImage poi = new PrintOrderImage(client, new Demandeur(), translator, 7, "0001");
 
                 Assert.True(poi.Init());
                 poi.GenererPageOrder(7, "o0001", 1, jpg);
 
-                Assert.Equal(3, translator.Rows);
+                verifier(jpg);
             }
             finally
             {
@@ -109,27 +107,24 @@ namespace Tests.Libs
         }
 
         [Fact]
+        public void GenererPageOrder_OneFormatAtThreeUnitPrices_DrawsOneRowPerPrice()
+        {
+            ServiceBordereau service = new ServiceBordereau();
+            service.Lignes = new[] { new LigneDeCommande { TirageId = 10, Quantite = 1, UnitePrix = 0.25 },
+                                     new LigneDeCommande { TirageId = 10, Quantite = 2, UnitePrix = 0.50 },
+                                     new LigneDeCommande { TirageId = 10, Quantite = 3, UnitePrix = 0.75 },
+                                     new LigneDeCommande { TirageId = 10, Quantite = 4, UnitePrix = 0.25 } };
+            RowCounter translator = new RowCounter(TRANSLATION_DIR);
+
+            GenererSlip(service, translator, jpg => Assert.Equal(3, translator.Rows));
+        }
+
+        [Fact]
         public void GenererPageOrder_WritesTheSlipOfTheServiceOrderAsA1500x1000Jpeg()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            string url = "http://127.0.0.1:" + port + "/NorroVelService.svc";
-            string jpg = Path.Combine(Path.GetTempPath(), "Order" + Guid.NewGuid().ToString("N") + ".jpg");
-
             ServiceBordereau service = new ServiceBordereau();
-            ServiceHost host = new ServiceHost(service, new Uri(url));
-            host.AddServiceEndpoint(typeof(IServiceBordereau), new BasicHttpBinding(), "");
-            host.Open();
-            NorroVelServiceClient client = new NorroVelServiceClient(new BasicHttpBinding(), new EndpointAddress(url));
-            try
+            GenererSlip(service, new Translator(TRANSLATION_DIR, "NorroVel"), jpg =>
             {
-                PrintOrderImage poi = new PrintOrderImage(client, new Demandeur(), new Translator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NorroVel/bin/Release/net48/Translation/English"), "NorroVel"), 7, "0001");
-
-                Assert.True(poi.Init());
-                poi.GenererPageOrder(7, "o0001", 1, jpg);
-
                 Assert.True(File.Exists(jpg));
                 using (Image img = Image.FromFile(jpg))
                 {
@@ -137,13 +132,7 @@ namespace Tests.Libs
                     Assert.Equal(ImageFormat.Jpeg.Guid, img.RawFormat.Guid);
                 }
                 Assert.Equal(new[] { "GetOrder 7", "GetConsumer 3", "GetPhotographerById 1", "GetAddress 5" }, service.Appels.ToArray());
-            }
-            finally
-            {
-                client.Abort();
-                host.Close();
-                File.Delete(jpg);
-            }
+            });
         }
     }
 }
