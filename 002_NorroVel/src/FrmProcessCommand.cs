@@ -794,12 +794,15 @@ namespace NorroVel
 			else
 			{
                 bool result = false;
+                // The printed order and the orders restored from it are kept while the loop runs;
+                // the printed order is deleted once every subfolder is restored.
+                List<string> conserver = new List<string> { row.FullPath };
 
                 string[] folders = Directory.GetDirectories(row.FullPath);
 
                 // Each matching subfolder becomes its own new order. The first failure stops the
-                // loop and returns false, leaving any orders already restored in place. The result
-                // is false when no subfolder qualifies.
+                // loop and returns false, leaving the printed order and any orders already restored
+                // in place. The result is false when no subfolder qualifies.
                 foreach (string orderPath in folders)
                 {
                     string imgFolder = Path.Combine(orderPath, "IMAGE");
@@ -807,18 +810,29 @@ namespace NorroVel
 
                     if(Directory.Exists(imgFolder) && Directory.Exists(miscFolder))
 					{
-                        if (!RestaurerCommande(id, orderPath, false))
+                        if (!RestaurerCommande(id, orderPath, false, conserver))
                         {
                             return false;
                         }
                         result = true;
                     }
                 }
+                if (result)
+                {
+                    try
+                    {
+                        Directory.Delete(row.FullPath, true);
+                    }
+                    catch (Exception ex)
+                    {
+                        LOGGER.Error("ERRNO 9001", ex);
+                    }
+                }
                 return result;
             }
         }
 
-        public static bool RestaurerCommande(int cmdId, string orderPath, bool optionAlbum)
+        public static bool RestaurerCommande(int cmdId, string orderPath, bool optionAlbum, List<string> conserver = null)
         {
             string orderName = "";
             string tempDestDir = "";
@@ -862,9 +876,14 @@ namespace NorroVel
                 CopyAll(sourceMiscDir, Path.Combine(tempDestDir, "MISC"));
 
                 Directory.Move(tempDestDir, defDestDir);
+                if (conserver != null)
+                {
+                    conserver.Add(defDestDir);
+                }
 
                 // The freshly created defDestDir may itself be in this list, so it is skipped by
-                // the comparison below. Only older copies of the same order get deleted.
+                // the comparison below, as are the folders in conserver. Only older copies of the
+                // same order get deleted.
                 List<string> dirs = GetRepertoiresOrdresCommande(cmdId, optionAlbum);
 
                 if (dirs != null && dirs.Count > 0)
@@ -875,7 +894,7 @@ namespace NorroVel
                         // still reports success.
                         try
                         {
-                            if (dir != defDestDir && Directory.Exists(dir))
+                            if (dir != defDestDir && (conserver == null || !conserver.Contains(dir)) && Directory.Exists(dir))
                             {
                                 Directory.Delete(dir, true);
                             }

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.ServiceModel;
 using System.Xml.Serialization;
 using NorroVel;
+using NorroVel.OrdersManager;
 using NorroVel.Properties;
 using Xunit;
 using FrmMainShop = Zenrotix.ALVIRIOShop.FrmMainShop;
@@ -79,6 +80,28 @@ namespace Tests.NorroVel
 
                 Assert.True((bool)typeof(FrmProcessCommand).GetField("m_bImagesFondsEtCouvInit", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm));
             }
+        }
+
+        [Fact]
+        public void RestorePrintedOrder_EveryOrderOfItsFolderIsRestored()
+        {
+            // a printed order holding two minilab orders (IMAGE and MISC/AUTPRINT.MRK each)
+            string printed = Path.Combine(_Dir, "printed", "0000000042"), qss = Path.Combine(_Dir, "qss");
+            foreach (string o in new[] { "o0000001", "o0000002" })
+            {
+                Directory.CreateDirectory(Path.Combine(printed, o, "IMAGE"));
+                Directory.CreateDirectory(Path.Combine(printed, o, "MISC"));
+                File.WriteAllText(Path.Combine(printed, o, "MISC", "AUTPRINT.MRK"), "USR NAM = \"" +
+                    ProcessCommandHelper.EncodeData(42, 1, 2, "", "", Commande.TypeCommande.IMPRESSION_VIRTUELLE, "") + "\"\r\n");
+            }
+            Directory.CreateDirectory(qss);
+            Settings.Default.QSS_PATH = qss;
+            Settings.Default.ORDER_MANAGER_WAIT_PATH = "";
+            Settings.Default.ORDER_MANAGER_CMD_TIREES_PATH = Path.GetDirectoryName(printed);
+
+            Assert.True(FrmProcessCommand.RestaurerCommande(new RowOrder(printed, ProcessState.ORDER_PRINTED, false, null)));
+            Assert.Equal(2, Directory.GetDirectories(qss, "o*").Length);
+            Assert.False(Directory.Exists(printed));
         }
 
         [Fact]
