@@ -317,7 +317,7 @@ namespace Zenrotix.TelriTia.Tools
                 objImage.Effect = eff;
                 rectTaille = new Rect(0, 0, bmp.Width, bmp.Height);
                 objImage.Arrange(rectTaille);
-                objCibleBmp = new RenderTargetBitmap((int)(rectTaille.Width * (96 / bmp.DpiX)), (int)(rectTaille.Height * (96 / bmp.DpiY)), bmp.DpiX, bmp.DpiY, PixelFormats.Pbgra32);
+                objCibleBmp = new RenderTargetBitmap(bmp.PixelWidth, bmp.PixelHeight, bmp.DpiX, bmp.DpiY, PixelFormats.Pbgra32);
                  objVTBrush = new VisualBrush(objImage);
                 using (DrawingContext objDrawwindow = objDrawVisual.RenderOpen())
                 {
