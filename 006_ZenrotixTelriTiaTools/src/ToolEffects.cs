@@ -253,6 +253,8 @@ namespace Zenrotix.TelriTia.Tools
                 // FileMode.Create overwrites an existing file.
                 FileStream fileStrm = new FileStream(FilePathCible, System.IO.FileMode.Create);
 
+                if (met != null)
+                    bmf = BitmapFrame.Create(bmf, bmf.Thumbnail, met, bmf.ColorContexts);
                 bitmapEncoder.Frames.Add(bmf);
                 if (bmf.Metadata != null)
                 {
