@@ -78,7 +78,7 @@ namespace Zenrotix.TelriTia.Tools
           public static BitmapFrame EffetNoirEtBlanc(BitmapFrame bmp)
           { return EffetNoirEtBlancProgressif(bmp, 0);}
           public static void EffetNoirEtBlanc(string FilePathSource, string FilePathCible)
-          { EffetNoirEtBlancProgressif(FilePathSource, FilePathCible, 0.5); }
+          { EffetNoirEtBlancProgressif(FilePathSource, FilePathCible, 0); }
 
           public static BitmapFrame EffetNoirEtBlancProgressif(BitmapFrame bmp, double desaturation)
           {
