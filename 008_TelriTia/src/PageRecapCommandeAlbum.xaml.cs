@@ -881,8 +881,8 @@ namespace TelriTia
                 fileZipCopieName = fileName;
 
                 FileStream inputStream = new FileStream(fileZipName, FileMode.Open);
-                FileStream outputStream = new FileStream(fileZipCopieName, FileMode.Create);
                 reader = new BinaryReader(inputStream);
+                FileStream outputStream = new FileStream(fileZipCopieName, FileMode.Create);
                 writer = new BinaryWriter(outputStream);
                 int fTmpTemp = 0;
                 int fTmpLast = 0;
