@@ -10,7 +10,7 @@ namespace TelriTia
         {
             get { return _moisMin; }
             // Every setter re-runs afficheDate, so a value is clamped and displayed as soon as it
-            // is set.
+            // is set; while neither Mois nor Annee is set, that waits for Loaded.
             set { _moisMin = value; afficheDate(); }
         }
 
@@ -111,6 +111,10 @@ namespace TelriTia
 
         private void afficheDate()
         {
+            // A limit set before Mois or Annee leaves both at -1, so Loaded still takes the
+            // current date.
+            if (_mois == -1 && _annee == -1) return;
+
             // Both buttons are re-enabled first so that moving away from a limit turns them on
             // again; only the limit checks below turn them off.
             btnGaucheEnabled = true;
