@@ -2063,6 +2063,9 @@ namespace TelriTia
             catch (Exception e)
             {
                 App.SendExceptionToWebServiceLog(e);
+                // The pages may be half moved: they are rebuilt from the new list instead.
+                GenerationNecessaire = true;
+                return false;
             }
             return true;
         }
